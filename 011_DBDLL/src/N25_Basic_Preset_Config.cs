@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using LTP.Common;
+
+namespace DB_DLL
+{
+	/// <summary>
+	/// N25_Basic_Preset_Config
+	/// </summary>
+	public class N25_Basic_Preset_Config
+	{
+		/// <summary>
+		/// Each instance creates its own data-layer object. All methods delegate to it without
+		/// checks.
+		/// </summary>
+		private readonly DB_DAL.N25_Basic_Preset_Config dal=new DB_DAL.N25_Basic_Preset_Config();
+		public N25_Basic_Preset_Config()
+		{}
+		public int Add(DB_Model.N25_Basic_Preset_Config model)
+		{
+			return dal.Add(model);
+		}
+		public int Update(DB_Model.N25_Basic_Preset_Config model)
+		{
+			return dal.Update(model);
+		}
+        /// <summary>
+        /// The ids and the check value are passed through unchanged. Empty or null input is handled
+        /// by the data layer.
+        /// </summary>
+        public int Update_field_Agecheck(List<int> checklid,string ischeck)
+        {
+            return dal.Update_field_Agecheck(checklid,ischeck);
+        }
+		public int  Delete(int Product_ID)
+		{
+			
+			return dal.Delete(Product_ID);
+		}
+
+        public int Deletemore(List<int> dellid)
+        {
+            return dal.Deletemore(dellid);
+        }
+
+		public DB_Model.N25_Basic_Preset_Config GetModel(int ageid)
+		{
+			return dal.GetModel(ageid);
+		}
+
+        public int GetCount(string sql)
+        {
+            return dal.GetCount(sql);
+        }
+
+		/// <summary>
+		/// Cached lookup with a data-layer fallback. Null models are not stored, so missing ids are
+		/// fetched again each call.
+		/// </summary>
+		public DB_Model.N25_Basic_Preset_Config GetModelByCache(int Product_ID)
+		{
+			
+			string CacheKey = "ProductModel-" + Product_ID;
+			object objModel = LTP.Common.DataCache.GetCache(CacheKey);
+			if (objModel == null)
+			{
+				// Exceptions during the load or cache write are swallowed, and null is returned.
+				try
+				{
+                    objModel = dal.GetModel(Product_ID);
+					if (objModel != null)
+					{
+						int ModelCache = LTP.Common.ConfigHelper.GetConfigInt("ModelCache");
+						// Absolute expiry. ModelCache = 20 ends an entry twenty minutes after it
+						// was stored.
+						LTP.Common.DataCache.SetCache(CacheKey, objModel, DateTime.Now.AddMinutes(ModelCache), TimeSpan.Zero);
+					}
+				}
+				catch{}
+			}
+			return (DB_Model.N25_Basic_Preset_Config)objModel;
+		}
+
+		
+		
+	}
+}

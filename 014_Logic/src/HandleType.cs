@@ -1,0 +1,16 @@
+namespace Logic
+{
+    /// <summary>
+    /// 增删改查的类型
+    /// </summary>
+    public enum HandleType
+    {
+        /// <summary>
+        /// The values start at 1, so a default of 0 matches no action.
+        /// </summary>
+        AddNew = 1,
+        Modify = 2,
+        Delete = 3,
+        Sql = 4
+    }
+}
