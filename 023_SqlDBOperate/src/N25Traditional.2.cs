@@ -10,15 +10,6 @@ namespace SqlDBOperate
 	public partial class N25Traditional
 	{
         /// <summary>
-        /// Doubles each single quote so the value stays inside a '...' SQL literal, e.g. a'b
-        /// becomes a''b. A null value becomes an empty string.
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Writes a vertical two-column table (class, two-week total) into Literal1 for one grade,
         /// using the two newest StaDate values of the term. Literal1 is left unchanged when the
         /// term has fewer than two dates or when GreId matches none of the three grade ids.

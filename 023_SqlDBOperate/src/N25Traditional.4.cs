@@ -8,11 +8,6 @@ namespace SqlDBOperate
 {
     public partial class N25Traditional
     {
-        private static string SqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public void serch_Excel(string TerId, string data1, string data2, System.Web.UI.WebControls.Literal Literal1, System.Web.UI.WebControls.DropDownList banji, System.Web.UI.Page Page)
         {
           int cf = 0;
