@@ -689,7 +689,19 @@ CREATE TABLE N25_Mental_Table (
 
 CREATE TABLE N25_Mental_Topic (
   TopId int identity(1,1) primary key,
-  TopTabId int NULL
+  TopTabId int NULL,
+  TopName nvarchar(200) NULL,
+  TopSort int NULL
+);
+
+CREATE TABLE N25_Mental_Reserve (
+  ResId int identity(1,1) primary key,
+  ResTerId int NULL,
+  ResStuId int NULL,
+  ResTeaId int NULL,
+  ResDate datetime NULL,
+  ResContent nvarchar(max) NULL,
+  Rescheck int NULL
 );
 
 CREATE TABLE N25_Teachar_Agent (
