@@ -15,6 +15,7 @@ namespace SqlDBOperate
     /// </summary>
     public partial class N25Traditional
     {
+        SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
         /// <summary>
         /// 获取单一周赢家
         /// </summary>
