@@ -320,6 +320,6 @@ using System.Security.Cryptography;
         }
         protected void Button9_Click(object sender, EventArgs e)
         {
-            ff.check_answer("44", "1", "Exm_1_0739061637599651", "58");
+            ff.Practice_check_answer("44", "1", "Exm_1_0739061637599651", "58");
         }
     }

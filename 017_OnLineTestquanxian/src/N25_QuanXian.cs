@@ -932,4 +932,9 @@ namespace OnLineTest_quanxian
         private static string Zoor_Id = "";
         private static string z_xm_id = "";
     }
+
+    /// <summary>
+    /// TORLETOR_Role_modify 用的权限类，即 N25_QuanXian
+    /// </summary>
+    public class TORLETOR_QuanXian : N25_QuanXian { }
 }

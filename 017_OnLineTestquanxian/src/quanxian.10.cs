@@ -18,6 +18,7 @@ namespace OnLineTest_quanxian
             Panel = 0,
             TextBox = 1,
             Button = 2,
+            固定试题 = Button,
             CheckBox = 3,
             ListControl = 4,
             GridView = 5,

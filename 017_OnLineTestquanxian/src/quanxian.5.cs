@@ -13,11 +13,6 @@ namespace OnLineTest_quanxian
 {
     public partial class quanxian
     {
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         #region 练习在线考试
         #region 填单张
         /// <summary>

@@ -904,10 +904,5 @@ namespace OnLineTest_quanxian
                 }
             }
         }
-
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -11,11 +11,6 @@ namespace OnLineTest_quanxian
 {
     public partial class quanxian
     {
-        private static string EscapeSql(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         public void dlist_PaperType(DropDownList d1)
         {
             d1.Items.Clear();

@@ -1079,6 +1079,25 @@ namespace OnLineTest_quanxian
 
             return key_Value;
         }
+
+        /// <summary>
+        /// 某难度、章节、题型下可抽的试题数量；固定随机试卷不计本部分已选为固定的试题
+        /// </summary>
+        /// <param name="diffculty">容易、中等、困难</param>
+        public int Get_TiMu_number(string diffculty, string kemu_chaid, string type, string chuti, string tid)
+        {
+            string sql = "select count(*) from tbl_Topic inner join tbl_Topic_type on TypId=Topic_type inner join tb_Knowledge on KId=Top_Cha_id "
+                + " where Topic_type=@type and Top_Cha_id=@chaid and top_diffculty=@diffculty and Top_state='可用'";
+            if (chuti == "固定随机")
+                sql += " and Top_id not in (select GStopid from tbl_paper_GSChooseTopic where GStid=@tid)";
+            System.Collections.Generic.List<SqlParameter2> para = new System.Collections.Generic.List<SqlParameter2>();
+            para.Add(new SqlParameter2("@type", type, SqlDbType.NVarChar, "0"));
+            para.Add(new SqlParameter2("@chaid", kemu_chaid, SqlDbType.NVarChar, "0"));
+            para.Add(new SqlParameter2("@diffculty", diffculty, SqlDbType.NVarChar, "0"));
+            para.Add(new SqlParameter2("@tid", tid, SqlDbType.NVarChar, "0"));
+            DataTable dt = database.DataTable(new SqlServerPara2(sql, para));
+            return int.Parse(dt.Rows[0][0].ToString());
+        }
         #endregion
         #region 加载菜单
         /// <summary>

@@ -29,6 +29,24 @@ namespace OnLineTest_quanxian
         }
 
         /// <summary>
+        /// 去掉HTML标签，只留文字（列表和Word里显示题目用）
+        /// </summary>
+        public static string ParseTags(string html)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(html ?? "", "<[^>]*>", "");
+        }
+
+        /// <summary>
+        /// 删除Word生成文档时留下的临时文件（~$文件名）
+        /// </summary>
+        public void delwenjian(string path, HttpContext context)
+        {
+            string tmp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "~$" + System.IO.Path.GetFileName(path));
+            if (System.IO.File.Exists(tmp))
+                System.IO.File.Delete(tmp);
+        }
+
+        /// <summary>
         /// The JavaScript encoding must come first and the attribute encoding last. The browser
         /// decodes the onclick attribute's entities before it runs the script, so the result is the
         /// JS-escaped string that was meant. In the reverse order, quotes would reach the script
