@@ -12,6 +12,7 @@ using SqlDBOperate;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 
 public partial class Student_parents_N25_Basicl_Student_parents_add : System.Web.UI.Page
 {

@@ -11,6 +11,7 @@ using System.Data.SqlClient;
 using System.Text;
 using SqlDBOperate;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 
 public partial class _N25_Basicl_Student_parents_moreadd : System.Web.UI.Page
 {

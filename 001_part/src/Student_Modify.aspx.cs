@@ -12,6 +12,7 @@ using System.Data.SqlClient;
 using SqlDBOperate;
 using System.Collections.Generic;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 
 
 public partial class _Student_N25_Basicl_Student_Modify : System.Web.UI.Page

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using SqlDBOperate;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 using OnLineTest_BLL;
 using OnLineTest_Model;
 using System.Collections.Generic;

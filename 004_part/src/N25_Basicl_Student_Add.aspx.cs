@@ -12,6 +12,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using SqlDBOperate;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 
 public class Student_N25_Basicl_Student_Add : System.Web.UI.Page
 {

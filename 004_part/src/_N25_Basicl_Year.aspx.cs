@@ -11,6 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text;
 using SqlDBOperate;
 using OnLineTest_quanxian;
+using GetUser = OnLineTest_quanxian.GetUser;
 public partial class _N25_Basicl_Year : System.Web.UI.Page
 {
     SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
