@@ -15,7 +15,7 @@ CREATE TABLE N25_Basic_Class (
   ClaName nvarchar(200) NULL,
   ClaDate datetime NULL,
   ClaCode nvarchar(50) NULL,
-  ClaSort int NULL
+  ClaSort int NULL default 0
 );
 
 CREATE TABLE N25_Basic_Course (
@@ -39,7 +39,7 @@ CREATE TABLE N25_Basic_Grade (
   GraId int identity(1,1) primary key,
   GraName nvarchar(200) NULL,
   GraDate datetime NULL,
-  GraSort int NULL
+  GraSort int NULL default 0
 );
 
 CREATE TABLE N25_Basic_Term (
@@ -53,7 +53,7 @@ CREATE TABLE N25_Basic_Year (
   YeaId int identity(1,1) primary key,
   YeaName nvarchar(200) NULL,
   YeaDate datetime NULL,
-  YeaSort int NULL,
+  YeaSort int NULL default 0,
   YeaIsLock int NULL
 );
 
@@ -469,7 +469,7 @@ CREATE TABLE tbl_paper_ChooseTopic (
   Gorder int NULL,
   Gtopid int NULL,
   Gstate nvarchar(200) NULL,
-  Gno int NULL
+  Gno int NULL default 0
 );
 
 CREATE TABLE tbl_paper_fill (
@@ -823,14 +823,14 @@ CREATE TABLE TORLETOR_Basic_Class (
   ClaName nvarchar(200) NULL,
   ClaDate datetime NULL,
   ClaCode nvarchar(50) NULL,
-  ClaSort int NULL
+  ClaSort int NULL default 0
 );
 
 CREATE TABLE TORLETOR_Basic_Grade (
   GraId int identity(1,1) primary key,
   GraName nvarchar(200) NULL,
   GraDate datetime NULL,
-  GraSort int NULL
+  GraSort int NULL default 0
 );
 
 CREATE TABLE TORLETOR_Basic_Term (
@@ -844,7 +844,7 @@ CREATE TABLE TORLETOR_Basic_Year (
   YeaId int identity(1,1) primary key,
   YeaName nvarchar(200) NULL,
   YeaDate datetime NULL,
-  YeaSort int NULL,
+  YeaSort int NULL default 0,
   YeaIsLock int NULL
 );
 
