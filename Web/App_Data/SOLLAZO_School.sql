@@ -1267,3 +1267,15 @@ INSERT INTO Sub_Choice (SubCho_Topic_id,SubCho_spareAnswers_no,SubCho_Answer_Con
 INSERT INTO tbl_fill (TbFil_Blank_order,TbFil_TrueAnswer,TbFil_topic_id) VALUES ('1','硬件',8);
 INSERT INTO tbl_fill (TbFil_Blank_order,TbFil_TrueAnswer,TbFil_topic_id) VALUES ('2','软件',8);
 INSERT INTO tbl_fill (TbFil_Blank_order,TbFil_TrueAnswer,TbFil_topic_id) VALUES ('1','中央处理器',9);
+
+-- a fixed paper (固定试卷) in category 2 with three sections and the questions picked for them
+INSERT INTO tbl_paper (Paper_no,Paper_name,Pap_chuti,Pap_type,Pap_Topic_easy,Pap_Topic_medium,Pap_Topic_difficult,Pap_state,Pap_CreatTime,Pap_Detail,Paper_allscores,Paper_leibie) VALUES ('P001','计算机基础测试','固定试卷','1',0,0,0,'可用','2024-09-01 00:00:00','',0,2);
+
+INSERT INTO tbl_paper_make (TidPaperid,TidType,TidTitle,Tid_sTitle,Tid_xuhao,Tid_Score,Tid_Count,Tid_Detail,Tid_chouti,Tid_easy,Tid_middle,Tid_high) VALUES (1,1,'单选题','','1',2,0,'','',0,0,0);
+INSERT INTO tbl_paper_make (TidPaperid,TidType,TidTitle,Tid_sTitle,Tid_xuhao,Tid_Score,Tid_Count,Tid_Detail,Tid_chouti,Tid_easy,Tid_middle,Tid_high) VALUES (1,4,'填空题','','2',4,0,'','',0,0,0);
+INSERT INTO tbl_paper_make (TidPaperid,TidType,TidTitle,Tid_sTitle,Tid_xuhao,Tid_Score,Tid_Count,Tid_Detail,Tid_chouti,Tid_easy,Tid_middle,Tid_high) VALUES (1,5,'简答题','','3',10,0,'','',0,0,0);
+
+INSERT INTO tbl_paper_ChooseTopic (Gpid,Gtid,Gtopid,Gorder,Gstate,Gno) VALUES (1,1,1,1,'可用',0);
+INSERT INTO tbl_paper_ChooseTopic (Gpid,Gtid,Gtopid,Gorder,Gstate,Gno) VALUES (1,1,2,2,'可用',0);
+INSERT INTO tbl_paper_ChooseTopic (Gpid,Gtid,Gtopid,Gorder,Gstate,Gno) VALUES (1,2,8,1,'可用',0);
+INSERT INTO tbl_paper_ChooseTopic (Gpid,Gtid,Gtopid,Gorder,Gstate,Gno) VALUES (1,3,10,1,'可用',0);
