@@ -243,7 +243,8 @@ namespace DB_DAL
             strSql.Append("delete from N25_Mental_Table ");
             strSql.Append(" where TabId in (" + str.Substring(0, str.Length - 1) + ");");
             bool result = db.ExecuteSql(strSql.ToString());
-            if (result == true)
+            // ExecuteSql(string) 成功时返回 false
+            if (result == false)
             {
                 return 1;
             }
