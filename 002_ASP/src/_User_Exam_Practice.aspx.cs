@@ -8,8 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.Expressions;
 using DataBase;
-using Model;
-using BLL;
 using System.Data.SqlClient;
 using Wuqi.Webdiyer;
 using System.Text.RegularExpressions;

@@ -16,7 +16,6 @@ using System.Web.UI.MobileControls;
 
 using AjaxControlToolkit;
 using PridaBex;
-using Microsoft.Office.Interop.Excel;
 
 namespace SqlDBOperate
 {

@@ -4,7 +4,6 @@ using System.Data;
 using PridaBex;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DB_Manage;
 using System.Web;
 using System.Web.UI.HtmlControls;
 
