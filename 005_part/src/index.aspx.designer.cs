@@ -1,0 +1,4 @@
+public partial class index
+{
+    protected System.Web.UI.WebControls.Label l2;
+}
