@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace Tests
+{
+    /// <summary>A browser in short: the site that ./test starts (SITE_URL), the sign-in cookies, forms posted back.</summary>
+    public class HttpSite
+    {
+        public static readonly string Root = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8090/";
+        public readonly CookieContainer Cookies = new CookieContainer();
+
+        /// <summary>Holds the cookies that quanxian.Init1 sets for a signed-in user (Usertype 1 administrator, 2 user).</summary>
+        public static HttpSite SignedIn(int teaId, string usertype, string name)
+        {
+            HttpSite s = new HttpSite();
+            Uri u = new Uri(Root);
+            s.Cookies.Add(u, new Cookie("UserId", teaId.ToString()));
+            s.Cookies.Add(u, new Cookie("Usertype", usertype));
+            s.Cookies.Add(u, new Cookie("UserName", HttpUtility.UrlEncode(name)));
+            return s;
+        }
+
+        public string Get(string path) { return Send(path, null); }
+
+        /// <summary>Posts the page's form back: its hidden fields and inputs, changed by <paramref name="fields"/>; a field named as a button presses it.</summary>
+        public string PostBack(string path, string page, IDictionary<string, string> fields)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string type = Attr(m.Value, "type") ?? "text", name = Attr(m.Value, "name");
+                if (name == null || type == "submit" || type == "image" || type == "button") continue;
+                if (type == "checkbox" && m.Value.IndexOf("checked", StringComparison.OrdinalIgnoreCase) < 0) continue;
+                form[name] = HttpUtility.HtmlDecode(Attr(m.Value, "value") ?? "");
+            }
+            foreach (Match m in Regex.Matches(page, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            {
+                Match sel = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
+                Match first = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+                form[m.Groups[1].Value] = HttpUtility.HtmlDecode(sel.Success ? sel.Groups[1].Value + sel.Groups[2].Value : first.Groups[1].Value);
+            }
+            foreach (KeyValuePair<string, string> f in fields) form[f.Key] = f.Value;
+            StringBuilder body = new StringBuilder();
+            foreach (KeyValuePair<string, string> f in form)
+                body.Append(body.Length > 0 ? "&" : "").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
+            return Send(path, body.ToString());
+        }
+
+        string Send(string path, string body)
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Root + path);
+            req.AllowAutoRedirect = false;
+            req.CookieContainer = Cookies;
+            if (body != null)
+            {
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                byte[] b = Encoding.UTF8.GetBytes(body);
+                using (Stream s = req.GetRequestStream()) s.Write(b, 0, b.Length);
+            }
+            HttpWebResponse res;
+            try { res = (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { res = (HttpWebResponse)e.Response; }
+            using (res)
+            {
+                string loc = res.Headers["Location"];
+                using (StreamReader r = new StreamReader(res.GetResponseStream(), Encoding.UTF8))
+                    return ((int)res.StatusCode >= 300 && (int)res.StatusCode < 400 ? "Location: " + loc + "\n" : "") + r.ReadToEnd();
+            }
+        }
+
+        static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+    }
+}
