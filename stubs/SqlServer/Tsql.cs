@@ -279,6 +279,15 @@ class Tsql
                 case "isnull": t.S = "ifnull"; break;
                 case "right": case "left": t.S = "tsql_" + k; break;
                 case "scope_identity": t.S = "last_insert_rowid"; break;
+                case "round": t.S = "tsql_round"; break;
+                case "avg": // avg of an int column is an int on SQL Server
+                    var arg = kids.Where(x => x.K != ' ' && !IsW(x, "distinct")).ToList();
+                    if (arg.Count == 1 && arg[0].K == 'w' && ColCat(arg[0].S) is 'i' or 'b')
+                    {
+                        L[i] = new Tok('r', "cast(avg(" + Emit(kids) + ") as integer)") { Type = 'n' };
+                        L.RemoveRange(i + 1, j - i);
+                    }
+                    break;
                 case "convert":
                     int c = kids.FindIndex(x => x.K == 'o' && x.S == ",");
                     if (c > 0)
@@ -445,7 +454,7 @@ class Tsql
             switch (k)
             {
                 case "count": case "sum": case "avg": case "len": case "charindex": case "datediff": case "round": case "abs":
-                case "floor": case "ceiling": case "year": case "month": case "day": case "datepart": case "last_insert_rowid": case "changes":
+                case "floor": case "ceiling": case "tsql_round": case "year": case "month": case "day": case "datepart": case "last_insert_rowid": case "changes":
                     return 'n';
                 case "tsql_right": case "tsql_left": case "substring": case "substr": case "upper": case "lower": case "ltrim": case "rtrim":
                 case "replace": case "tsql_convert": case "newid": case "replicate": case "space": case "str": case "trim":
@@ -676,11 +685,13 @@ static class Functions
         c.CreateFunction("tsql_dt", (object v) => v is string s && Db.ParseDate(s) is DateTime d ? d.ToString(Db.DateFormat) : v, true);
         c.CreateFunction("tsql_norm", (object v, string cat) => Norm(v, cat[0]), true);
         c.CreateFunction("tsql_add", (object a, object b) => Add(a, b), true);
+        c.CreateFunction("tsql_round", (object v, object d) => Null(v, d) ? null : v is long ? v : (object)Round(Convert.ToDouble(v, CultureInfo.InvariantCulture), Convert.ToInt32(d)), true);
         c.CreateFunction("year", (object v) => (object)Db.ParseDate(v as string)?.Year, true);
         c.CreateFunction("month", (object v) => (object)Db.ParseDate(v as string)?.Month, true);
         c.CreateFunction("day", (object v) => (object)Db.ParseDate(v as string)?.Day, true);
     }
 
+    static double Round(double v, int d) => d >= 0 ? Math.Round(v, Math.Min(d, 15), MidpointRounding.AwayFromZero) : Math.Round(v / Math.Pow(10, -d), MidpointRounding.AwayFromZero) * Math.Pow(10, -d);
     static bool Null(object a, object b) => a == null || a is DBNull || b == null || b is DBNull;
     public static string Str(object v) => v switch { null => null, DBNull => null, double d => d.ToString("R", CultureInfo.InvariantCulture), IFormattable f => f.ToString(null, CultureInfo.InvariantCulture), _ => v.ToString() };
     static string Right(string s, int n) => n >= s.Length ? s : s.Substring(s.Length - Math.Max(0, n));
@@ -764,14 +775,13 @@ static class Results
         int n = r.FieldCount;
         var decl = new string[n];
         var rows = new List<object[]>();
+        for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); } catch (InvalidOperationException) { } }
         while (r.Read())
         {
-            if (rows.Count == 0) for (int i = 0; i < n; i++) decl[i] = Decl(r, i);
             var v = new object[n];
             r.GetValues(v);
             rows.Add(v);
         }
-        if (rows.Count == 0) for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); } catch { } }
         var ty = new T[n];
         var plp = new bool[n];
         var scale = new int[n];
