@@ -11,6 +11,11 @@ namespace Logic
         AddNew = 1,
         Modify = 2,
         Delete = 3,
-        Sql = 4
+        Sql = 4,
+        // The callers (018, 020, 021) name the same actions thus; the providers switch on the names above.
+        Insert = AddNew, INSERT = AddNew,
+        Update = Modify, UPDATE = Modify,
+        DELETE = Delete,
+        CMD = Sql, OTHER = Sql, Execute = Sql
     }
 }

@@ -89,5 +89,18 @@ namespace Logic
             this._Where.Add(sWhere);
             this._Count = _Action.Count;
         }
+        public void Add(HandleType sAction, object sTableName, SubFields sFieldBody)
+        {
+            this.Add(sAction, sTableName, sFieldBody, "");
+        }
+        // 020 passes the parameters of an Execute/OTHER statement last; they bind as its field body.
+        public void Add(HandleType sAction, object sTableName, object sFieldBody, SubFields sPara)
+        {
+            this.Add(sAction, sTableName, sPara, "");
+        }
+        public void Add(HandleType sAction, object sTableName)
+        {
+            this.Add(sAction, sTableName, "", "");
+        }
     }
 }

@@ -169,6 +169,15 @@ namespace NewControl
             }
         }
 
+        /// <summary>
+        /// 内容(页面以 Value 读写, 同 Text)
+        /// </summary>
+        public string Value
+        {
+            get { return this.Text; }
+            set { this.Text = value; }
+        }
+
         private System.Web.UI.WebControls.Unit m_width = 800;
         /// <summary>
         /// 宽度

@@ -15,6 +15,8 @@ namespace Sharing
         /// <summary>
         /// Takes the value 6 implicitly; no member has value 0.
         /// </summary>
-        blank
+        blank,
+        // 019 N25Safe names the no-rights icon thus.
+        Permissions = forbidden
     }
 }
