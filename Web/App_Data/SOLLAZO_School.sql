@@ -848,7 +848,10 @@ CREATE TABLE TORLETOR_Basic_Year (
   YeaIsLock int NULL
 );
 
+-- PerId/PerName: the permission tree that NewTree (021) edits (key computed max+1, name read as PerName).
 CREATE TABLE TORLETOR_Permissions_Basic (
+  PerId int primary key,
+  PerName nvarchar(200) NULL,
   PerParentId int NULL,
   PerControls nvarchar(200) NULL
 );
