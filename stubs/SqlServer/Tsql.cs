@@ -98,7 +98,13 @@ class Tsql
     public static string Emit(List<Tok> L)
     {
         var sb = new StringBuilder();
-        foreach (var t in L) sb.Append(t.K == 'g' ? "(" + Emit(t.Kids) + ")" : t.S);
+        Tok prev = null;
+        foreach (var t in L)
+        {
+            if (prev != null && prev.K == 'n' && t.K == 'w') sb.Append(' '); // SQL Server reads "1=1order by" as "1=1 order by"
+            sb.Append(t.K == 'g' ? "(" + Emit(t.Kids) + ")" : t.S);
+            prev = t;
+        }
         return sb.ToString();
     }
 
