@@ -1,9 +1,13 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Reflection;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.UI;
+
+// The harness sets process-wide state (HttpContext.Current, the configuration system): the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -19,6 +23,9 @@ namespace Tests
         /// <summary>What the page writes to its response.</summary>
         public static StringWriter Output;
 
+        /// <summary>The site's database, through the site's own helper.</summary>
+        public static readonly DataBase.SqlServer Db;
+
         static PageHarness()
         {
             AppDomain d = AppDomain.CurrentDomain;
@@ -27,6 +34,12 @@ namespace Tests
             d.SetData(".appId", "Web");
             d.SetData(".hostingVirtualPath", "/");
             d.SetData(".hostingInstallDir", Path.GetDirectoryName(typeof(object).Assembly.Location));
+            // Mono takes xunit's AppDomain for a hosted one: System.Web's start swaps in its web configuration,
+            // which does not read Web/Web.config here. The tests keep their own settings (tests/App.config).
+            string root = HttpRuntime.AppDomainAppPath;
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+                Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
         }
 
         /// <summary>Opens page (a file name such as "index.aspx") with cookies given as name, value, name, value ...</summary>
@@ -41,6 +54,13 @@ namespace Tests
             ctx.Handler = p;
             typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
             return p;
+        }
+
+        /// <summary>Runs statements a test needs (ExecuteSql answers false when they ran).</summary>
+        public static void Sql(string sql)
+        {
+            if (Db.ExecuteSql(sql))
+                throw new InvalidOperationException("failed: " + sql);
         }
 
         /// <summary>Adds a control with the given ID to the page, as its markup would.</summary>

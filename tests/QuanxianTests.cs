@@ -9,11 +9,6 @@ namespace Tests
 {
     public class QuanxianTests
     {
-        static readonly DataBase.SqlServer Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
-
-        // ExecuteSql answers false when the statements ran.
-        static void Sql(string sql) { Assert.False(Db.ExecuteSql(sql)); }
-
         static HttpCookieCollection SignIn(string password)
         {
             Page p = PageHarness.Open<Page>("index_login.aspx");
@@ -51,7 +46,7 @@ namespace Tests
             PageHarness.Open<Page>("N25_Basicl_Class_Add.aspx", "UserId", "1", "Usertype", "1");
             quanxian.start_index_subpage1();
             Assert.Equal("", PageHarness.Text());
-            Sql("delete from N25_Teachar_Basic where TeaId=801; delete from N25_User_Manage where user_teaid=801; insert into N25_Teachar_Basic(TeaId,TeaItemNo,TeaPwd,TeaName,Tea_type) values(801,'h8user','1','h8',0)");
+            PageHarness.Sql("delete from N25_Teachar_Basic where TeaId=801; delete from N25_User_Manage where user_teaid=801; insert into N25_Teachar_Basic(TeaId,TeaItemNo,TeaPwd,TeaName,Tea_type) values(801,'h8user','1','h8',0)");
             PageHarness.Open<Page>("N25_Basicl_Class_Add.aspx", "UserId", "801", "Usertype", "2");
             quanxian.start_index_subpage1();
             Assert.Equal("抱歉,你无权访问此页面！！", PageHarness.Text());
@@ -63,7 +58,7 @@ namespace Tests
             Page p = PageHarness.Open<Page>("_leftframe1.aspx", "UserId", "1", "Usertype", "1");
             AjaxControlToolkit.Accordion a = PageHarness.Add<AjaxControlToolkit.Accordion>(p, "MyAccordion");
             new quanxian().Display_all(1);
-            Assert.Equal(Db.DataTable("select distinct menuParentID from quanxian where menuParentID in (select menuID from quanxian where menuParentID=0)").Rows.Count, a.Controls.Count);
+            Assert.Equal(PageHarness.Db.DataTable("select distinct menuParentID from quanxian where menuParentID in (select menuID from quanxian where menuParentID=0)").Rows.Count, a.Controls.Count);
             StringWriter w = new StringWriter();
             a.RenderControl(new HtmlTextWriter(w));
             Assert.Contains("基础数据", w.ToString());
@@ -76,7 +71,7 @@ namespace Tests
             Assert.Equal("计算机的核心部件是", quanxian.ParseTags("<p>计算机的<b>核心</b>部件是</p>"));
             // Seeded chapter 2 holds one easy single-choice question (Top_id 1); a mixed paper's section
             // does not count the questions it already holds as fixed.
-            Sql("delete from tbl_paper_GSChooseTopic where GStid=801; insert into tbl_paper_GSChooseTopic(GStid,GStopid) values(801,1)");
+            PageHarness.Sql("delete from tbl_paper_GSChooseTopic where GStid=801; insert into tbl_paper_GSChooseTopic(GStid,GStopid) values(801,1)");
             quanxian q = new quanxian();
             Assert.Equal(1, q.Get_TiMu_number("容易", "2", "1", "随机试卷", "801"));
             Assert.Equal(0, q.Get_TiMu_number("容易", "2", "1", "固定随机", "801"));
@@ -86,12 +81,12 @@ namespace Tests
         [Fact]
         public void CreateWordFile_writes_a_papers_questions_to_a_file()
         {
-            Sql("delete from tbl_paper where Paper_name='h8卷'; delete from tbl_Topic where Top_id=801; insert into tbl_paper(Paper_name,Pap_chuti) values('h8卷','固定试卷'); "
+            PageHarness.Sql("delete from tbl_paper where Paper_name='h8卷'; delete from tbl_Topic where Top_id=801; insert into tbl_paper(Paper_name,Pap_chuti) values('h8卷','固定试卷'); "
                 + "insert into tbl_Topic(Top_id,Topic_type,Top_Cha_id,Top_Theme,Top_Diffculty,Top_state) values(801,1,1,'" + HttpUtility.HtmlEncode("<p>h8的<b>题目</b></p>") + "','容易','可用')");
-            string pid = Db.DataTable("select Pap_id from tbl_paper where Paper_name='h8卷'").Rows[0][0].ToString();
-            Sql("insert into tbl_paper_make(TidPaperid,TidType,TidTitle,Tid_Score,Tid_xuhao) values(" + pid + ",1,'单选',5,'1')");
-            string tid = Db.DataTable("select Tid from tbl_paper_make where TidPaperid=" + pid).Rows[0][0].ToString();
-            Sql("insert into tbl_paper_ChooseTopic(Gpid,Gtid,Gtopid) values(" + pid + "," + tid + ",801)");
+            string pid = PageHarness.Db.DataTable("select Pap_id from tbl_paper where Paper_name='h8卷'").Rows[0][0].ToString();
+            PageHarness.Sql("insert into tbl_paper_make(TidPaperid,TidType,TidTitle,Tid_Score,Tid_xuhao) values(" + pid + ",1,'单选',5,'1')");
+            string tid = PageHarness.Db.DataTable("select Tid from tbl_paper_make where TidPaperid=" + pid).Rows[0][0].ToString();
+            PageHarness.Sql("insert into tbl_paper_ChooseTopic(Gpid,Gtid,Gtopid) values(" + pid + "," + tid + ",801)");
             Page p = PageHarness.Open<Page>("tbl_paper.aspx");
             Directory.CreateDirectory(PageHarness.Root + "upload");
             Assert.Equal("h8卷.doc文档生成成功", new Create_WordFile().CreateWordFile(pid, p));
