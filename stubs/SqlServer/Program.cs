@@ -70,7 +70,7 @@ class Session
     long tranId, tranSeq;
     bool nocount;
 
-    public Session(TcpClient c, int spid) { tcp = c; ns = c.GetStream(); this.spid = spid; }
+    public Session(TcpClient c, int spid) { tcp = c; c.NoDelay = true; ns = c.GetStream(); this.spid = spid; }
 
     public void Run()
     {
@@ -137,15 +137,16 @@ class Session
     void Send(byte[] p)
     {
         int max = packetSize - 8, off = 0;
+        var o = new MemoryStream();
         do
         {
             int n = Math.Min(max, p.Length - off);
             bool last = off + n >= p.Length;
-            var h = new byte[] { 4, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)((n + 8) & 0xFF), (byte)(spid >> 8), (byte)spid, ++packetId, 0 };
-            ns.Write(h, 0, 8);
-            ns.Write(p, off, n);
+            o.Write(new byte[] { 4, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)((n + 8) & 0xFF), (byte)(spid >> 8), (byte)spid, ++packetId, 0 });
+            o.Write(p, off, n);
             off += n;
         } while (off < p.Length);
+        o.WriteTo(ns);
         ns.Flush();
     }
 

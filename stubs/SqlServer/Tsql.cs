@@ -566,7 +566,7 @@ static class Db
         var c = new SqliteConnection("Data Source=" + path + ";Default Timeout=30;Pooling=False");
         c.Open();
         Functions.Register(c);
-        Run(c, "PRAGMA trusted_schema=ON; PRAGMA busy_timeout=30000" + (wal ? "; PRAGMA journal_mode=WAL" : ""));
+        Run(c, "PRAGMA trusted_schema=ON; PRAGMA busy_timeout=30000; PRAGMA synchronous=NORMAL" + (wal ? "; PRAGMA journal_mode=WAL" : ""));
         return c;
     }
 
@@ -775,7 +775,8 @@ static class Results
         int n = r.FieldCount;
         var decl = new string[n];
         var rows = new List<object[]>();
-        for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); } catch (InvalidOperationException) { } }
+        var rowid = new bool[n]; // SQLite names a rowid (identity) column and an integer expression alike
+        for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); rowid[i] = r.GetDataTypeName(i) == "INTEGER"; } catch (InvalidOperationException) { } }
         while (r.Read())
         {
             var v = new object[n];
@@ -791,7 +792,7 @@ static class Results
             var vals = rows.Select(x => x[i]).Where(x => x != null && x is not DBNull).ToList();
             ty[i] = decl[i] != null ? FromDecl(decl[i])
                 : vals.Any(x => x is string) ? T.NVar : vals.Any(x => x is byte[]) ? T.Bin : vals.Any(x => x is double) ? T.F8
-                : vals.Any() && vals.All(x => x is long l && l >= int.MinValue && l <= int.MaxValue) ? T.I4 : vals.Any() ? T.I8 : T.NVar;
+                : vals.All(x => x is long l && l >= int.MinValue && l <= int.MaxValue) && (vals.Any() || rowid[i]) ? T.I4 : vals.Any() ? T.I8 : T.NVar;
             string name = r.GetName(i);
             if (ty[i] == T.Dec)
             {
