@@ -34,9 +34,9 @@ namespace Tests
             d.SetData(".appId", "Web");
             d.SetData(".hostingVirtualPath", "/");
             d.SetData(".hostingInstallDir", Path.GetDirectoryName(typeof(object).Assembly.Location));
-            // Mono takes xunit's AppDomain for a hosted one: System.Web's start swaps in its web configuration,
+            // Mono takes xunit's AppDomain for a hosted one: System.Web's start (here) swaps in its web configuration,
             // which does not read Web/Web.config here. The tests keep their own settings (tests/App.config).
-            string root = HttpRuntime.AppDomainAppPath;
+            HttpRuntime.AppDomainAppPath.ToString();
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
                 Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
