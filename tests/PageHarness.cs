@@ -1,0 +1,82 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.UI;
+
+// The harness sets process-wide state (HttpContext.Current, the configuration system): the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The in-process page harness (DESIGN.md "Tests"): the site root is Web/, HttpContext.Current holds a
+    /// request for the page with the given cookies, and a page of the given class is its handler.
+    /// (Under Mono only a worker request gives Server.MapPath a root, so the request is a SimpleWorkerRequest.)
+    /// </summary>
+    public static class PageHarness
+    {
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Web/"));
+
+        /// <summary>What the page writes to its response.</summary>
+        public static StringWriter Output;
+
+        /// <summary>The site's database, through the site's own helper.</summary>
+        public static readonly DataBase.SqlServer Db;
+
+        static PageHarness()
+        {
+            AppDomain d = AppDomain.CurrentDomain;
+            d.SetData(".appPath", Root);
+            d.SetData(".appVPath", "/");
+            d.SetData(".appId", "Web");
+            d.SetData(".hostingVirtualPath", "/");
+            d.SetData(".hostingInstallDir", Path.GetDirectoryName(typeof(object).Assembly.Location));
+            // Mono takes xunit's AppDomain for a hosted one: System.Web's start (here) swaps in its web configuration,
+            // which does not read Web/Web.config here. The tests keep their own settings (tests/App.config).
+            HttpRuntime.AppDomainAppPath.ToString();
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+                Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
+        }
+
+        /// <summary>Opens page (a file name such as "index.aspx") with cookies given as name, value, name, value ...</summary>
+        public static T Open<T>(string page, params string[] cookies) where T : Page, new()
+        {
+            Output = new StringWriter();
+            HttpContext ctx = new HttpContext(new SimpleWorkerRequest(page, "", Output));
+            for (int i = 0; i + 1 < cookies.Length; i += 2)
+                ctx.Request.Cookies.Add(new HttpCookie(cookies[i], cookies[i + 1]));
+            HttpContext.Current = ctx;
+            T p = new T();
+            ctx.Handler = p;
+            typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
+            return p;
+        }
+
+        /// <summary>Runs statements a test needs (ExecuteSql answers false when they ran).</summary>
+        public static void Sql(string sql)
+        {
+            if (Db.ExecuteSql(sql))
+                throw new InvalidOperationException("failed: " + sql);
+        }
+
+        /// <summary>Adds a control with the given ID to the page, as its markup would.</summary>
+        public static C Add<C>(Page p, string id) where C : Control, new()
+        {
+            C c = new C();
+            c.ID = id;
+            p.Controls.Add(c);
+            return c;
+        }
+
+        /// <summary>The text the page has written so far.</summary>
+        public static string Text()
+        {
+            HttpContext.Current.Response.Flush();
+            return Output.ToString();
+        }
+    }
+}
