@@ -10,14 +10,15 @@ namespace Tests
         // A number no seed row uses, so each test finds its own rows.
         static readonly int U = new Random().Next(100000, 900000);
 
+        // PageHarness.Db: the harness keeps the tests' settings once HttpRuntime (the model cache) starts.
         static int Id(string sql)
         {
-            return int.Parse(new SqlDBOperate.SqlServer("connStr[SOLLAZO_School]").DataTable(sql).Rows[0][0].ToString());
+            return int.Parse(PageHarness.Db.DataTable(sql).Rows[0][0].ToString());
         }
 
         static void Run(string sql)
         {
-            Assert.True(new SqlDBOperate.SqlServer("connStr[SOLLAZO_School]").ExecuteSql(new List<string> { sql }));
+            Assert.True(PageHarness.Db.ExecuteSql(new List<string> { sql }));
         }
 
         [Fact]
