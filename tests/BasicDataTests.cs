@@ -24,16 +24,8 @@ namespace Tests
 
         static BasicDataTests()
         {
-            // System.Web (cookies, pages) reads its own settings as in a web application at the tests' folder;
-            // once in use it takes over ConfigurationManager, which is then given back the tests' settings file.
-            string app = AppDomain.CurrentDomain.BaseDirectory;
-            AppDomain.CurrentDomain.SetData(".appPath", app);
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            AppDomain.CurrentDomain.SetData(".hostingVirtualPath", "/");
-            AppDomain.CurrentDomain.SetData(".hostingInstallDir", app);
-            new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
-            typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
-                Activator.CreateInstance(Type.GetType("System.Configuration.ClientConfigurationSystem, System.Configuration"), true));
+            // System.Web and the tests' settings, as the page harness sets them up.
+            PageHarness.Db.ToString();
         }
 
         // A request for the page at url, posted with form (url-encoded) when form is given; returns the response text.

@@ -16,18 +16,10 @@ namespace Tests
     {
         static IDb Db() { return new DbFactory().DriverDb("SOLLAZO_School"); }
 
-        // Logic's error path logs through HttpContext.Current.Server.MapPath("~/ErrLog"). Under Mono the first
-        // touch of HttpRuntime swaps the settings over to an (empty) web configuration: the test keeps its own.
+        // Logic's error path logs through HttpContext.Current.Server.MapPath("~/ErrLog"): a request of the page harness.
         static void Context()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "h1site");
-            Directory.CreateDirectory(dir);
-            AppDomain.CurrentDomain.SetData(".appPath", dir);
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            FieldInfo f = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = f.GetValue(null);
-            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("x.aspx", "", TextWriter.Null));
-            f.SetValue(null, settings);
+            PageHarness.Open<System.Web.UI.Page>("x.aspx");
         }
 
         [Fact]
