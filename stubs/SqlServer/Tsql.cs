@@ -334,7 +334,9 @@ class Tsql
         {
             if (!IsW(L[i], "select")) continue;
             var ranges = new List<(int a, int b)>();
-            int a = i + 1, k = a;
+            int a = Next(L, i);
+            if (a < L.Count && (IsW(L[a], "distinct") || IsW(L[a], "all"))) a++;
+            int k = a;
             for (; k <= L.Count; k++)
             {
                 bool end = k == L.Count || (L[k].K == 'w' && ListEnd.Contains(Low(L[k])));
@@ -791,6 +793,7 @@ static class Results
         {
             var vals = rows.Select(x => x[i]).Where(x => x != null && x is not DBNull).ToList();
             ty[i] = decl[i] != null ? FromDecl(decl[i])
+                : vals.Any() && vals.All(x => x is string v && v.Length == 23 && Regex.IsMatch(v, @"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$")) ? T.Dt // a date as stored
                 : vals.Any(x => x is string) ? T.NVar : vals.Any(x => x is byte[]) ? T.Bin : vals.Any(x => x is double) ? T.F8
                 : vals.All(x => x is long l && l >= int.MinValue && l <= int.MaxValue) && (vals.Any() || rowid[i]) ? T.I4 : vals.Any() ? T.I8 : T.NVar;
             string name = r.GetName(i);
@@ -820,7 +823,7 @@ static class Results
                 case T.Bin: w.B(0xA5); w.U16(plp[i] ? 0xFFFF : 8000); break;
             }
             // an expression without an alias has no name on SQL Server
-            w.BVar(Regex.IsMatch(name, @"^[\p{L}_@#][\p{L}\p{N}_@#$]*$") ? name : "");
+            w.BVar(Regex.IsMatch(name, @"[()'|+*/,=<>""-]|^[\d.]+$") ? "" : name);
         }
         var inv = CultureInfo.InvariantCulture;
         foreach (var row in rows)
