@@ -72,26 +72,56 @@ class Session
 
     public Session(TcpClient c, int spid) { tcp = c; c.NoDelay = true; ns = c.GetStream(); this.spid = spid; }
 
-    public void Run()
+    readonly System.Collections.Concurrent.BlockingCollection<(int type, int status, byte[] data)> inbox = new();
+    volatile bool running;
+
+    // Requests are read on their own thread, so that an attention can stop the statement that is running.
+    void Reader()
     {
         try
         {
             while (true)
             {
-                int type, status;
-                var data = Read(out type, out status);
+                var data = Read(out int type, out int status);
                 if (data == null) break;
+                if (type == 0x06 && running && conn != null) SQLitePCL.raw.sqlite3_interrupt(conn.Handle);
+                inbox.Add((type, status, data));
+            }
+        }
+        catch (IOException) { }
+        catch (ObjectDisposedException) { }
+        if (running && conn != null) SQLitePCL.raw.sqlite3_interrupt(conn.Handle); // the client has gone
+        inbox.CompleteAdding();
+    }
+
+    public void Run()
+    {
+        new Thread(Reader) { IsBackground = true }.Start();
+        try
+        {
+            foreach (var (type, status, data) in inbox.GetConsumingEnumerable())
+            {
                 var w = new W();
-                if ((status & 0x18) != 0) Reset(w, (status & 0x08) != 0);
-                switch (type)
+                try
                 {
-                    case 0x12: PreLogin(w); break;
-                    case 0x10: if (!Login(data, w)) { Send(w.Final()); return; } break;
-                    case 0x01: Batch(data, w); break;
-                    case 0x03: Rpc(data, w); break;
-                    case 0x0E: Tran(data, w); break;
-                    case 0x06: w.Done(0xFD, W.Attn, 0); break;
-                    default: w.Error(50000, "TDS message type " + type + " is not supported", 1); w.Done(0xFD, W.Err, 0); break;
+                    if ((status & 0x18) != 0) Reset(w, (status & 0x08) != 0);
+                    switch (type)
+                    {
+                        case 0x12: PreLogin(w); break;
+                        case 0x10: if (!Login(data, w)) { Send(w.Final()); return; } break;
+                        case 0x01: Batch(data, w); break;
+                        case 0x03: Rpc(data, w); break;
+                        case 0x0E: Tran(data, w); break;
+                        case 0x06: w.Done(0xFD, W.Attn, 0); break;
+                        default: throw new NotSupportedException("TDS message type " + type + " is not supported");
+                    }
+                }
+                catch (Exception e) when (e is not IOException)
+                {
+                    Console.Error.WriteLine(e);
+                    w = new W();
+                    w.Error(50000, e.Message, 1);
+                    w.Done(0xFD, W.Err, 0);
                 }
                 Send(w.Final());
             }
@@ -401,6 +431,7 @@ class Session
                 using var cmd = conn.CreateCommand();
                 cmd.CommandText = lite;
                 foreach (var kv in prms) cmd.Parameters.AddWithValue(kv.Key, kv.Value.V);
+                running = true;
                 using (var r = cmd.ExecuteReader())
                 {
                     if (r.FieldCount > 0)
@@ -410,10 +441,12 @@ class Session
                     }
                     else w.Done(done, W.More | (nocount || !tr.Dml ? 0 : W.Count), Math.Max(0, r.RecordsAffected));
                 }
+                running = false;
                 if (tr.DdlTable != null) Db.AfterDdl(conn, database, tr.DdlTable);
             }
-            catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException)
+            catch (Exception e)
             {
+                running = false;
                 Console.Error.WriteLine("error: " + e.Message + "\n  T-SQL: " + Tsql.Emit(st).Trim() + "\n  SQLite: " + lite);
                 w.Error(Number(e.Message), e.Message, 1);
                 w.Done(done, W.Err | W.More, 0);
