@@ -554,6 +554,8 @@ static class Db
     public static SqliteConnection Open(string db)
     {
         if (db.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || db.Contains("..")) throw new ArgumentException("bad database name");
+        // database names are case-insensitive, as on SQL Server
+        db = Directory.GetFiles(SchemaDir, "*.sql").Select(Path.GetFileNameWithoutExtension).FirstOrDefault(x => x.Equals(db, StringComparison.OrdinalIgnoreCase)) ?? db;
         string path = Path.Combine(DataDir, db + ".db");
         lock (gate)
         {
