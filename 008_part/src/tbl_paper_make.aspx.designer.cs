@@ -3,8 +3,8 @@ public partial class _tbl_paper_make
     protected Wuqi.Webdiyer.AspNetPager Aspnetpager1;
     protected System.Web.UI.WebControls.DropDownList d_nandu;
     protected System.Web.UI.WebControls.TextBox d_timu;
-    protected System.Web.UI.WebControls.WebControl /*??*/ Detail_1;
-    protected System.Web.UI.WebControls.WebControl /*??*/ Detail_2;
+    protected System.Web.UI.WebControls.Panel Detail_1;
+    protected System.Web.UI.WebControls.Panel Detail_2;
     protected System.Web.UI.WebControls.TextBox easy;
     protected System.Web.UI.WebControls.Label easy_num;
     protected System.Web.UI.WebControls.GridView GridView1;
@@ -41,8 +41,8 @@ public partial class _tbl_paper_make
     protected System.Web.UI.WebControls.Panel Panel1;
     protected System.Web.UI.WebControls.Panel Panel2;
     protected System.Web.UI.WebControls.Label recordcount;
-    protected System.Web.UI.WebControls.WebControl /*??*/ suiji1;
-    protected System.Web.UI.WebControls.WebControl /*??*/ suiji2;
+    protected System.Web.UI.WebControls.Panel suiji1;
+    protected System.Web.UI.WebControls.Panel suiji2;
     protected System.Web.UI.WebControls.Label t_2;
     protected System.Web.UI.WebControls.Label t_value;
     protected System.Web.UI.WebControls.HiddenField t_value_bk;
