@@ -98,7 +98,13 @@ class Tsql
     public static string Emit(List<Tok> L)
     {
         var sb = new StringBuilder();
-        foreach (var t in L) sb.Append(t.K == 'g' ? "(" + Emit(t.Kids) + ")" : t.S);
+        Tok prev = null;
+        foreach (var t in L)
+        {
+            if (prev != null && prev.K == 'n' && t.K == 'w') sb.Append(' '); // SQL Server reads "1=1order by" as "1=1 order by"
+            sb.Append(t.K == 'g' ? "(" + Emit(t.Kids) + ")" : t.S);
+            prev = t;
+        }
         return sb.ToString();
     }
 
@@ -279,6 +285,15 @@ class Tsql
                 case "isnull": t.S = "ifnull"; break;
                 case "right": case "left": t.S = "tsql_" + k; break;
                 case "scope_identity": t.S = "last_insert_rowid"; break;
+                case "round": t.S = "tsql_round"; break;
+                case "avg": // avg of an int column is an int on SQL Server
+                    var arg = kids.Where(x => x.K != ' ' && !IsW(x, "distinct")).ToList();
+                    if (arg.Count == 1 && arg[0].K == 'w' && ColCat(arg[0].S) is 'i' or 'b')
+                    {
+                        L[i] = new Tok('r', "cast(avg(" + Emit(kids) + ") as integer)") { Type = 'n' };
+                        L.RemoveRange(i + 1, j - i);
+                    }
+                    break;
                 case "convert":
                     int c = kids.FindIndex(x => x.K == 'o' && x.S == ",");
                     if (c > 0)
@@ -445,7 +460,7 @@ class Tsql
             switch (k)
             {
                 case "count": case "sum": case "avg": case "len": case "charindex": case "datediff": case "round": case "abs":
-                case "floor": case "ceiling": case "year": case "month": case "day": case "datepart": case "last_insert_rowid": case "changes":
+                case "floor": case "ceiling": case "tsql_round": case "year": case "month": case "day": case "datepart": case "last_insert_rowid": case "changes":
                     return 'n';
                 case "tsql_right": case "tsql_left": case "substring": case "substr": case "upper": case "lower": case "ltrim": case "rtrim":
                 case "replace": case "tsql_convert": case "newid": case "replicate": case "space": case "str": case "trim":
@@ -557,7 +572,7 @@ static class Db
         var c = new SqliteConnection("Data Source=" + path + ";Default Timeout=30;Pooling=False");
         c.Open();
         Functions.Register(c);
-        Run(c, "PRAGMA trusted_schema=ON; PRAGMA busy_timeout=30000" + (wal ? "; PRAGMA journal_mode=WAL" : ""));
+        Run(c, "PRAGMA trusted_schema=ON; PRAGMA busy_timeout=30000; PRAGMA synchronous=NORMAL" + (wal ? "; PRAGMA journal_mode=WAL" : ""));
         return c;
     }
 
@@ -676,11 +691,13 @@ static class Functions
         c.CreateFunction("tsql_dt", (object v) => v is string s && Db.ParseDate(s) is DateTime d ? d.ToString(Db.DateFormat) : v, true);
         c.CreateFunction("tsql_norm", (object v, string cat) => Norm(v, cat[0]), true);
         c.CreateFunction("tsql_add", (object a, object b) => Add(a, b), true);
+        c.CreateFunction("tsql_round", (object v, object d) => Null(v, d) ? null : v is long ? v : (object)Round(Convert.ToDouble(v, CultureInfo.InvariantCulture), Convert.ToInt32(d)), true);
         c.CreateFunction("year", (object v) => (object)Db.ParseDate(v as string)?.Year, true);
         c.CreateFunction("month", (object v) => (object)Db.ParseDate(v as string)?.Month, true);
         c.CreateFunction("day", (object v) => (object)Db.ParseDate(v as string)?.Day, true);
     }
 
+    static double Round(double v, int d) => d >= 0 ? Math.Round(v, Math.Min(d, 15), MidpointRounding.AwayFromZero) : Math.Round(v / Math.Pow(10, -d), MidpointRounding.AwayFromZero) * Math.Pow(10, -d);
     static bool Null(object a, object b) => a == null || a is DBNull || b == null || b is DBNull;
     public static string Str(object v) => v switch { null => null, DBNull => null, double d => d.ToString("R", CultureInfo.InvariantCulture), IFormattable f => f.ToString(null, CultureInfo.InvariantCulture), _ => v.ToString() };
     static string Right(string s, int n) => n >= s.Length ? s : s.Substring(s.Length - Math.Max(0, n));
@@ -764,14 +781,14 @@ static class Results
         int n = r.FieldCount;
         var decl = new string[n];
         var rows = new List<object[]>();
+        var rowid = new bool[n]; // SQLite names a rowid (identity) column and an integer expression alike
+        for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); rowid[i] = r.GetDataTypeName(i) == "INTEGER"; } catch (InvalidOperationException) { } }
         while (r.Read())
         {
-            if (rows.Count == 0) for (int i = 0; i < n; i++) decl[i] = Decl(r, i);
             var v = new object[n];
             r.GetValues(v);
             rows.Add(v);
         }
-        if (rows.Count == 0) for (int i = 0; i < n; i++) { try { decl[i] = Decl(r, i); } catch { } }
         var ty = new T[n];
         var plp = new bool[n];
         var scale = new int[n];
@@ -781,7 +798,7 @@ static class Results
             var vals = rows.Select(x => x[i]).Where(x => x != null && x is not DBNull).ToList();
             ty[i] = decl[i] != null ? FromDecl(decl[i])
                 : vals.Any(x => x is string) ? T.NVar : vals.Any(x => x is byte[]) ? T.Bin : vals.Any(x => x is double) ? T.F8
-                : vals.Any() && vals.All(x => x is long l && l >= int.MinValue && l <= int.MaxValue) ? T.I4 : vals.Any() ? T.I8 : T.NVar;
+                : vals.All(x => x is long l && l >= int.MinValue && l <= int.MaxValue) && (vals.Any() || rowid[i]) ? T.I4 : vals.Any() ? T.I8 : T.NVar;
             string name = r.GetName(i);
             if (ty[i] == T.Dec)
             {
