@@ -56,6 +56,48 @@ namespace Tests
             return p;
         }
 
+        /// <summary>Opens the page as Open does, with the controls of its designer fields (IDs as the fields' names)
+        /// and a ScriptManager, as its markup would make them.</summary>
+        public static T Page<T>(string page, params string[] cookies) where T : Page, new()
+        {
+            T p = Open<T>(page, cookies);
+            foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                if (!typeof(Control).IsAssignableFrom(f.FieldType) || f.GetValue(p) != null || f.FieldType.IsAbstract) continue;
+                Control c = (Control)Activator.CreateInstance(f.FieldType);
+                c.ID = f.Name;
+                p.Controls.Add(c);
+                f.SetValue(p, c);
+            }
+            ScriptManager sm = new ScriptManager();
+            p.Controls.Add(sm);
+            typeof(Control).GetMethod("OnInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sm, new object[] { EventArgs.Empty });
+            return p;
+        }
+
+        /// <summary>Runs the page's own method: a binding method () or a handler (sender, e).</summary>
+        public static void Call(Page p, string method, EventArgs e = null)
+        {
+            MethodInfo m = p.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            m.Invoke(p, m.GetParameters().Length == 0 ? null : new object[] { p, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>The page's ViewState.</summary>
+        public static StateBag State(Page p)
+        {
+            return (StateBag)typeof(Control).GetProperty("ViewState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p, null);
+        }
+
+        /// <summary>The scripts the page has registered to run in the browser (its messages).</summary>
+        public static string Scripts(Page p)
+        {
+            System.Text.StringBuilder b = new System.Text.StringBuilder();
+            BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+            for (object e = typeof(ClientScriptManager).GetField("startupScriptBlocks", all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
+                b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
+            return b.ToString();
+        }
+
         /// <summary>Runs statements a test needs (ExecuteSql answers false when they ran).</summary>
         public static void Sql(string sql)
         {
