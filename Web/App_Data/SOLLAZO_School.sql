@@ -1174,7 +1174,7 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (501,'试卷分类','tb_paper_leibie.aspx','',5,'tb_paper_leibie.aspx,tb_paper_leibie_left.aspx,tb_paper_leibie_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (502,'试卷类型','tbl_paper_type.aspx','',5,'tbl_paper_type.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (503,'试卷管理','tbl_paper.aspx','',5,'tbl_paper.aspx,tbl_paper_make.aspx,tbl_paper_view.aspx,tbl_paper_view1.aspx,tbl_paperview.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (601,'考试计划','tbl_test.aspx','',6,'tbl_test.aspx,tbl_test_shouquan.aspx,tbl_test_select.aspx,tbl_test_Card_list.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (601,'考试计划','Exam/tbl_test.aspx','',6,'tbl_test.aspx,tbl_test_shouquan.aspx,tbl_test_select.aspx,tbl_test_Card_list.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (602,'考场安排','tbl_exam.aspx','',6,'tbl_exam.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (603,'阅卷管理','tbl_test_ping.aspx','',6,'tbl_test_ping.aspx,tbl_test_ping_list.aspx,User_Exam_Ping.aspx,Info_list.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (604,'练习计划','tbl_Practice_order.aspx','',6,'tbl_Practice_order.aspx,tbl_test_shouquan_pra.aspx','');

@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="true" %>
+<%-- tbl_mytest.aspx 的“开始考试”（整卷模式）转到这里。第一版里没有这一页的类；整张试卷的 HTML 由
+     quanxian.Exam_pager（quanxian.4.cs）生成，题目取自“开始考试”时 Get_Exam_paper 放进 tbl_User_Exam 的那一套。
+     页面脚本逐题存答案、检测答卷、交卷所调的后台（sing_choose/mulit_choose1/fill_answer1 之外的入口）不在第一版里。 --%>
+<script runat="server">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack && Request["pid"] != null)
+        {
+            OnLineTest_quanxian.GetUser use = new OnLineTest_quanxian.GetUser();
+            Label1.Text = new OnLineTest_quanxian.quanxian().Exam_pager(Request["pid"], use._UserId, Request["examkey"], Request["planid"], Request["time"], Request["point"], Request["passpoint"], Request["planname"]);
+        }
+    }
+</script>
+<html>
+<head><title>在线考试</title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Label ID="Label1" runat="server" />
+</form>
+</body>
+</html>
