@@ -311,11 +311,12 @@ CREATE TABLE N25_Test_PJ_SQ (
   Pj_TeaId int NULL
 );
 
+-- Ans_cishu (and Exa_Cishu of tbl_User_Exam) hold the exam key Exm_<attempt>_... that tbl_mytest makes: text.
 CREATE TABLE N25_user_Answer (
   Ans_id int identity(1,1) primary key,
   Ans_User_id int NULL,
   Ans_PlanId int NULL,
-  Ans_cishu int NULL,
+  Ans_cishu nvarchar(200) NULL,
   Ans_static float NULL,
   Ans_Ping nvarchar(max) NULL,
   Ans_Topid int NULL,
@@ -604,7 +605,7 @@ CREATE TABLE tbl_User_Exam (
   Exa_PaperId int NULL,
   Exa_Order nvarchar(200) NULL,
   Exa_tid int NULL,
-  Exa_Cishu int NULL,
+  Exa_Cishu nvarchar(200) NULL,
   Exa_begintime datetime NULL
 );
 
