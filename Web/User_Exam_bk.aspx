@@ -1,7 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_bk" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_bk" ClientIDMode="AutoID" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <%-- 考试（较早的一份）：每答一题存入 tbl_User_Exam；“交卷”只查未答的题，再由脚本 submitExam() 提交。
-     答题控件的层次照代码里的 Parent 链：选择在 Panel2，简答在 Panel3，填空在 Panel5 里的 Panel4。 --%>
+     答题控件的层次照代码里的 Parent 链：选择在 Panel2，简答在 Panel3，填空在 Panel5 里的 Panel4。
+     ClientIDMode="AutoID"：Mono 下嵌套列表里默认的客户端 id 让 CheckBoxList 读回发数据时越界（ArgumentOutOfRangeException），答题回发失败。 --%>
 <html>
 <head><title>在线考试</title>
 </head>

@@ -252,6 +252,21 @@ namespace Tests
             Assert.Equal("未通过", Regex.Match(Teacher().Get("tbl_answer_result.aspx?planid=" + used + "&passpoint=2&examkey=Exm_1_h15"), "ISUNPASS\">([^<]*)").Groups[1].Value);
         }
 
+        [Fact]
+        public void The_older_exam_page_saves_each_answer_and_names_the_unanswered_questions()
+        {
+            string plan = Plan("h15旧卷", "2024-09-01", "2099-09-01", 1);
+            Page start = PageHarness.Page<Page>("tbl_mytest.aspx", "UserId", "2");
+            new OnLineTest_quanxian.quanxian().Get_Exam_paper("2", plan, "1", "固定试卷", "Exm_1_h15bk", start, PageHarness.Add<UpdatePanel>(start, "UpdatePanel5"));
+            HttpSite s = Teacher();
+            string url = "User_Exam_bk.aspx?user=2&planid=" + plan + "&pid=1&time=60&point=100&passpoint=10&examkey=Exm_1_h15bk&return=tbl_mytest.aspx&page=1", page = s.Get(url);
+            Assert.Contains("计算机的核心部件是", page);
+            string first = Regex.Match(page, "name=\"([^\"]*singchoose)\"").Groups[1].Value;
+            page = s.PostBack(url, page, F(first, "A"));
+            Assert.Equal("1|2", One("select Exa_Topid,Exa_static from tbl_User_Exam where Exa_User_id=2 and Exa_PlanId=" + plan + " and Exa_answer='A'"));
+            Assert.Equal("jConfirm('第2,3,4,题未作答,是否要交卷?'", Regex.Match(s.PostBack(url, page, F("Button2", "交卷")), "jConfirm\\('[^']*'|Exception[^<]*").Value);
+        }
+
         // ---------------- exam sessions (tbl_exam, scaffold)
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Tests
             {
                 string type = Attr(m.Value, "type") ?? "text", name = Attr(m.Value, "name");
                 if (name == null || type == "submit" || type == "image" || type == "button") continue;
-                if (type == "checkbox" && m.Value.IndexOf("checked", StringComparison.OrdinalIgnoreCase) < 0) continue;
+                if ((type == "checkbox" || type == "radio") && m.Value.IndexOf("checked", StringComparison.OrdinalIgnoreCase) < 0) continue;
                 form[name] = HttpUtility.HtmlDecode(Attr(m.Value, "value") ?? "");
             }
             foreach (Match m in Regex.Matches(page, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))

@@ -1,7 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Exam_User_Exam" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Exam_User_Exam" ClientIDMode="AutoID" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <%-- 考试（整卷，服务器页）：每答一题存入 tbl_User_Exam，交卷复制到 N25_user_Answer，再到 tbl_answer_result.aspx。
-     答题控件的层次照代码里的 Parent 链：单选/多选在 kk 格内的 Panel2，简答在 kk 格内的 Panel3，填空在小题下的 Panel4。 --%>
+     答题控件的层次照代码里的 Parent 链：单选/多选在 kk 格内的 Panel2，简答在 kk 格内的 Panel3，填空在小题下的 Panel4。
+     ClientIDMode="AutoID"：Mono 下嵌套列表里默认的客户端 id 让 CheckBoxList 读回发数据时越界（ArgumentOutOfRangeException），答题回发失败。 --%>
 <html>
 <head><title>在线考试</title></head>
 <body>
