@@ -239,7 +239,8 @@ namespace OnLineTest_quanxian
 
                 if (!string.IsNullOrEmpty(context.Request["file"].ToString()) )
                 {
-                    string filePath = context.Server.MapPath("~/upload/") + HttpUtility.UrlDecode(context.Request["file"].ToString()).Replace("/", "\\").ToLower();
+                    // 文件名保持大小写(上传时原样保存; 大小写敏感的文件系统上小写就找不到)
+                    string filePath = context.Server.MapPath("~/upload/") + HttpUtility.UrlDecode(context.Request["file"].ToString()).Replace("/", "\\");
                     if (IsInsideFolder(context.Server.MapPath("~/upload/"), filePath) && System.IO.File.Exists(filePath))
                     {
                         string fileEx = System.IO.Path.GetExtension(filePath);
@@ -375,9 +376,10 @@ namespace OnLineTest_quanxian
         {
             try
             {
-                string basePath = System.IO.Path.GetFullPath(baseFolder);
-                if (!basePath.EndsWith("\\")) basePath += "\\";
-                return System.IO.Path.GetFullPath(filePath).StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+                // '\\' 与 '/' 同作分隔符比较(Mono 下 MapPath 以 '/' 分隔, 调用处又接 "\\")
+                string basePath = System.IO.Path.GetFullPath(baseFolder).Replace('\\', '/');
+                if (!basePath.EndsWith("/")) basePath += "/";
+                return System.IO.Path.GetFullPath(filePath).Replace('\\', '/').StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception)
             {
