@@ -56,6 +56,7 @@ namespace Tests
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Root + path);
             req.AllowAutoRedirect = false;
             req.CookieContainer = Cookies;
+            req.UserAgent = "Mozilla/5.0"; // as a browser sends; quanxian.download_email reads it
             if (body != null)
             {
                 req.Method = "POST";

@@ -1171,11 +1171,11 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (702,'我的错题','tbl_mytest_errors.aspx','',7,'tbl_mytest_errors.aspx,User_Exam_histry_errors.aspx,User_Exam_histry.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (703,'我的练习','tbl_myPractice.aspx','',7,'tbl_myPractice.aspx,User_Exam_Practice.aspx,User_Exam_Practice_ajax.aspx,User_Exam_Practice_sing_ajax.aspx,tbl_Practice_result.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (704,'练习历史','tbl_Practice_histry.aspx','',7,'tbl_Practice_histry.aspx,User_Practice_histry.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (801,'收件箱','N25_User_Email.aspx','',8,'N25_User_Email.aspx,N25_User_Email_detail.aspx,N25_User_Email_modify.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (801,'收件箱','Email/N25_User_Email.aspx','',8,'N25_User_Email.aspx,N25_User_Email_detail.aspx,N25_User_Email_modify.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (802,'写邮件','Email/N25_User_Email_add.aspx','',8,'N25_User_Email_add.aspx,file_add.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (803,'已发送','N25_User_Email_send.aspx','',8,'N25_User_Email_send.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (804,'草稿箱','N25_User_Email_caogao.aspx','',8,'N25_User_Email_caogao.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (803,'已发送','Email/N25_User_Email_send.aspx','',8,'N25_User_Email_send.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (804,'草稿箱','Email/N25_User_Email_caogao.aspx','',8,'N25_User_Email_caogao.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl_left.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
 
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (3,308,308,'','',2);
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (7,701,701,'','',2);
