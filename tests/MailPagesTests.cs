@@ -155,7 +155,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A_contact_group_is_added_under_a_group_and_shows_in_the_trees()
+        public void A_contact_group_is_added_a_colleague_joins_it_in_the_address_book_and_leaves_it()
         {
             HttpSite user = HttpSite.SignedIn(2, "2", "张老师");
             string name = Unique("h12组");
@@ -165,8 +165,14 @@ namespace Tests
             Assert.Contains("保存成功", user.PostBack(path, page, Form("Ema_Name", name, "h_value", "2", "Button1", "保存")));
             string kid = PageHarness.Db.DataTable("select Ema_id from N25_User_EmaType where Ema_Name='" + name + "' and Ema_userid=2 and EmaParentId=2").Rows[0][0].ToString();
             Assert.Contains("N25_User_Tongxl_add.aspx?kid=" + kid + "&amp;state=1", user.Get("N25_User_Tongxl_left.aspx"));
-            Assert.Contains(name, user.Get("N25_User_EmaType_left.aspx"));
             Assert.DoesNotContain(name, HttpSite.SignedIn(1, "1", "管理员").Get("N25_User_EmaType_left.aspx"));
+
+            string book = "N25_User_Tongxl_add.aspx?kid=" + kid + "&state=1";
+            page = user.PostBack(book, user.Get(book), Form("Txl_userid", "1", "Button1", "加入分组"));
+            Assert.Contains("<td>管理员</td>", page);
+            Assert.Contains(name, user.Get(Add));
+            page = user.PostBack(book, page, Form("__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Delete$0"));
+            Assert.DoesNotContain("<td>管理员</td>", page);
         }
 
         [Fact]
