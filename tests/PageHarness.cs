@@ -75,6 +75,22 @@ namespace Tests
             return p;
         }
 
+        /// <summary>The page's control held in its designer field <paramref name="name"/>.</summary>
+        public static C Get<C>(Page p, string name) where C : Control
+        {
+            return (C)p.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(p);
+        }
+
+        /// <summary>Gives the request a session, as the host does.</summary>
+        public static System.Web.SessionState.HttpSessionState Session()
+        {
+            System.Web.SessionState.HttpSessionStateContainer s = new System.Web.SessionState.HttpSessionStateContainer("t",
+                new System.Web.SessionState.SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
+                HttpCookieMode.UseCookies, System.Web.SessionState.SessionStateMode.InProc, false);
+            System.Web.SessionState.SessionStateUtility.AddHttpSessionStateToContext(HttpContext.Current, s);
+            return HttpContext.Current.Session;
+        }
+
         /// <summary>Runs the page's own method: a binding method () or a handler (sender, e).</summary>
         public static void Call(Page p, string method, EventArgs e = null)
         {
