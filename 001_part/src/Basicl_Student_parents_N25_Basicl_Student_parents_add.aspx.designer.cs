@@ -1,0 +1,12 @@
+public partial class Student_parents_N25_Basicl_Student_parents_add
+{
+    protected System.Web.UI.WebControls.DropDownList banji;
+    protected System.Web.UI.WebControls.TextBox par_acount;
+    protected System.Web.UI.WebControls.TextBox par_address;
+    protected System.Web.UI.WebControls.TextBox par_name;
+    protected System.Web.UI.WebControls.TextBox par_password;
+    protected System.Web.UI.WebControls.TextBox Par_Remark;
+    protected System.Web.UI.WebControls.DropDownList par_sex;
+    protected System.Web.UI.WebControls.TextBox par_tel;
+    protected System.Web.UI.WebControls.DropDownList stu;
+}

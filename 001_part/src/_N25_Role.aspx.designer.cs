@@ -1,0 +1,18 @@
+public partial class _N25_Role
+{
+    protected System.Web.UI.WebControls.GridView GridView1;
+    protected System.Web.UI.WebControls.HiddenField IsEdit;
+    protected System.Web.UI.WebControls.Label l2;
+    protected System.Web.UI.WebControls.Label lb_pageid;
+    protected System.Web.UI.WebControls.HiddenField modify;
+    protected System.Web.UI.WebControls.Label page_count;
+    protected System.Web.UI.WebControls.Label page_indexpage;
+    protected Wuqi.Webdiyer.AspNetPager PagerButtom;
+    protected System.Web.UI.WebControls.Panel Panel1;
+    protected System.Web.UI.WebControls.Label recordcount;
+    protected System.Web.UI.WebControls.TextBox Rol_sort;
+    protected System.Web.UI.WebControls.TextBox RoleDetail;
+    protected System.Web.UI.WebControls.TextBox RoleName;
+    protected System.Web.UI.UpdatePanel UpdatePanel1;
+    protected System.Web.UI.UpdatePanel UpdatePanel2;
+}

@@ -1,0 +1,12 @@
+public partial class _admin_N25_Student_Rec_Add
+{
+    protected System.Web.UI.WebControls.DropDownList banji;
+    protected NewControl.FCKeditor FCKeditor1;
+    protected System.Web.UI.WebControls.HiddenField hf;
+    protected System.Web.UI.WebControls.DropDownList record_type;
+    protected System.Web.UI.WebControls.DropDownList Stu;
+    protected System.Web.UI.WebControls.TextBox TextBox1;
+    protected System.Web.UI.WebControls.TextBox TextBox2;
+    protected System.Web.UI.WebControls.DropDownList xueqi;
+    protected System.Web.UI.UpdatePanel UpdatePanel1;
+}
