@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_N25_Basicl_Student_parents" %>
+<%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
+<html><body>
+<form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+班级 <asp:DropDownList ID="banji" runat="server" />
+学籍号 <asp:TextBox ID="TextBox1" runat="server" />
+学生姓名 <asp:TextBox ID="TextBox2" runat="server" />
+家长帐号 <asp:TextBox ID="TextBox3" runat="server" />
+家长姓名 <asp:TextBox ID="TextBox4" runat="server" />
+<asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
+<asp:Button ID="btnAdd" runat="server" Text="添加" OnClick="btnAdd_Click" />
+<asp:Button ID="Button3" runat="server" Text="按班级添加" OnClick="Button3_Click" />
+<asp:Button ID="btnModify" runat="server" Text="修改" OnClick="btnModify_Click" />
+<asp:LinkButton ID="LinkButton6" runat="server" Text="删除" OnClick="LinkButton6_Click" />
+<asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false">
+<Columns>
+<asp:TemplateField><ItemTemplate><asp:CheckBox ID="checkbox1" runat="server" /><asp:HiddenField ID="ParId" runat="server" Value='<%# Eval("ParId") %>' /></ItemTemplate></asp:TemplateField>
+<asp:BoundField DataField="ParItemNo" HeaderText="家长帐号" />
+<asp:BoundField DataField="ParName" HeaderText="家长姓名" />
+<asp:BoundField DataField="StuName" HeaderText="学生姓名" />
+<asp:BoundField DataField="StuItemNo" HeaderText="学籍号" />
+</Columns>
+</asp:GridView>
+<asp:Panel ID="Panel1" runat="server">
+共<asp:Label ID="recordcount" runat="server" Text="0" />条 第<asp:Label ID="page_indexpage" runat="server" Text="1" />/<asp:Label ID="page_count" runat="server" Text="1" />页 <asp:Label ID="lb_pageid" runat="server" Text="0" />
+<webdiyer:AspNetPager ID="PagerButtom" runat="server" OnPageChanged="Pager_PageChanged" />
+</asp:Panel>
+<div id="div_win">
+<asp:HiddenField ID="IsEdit" runat="server" /><asp:HiddenField ID="modify" runat="server" />
+新密码 <asp:TextBox ID="newpwd" runat="server" TextMode="Password" />
+确认密码 <asp:TextBox ID="newpwd_enter" runat="server" TextMode="Password" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="保存" OnClick="LinkButton1_Click" />
+<asp:LinkButton ID="LinkButton2" runat="server" Text="取消" OnClick="LinkButton2_Click" />
+</div>
+</ContentTemplate></asp:UpdatePanel>
+</form>
+</body></html>
