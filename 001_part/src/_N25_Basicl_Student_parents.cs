@@ -250,7 +250,7 @@ public partial class _N25_Basicl_Student_parents : System.Web.UI.Page
 
             List<SqlServerPara> list = new List<SqlServerPara>();
             System.Text.StringBuilder upm = new System.Text.StringBuilder();
-            upm.Append("update  N25_Student_Basic set StuPwd=@StuPwd    where StuId=@StuId ");
+            upm.Append("update  N25_Student_Parents set ParPwd=@StuPwd    where ParId=@StuId ");
             SqlServerPara sp = new SqlServerPara();
             SqlParameter[] para = {
 new SqlParameter("@StuPwd",newpwd.Text),             

@@ -37,7 +37,7 @@ public partial class Teacher_N25_Basicl_Teacher_Add : System.Web.UI.Page
         {
             jLstr += "请输入教师职工号!!<br/>";
         }
-        if (txtTeaDepId.SelectedValue == "")
+        if (txtTeaDepId.SelectedValue == "00")
         {
             jLstr += "请选择部门!!<br/>";
         }

@@ -74,7 +74,7 @@ using System.Collections.Generic;
                 info += "请输入教师职工号!!<br/>";
             }
 
-            if (txtTeaDepId.SelectedValue == "")
+            if (txtTeaDepId.SelectedValue == "00")
             {
                 info += "请选择部门!!<br/>";
             }
