@@ -6,7 +6,7 @@
 <asp:DropDownList ID="course" runat="server" />
 条数 <asp:DropDownList ID="list" runat="server" />
 <asp:Button ID="btn_set" runat="server" Text="生成" OnClick="btn_set_Click" /><br />
-<asp:DataList ID="DataList1" runat="server" OnItemCommand="DataList1_ItemCommand" OnItemDataBound="DataList1_ItemDataBound">
+<asp:DataList ID="DataList1" runat="server" ClientIDMode="AutoID" OnItemCommand="DataList1_ItemCommand" OnItemDataBound="DataList1_ItemDataBound">
 <ItemTemplate>
 学期 <asp:DropDownList ID="ter" runat="server" />
 课程 <asp:DropDownList ID="kemu" runat="server" />

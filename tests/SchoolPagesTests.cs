@@ -21,7 +21,7 @@ namespace Tests
     /// </summary>
     public class SchoolPagesTests
     {
-        static readonly DataBase.SqlServer Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
+        static readonly DataBase.SqlServer Db = PageHarness.Db;
 
         // DataBase.SqlServer.ExecuteSql(string) answers false when the statements ran.
         static void Sql(string sql) { Assert.False(Db.ExecuteSql(sql)); }
@@ -235,7 +235,7 @@ namespace Tests
             HttpSite s = Admin();
             string add = "N25_Basicl_CourseChi_add.aspx";
             string page = s.PostBack(add, s.Get(add), F("list", "1", "btn_set", "生成"));
-            Dictionary<string, string> f = F("DataList1$ctl00$ter", "2", "DataList1$ctl00$kemu", "3", "DataList1$ctl00$CheckBoxList2$1", "on", "DataList1$ctl00$CheckBoxList2$2", "on", "Button3", "保存");
+            Dictionary<string, string> f = F("DataList1$ctl00$ter", "2", "DataList1$ctl00$kemu", "3", "DataList1$ctl00$CheckBoxList2$1", "2", "DataList1$ctl00$CheckBoxList2$2", "3", "Button3", "保存");
             Assert.Contains("共计2条记录添加成功", s.PostBack(add, page, f));
             Assert.Equal("2", One("select count(*) from N25_Basic_CourseChi where ChiTerId=2 and ChiCouId=3 and ChiGraId in (2,3)"));
             Assert.Contains("第1条记录已存在", s.PostBack(add, page, f));
@@ -295,6 +295,8 @@ namespace Tests
             T p = new T();
             ctx.Handler = p;
             typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
+            // a posted form is a post back (FileUpload reads its file only then)
+            typeof(Page).GetField("isPostBack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, body != null);
             foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 if (!typeof(Control).IsAssignableFrom(f.FieldType)) continue;
@@ -483,12 +485,11 @@ namespace Tests
             Class(8107, 3);
             Student(810, 8107);
             _N25_Basicl_Student p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx");
-            DropDownList g = Get<DropDownList>(p, "gread");
-            g.Items.Add(new ListItem("请选择年级...", " "));
+            Get<DropDownList>(p, "gread").Items.Add(new ListItem("请选择年级...", " "));
             Call(p, "Button4_Click");
             Assert.Contains("请选择要导出年级", Scripts(p));
-            g.Items.Add(new ListItem("初三", "3"));
-            g.SelectedValue = "3";
+            p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx");
+            Get<DropDownList>(p, "gread").Items.Add(new ListItem("初三", "3"));
             Call(p, "Button4_Click");
             p.Response.Flush();
             Assert.Contains(".xls", Last.Headers["content-disposition"]);
@@ -517,16 +518,16 @@ namespace Tests
             body.Write(head, 0, head.Length);
             body.Write(xls.ToArray(), 0, (int)xls.Length);
             body.Write(tail, 0, tail.Length);
+            _N25_Basicl_Student p = null;
 
-            _N25_Basicl_Student p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx", body.ToArray(), "multipart/form-data; boundary=" + b);
-            DropDownList x = Get<DropDownList>(p, "xueqi"), g = Get<DropDownList>(p, "gread");
-            x.Items.Add(new ListItem("请选择学期...", "00"));
-            g.Items.Add(new ListItem("初一", "1"));
-            Call(p, "Button5_Click");
-            Assert.Contains("请选择学期", Scripts(p));
-            x.Items.Add(new ListItem("第一学期", "1"));
-            x.SelectedValue = "1";
-            Call(p, "Button5_Click");
+            foreach (string term in new[] { "00", "1" })
+            {
+                p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx", body.ToArray(), "multipart/form-data; boundary=" + b);
+                Get<DropDownList>(p, "xueqi").Items.Add(new ListItem("学期", term));
+                Get<DropDownList>(p, "gread").Items.Add(new ListItem("初一", "1"));
+                Call(p, "Button5_Click");
+                if (term == "00") Assert.Contains("请选择学期", Scripts(p));
+            }
             Assert.Contains("数据导入成功", Scripts(p));
             Assert.Equal("导入生|123456|8111", One("select StuName,StuPwd,ChaClaId from N25_Student_Basic inner join N25_Student_Change on ChaStuId=StuId where ChaTerId=1 and StuItemNo='H10IMP'"));
         }
