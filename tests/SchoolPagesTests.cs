@@ -225,6 +225,7 @@ namespace Tests
             Assert.DoesNotContain("(2)班", page);
             Assert.Contains("添加成功", s.PostBack(add, page, F("DataList1$ctl00$nianji", "3", "DataList1$ctl00$TextBox1", "(H10)班", "DataList1$ctl00$TextBox2", "90", "Button3", "保存")));
             Assert.Equal("3|90", One("select ClaGraId,ClaCode from N25_Basic_Class where ClaName='(H10)班'"));
+            Assert.Contains("<td>(H10)班</td>", s.Get("N25_Basicl_Class.aspx"));
             Assert.Contains("抱歉您输入的班级:(H10)班已存在", s.PostBack(add, page, F("DataList1$ctl00$nianji", "3", "DataList1$ctl00$TextBox1", "(H10)班", "Button3", "保存")));
         }
 
