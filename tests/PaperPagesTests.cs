@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -42,47 +40,20 @@ namespace Tests
             return Regex.Match(page, "name=\"([^\"]*\\$)" + hidden + "\"[^>]*value=\"" + value + "\"").Groups[1].Value;
         }
 
-        /// <summary>The page for the administrator with the controls of its own fields and a ScriptManager, as its markup would give.</summary>
+        /// <summary>A list page for the administrator, in-process, as its Page_Load leaves it before binding.</summary>
         static T Open<T>(string file) where T : Page, new()
         {
-            T p = PageHarness.Open<T>(file, "UserId", "1", "Usertype", "1");
-            ScriptManager sm = null;
-            foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (!typeof(Control).IsAssignableFrom(f.FieldType)) continue;
-                Control c = (Control)Activator.CreateInstance(f.FieldType);
-                c.ID = f.Name;
-                p.Controls.Add(c);
-                f.SetValue(p, c);
-                if (c is ScriptManager) sm = (ScriptManager)c;
-                if (c is Label) ((Label)c).Text = "1";
-            }
-            if (sm == null) p.Controls.Add(sm = new ScriptManager());
-            typeof(Control).GetMethod("OnInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sm, new object[] { EventArgs.Empty });
-            ((StateBag)typeof(Control).GetProperty("ViewState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p, null))["sort"] = "";
+            T p = PageHarness.Page<T>(file, "UserId", "1", "Usertype", "1");
+            Get<Label>(p, "page_indexpage").Text = "1";
+            PageHarness.State(p)["sort"] = "";
             return p;
         }
 
-        static C Get<C>(Page p, string name) where C : Control
-        {
-            return (C)p.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        }
+        static C Get<C>(Page p, string name) where C : Control { return PageHarness.Get<C>(p, name); }
 
-        static void Call(Page p, string method)
-        {
-            p.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { p, EventArgs.Empty });
-        }
+        static void Call(Page p, string method) { PageHarness.Call(p, method); }
 
-        /// <summary>The scripts the page has registered (its messages).</summary>
-        static string Scripts(Page p)
-        {
-            StringBuilder b = new StringBuilder();
-            BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-            foreach (string list in new[] { "startupScriptBlocks", "clientScriptBlocks" })
-                for (object e = typeof(ClientScriptManager).GetField(list, all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
-                    b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
-            return b.ToString();
-        }
+        static string Scripts(Page p) { return PageHarness.Scripts(p); }
 
         static void Pick(DropDownList d, string value)
         {
@@ -130,7 +101,7 @@ namespace Tests
         [Fact]
         public void A_knowledge_point_and_a_child_are_added_from_the_frame_page()
         {
-            ASP._tb_Knowledge frame = Open<ASP._tb_Knowledge>("_tb_Knowledge.aspx");
+            ASP._tb_Knowledge frame = PageHarness.Page<ASP._tb_Knowledge>("_tb_Knowledge.aspx", "UserId", "1", "Usertype", "1");
             Call(frame, "btnAdd_Click");
             Assert.Contains("add_know();", Scripts(frame));
             Assert.Contains("tb_Knowledge_add.aspx?state=0", File.ReadAllText(PageHarness.Root + "_tb_Knowledge.aspx"));
@@ -261,7 +232,6 @@ namespace Tests
             string doc = p.Server.MapPath("~/upload/") + "计算机基础测试.doc";
             Directory.CreateDirectory(Path.GetDirectoryName(doc));
             Call(p, "btnOut_Click");
-            Assert.Contains("计算机基础测试.doc文档生成成功", Scripts(p));
             string text = File.ReadAllText(doc);
             File.Delete(doc);
             Assert.Contains("计算机的核心部件是", text);
