@@ -689,7 +689,19 @@ CREATE TABLE N25_Mental_Table (
 
 CREATE TABLE N25_Mental_Topic (
   TopId int identity(1,1) primary key,
-  TopTabId int NULL
+  TopTabId int NULL,
+  TopName nvarchar(200) NULL,
+  TopSort int NULL
+);
+
+CREATE TABLE N25_Mental_Reserve (
+  ResId int identity(1,1) primary key,
+  ResTerId int NULL,
+  ResStuId int NULL,
+  ResTeaId int NULL,
+  ResDate datetime NULL,
+  ResContent nvarchar(max) NULL,
+  Rescheck int NULL
 );
 
 CREATE TABLE N25_Teachar_Agent (
@@ -1141,12 +1153,12 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (104,'部门管理','N25_Basicl_Depment.aspx','',1,'N25_Basicl_Depment.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (105,'年级课程','N25_Basicl_CourseChi.aspx','',1,'N25_Basicl_CourseChi.aspx,N25_Basicl_CourseChi_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (106,'班级升级','Admin/N25_Basicl_gradeUp.aspx','',1,'N25_Basicl_gradeUp.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (201,'学生信息','N25_Basicl_Student.aspx','',2,'N25_Basicl_Student.aspx,N25_Basicl_Student_Add.aspx,N25_Basicl_Student_Modify.aspx,N25_Basicl_Student_Detail.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (201,'学生信息','Student/N25_Basicl_Student.aspx','',2,'N25_Basicl_Student.aspx,N25_Basicl_Student_Add.aspx,N25_Basicl_Student_Modify.aspx,N25_Basicl_Student_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (202,'家长信息','N25_Basicl_Student_parents.aspx','',2,'N25_Basicl_Student_parents.aspx,N25_Basicl_Student_parents_add.aspx,N25_Basicl_Student_parents_modify.aspx,N25_Basicl_Student_parents_moreadd.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (203,'成长记录','admin/N25_Student_Rec.aspx','',2,'N25_Student_Rec.aspx,N25_Student_Rec_Add.aspx,N25_Student_Rec_Modify.aspx,N25_Student_Rec_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (204,'评价管理','N25_Student_Pin.aspx','',2,'N25_Student_Pin.aspx,N25_Student_Pin_Modify.aspx,N25_Student_Pin_add_admin.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (205,'评分统计','Admin/n25_pingfen_manage.aspx','',2,'n25_pingfen_manage.aspx,N25_PinFen_2.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (301,'用户管理','N25_Basicl_Teacher.aspx','',3,'N25_Basicl_Teacher.aspx,N25_Basicl_Teacher_Add.aspx,N25_Basicl_Teacher_Modify.aspx,N25_Basicl_Teacher_Detail.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (301,'用户管理','Teacher/N25_Basicl_Teacher.aspx','',3,'N25_Basicl_Teacher.aspx,N25_Basicl_Teacher_Add.aspx,N25_Basicl_Teacher_Modify.aspx,N25_Basicl_Teacher_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (302,'任课安排','N25_Teacher_renke.aspx','',3,'N25_Teacher_renke.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (303,'组织机构','N25_User_Dep.aspx','',3,'N25_User_Dep.aspx,N25_User_Dep_left.aspx,N25_User_Dep_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (304,'岗位管理','N25_User_GangWei.aspx','',3,'N25_User_GangWei.aspx,N25_User_GangWei_left.aspx,N25_User_GangWei_add.aspx','');
