@@ -1162,8 +1162,8 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (302,'任课安排','N25_Teacher_renke.aspx','',3,'N25_Teacher_renke.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (303,'组织机构','N25_User_Dep.aspx','',3,'N25_User_Dep.aspx,N25_User_Dep_left.aspx,N25_User_Dep_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (304,'岗位管理','N25_User_GangWei.aspx','',3,'N25_User_GangWei.aspx,N25_User_GangWei_left.aspx,N25_User_GangWei_add.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (305,'角色管理','N25_Role.aspx','',3,'N25_Role.aspx,N25_Role_add.aspx,N25_Role_lookset.aspx,N25_Role_modify.aspx,TORLETOR_Role_modify.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (306,'用户权限','admin/N25_quanxian.aspx','',3,'N25_quanxian.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (305,'角色管理','N25_Role.aspx','',3,'N25_Role.aspx,N25_Role_add.aspx,N25_Role_lookset.aspx,N25_Role_modify.aspx,TORLETOR_Role_modify.aspx,TORLETOR_Role.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (306,'用户权限','Admin/N25_quanxian.aspx','',3,'N25_quanxian.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (307,'部门权限','N25_quanxian_dep.aspx','',3,'N25_quanxian_dep.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (308,'修改密码','Admin/User_PWD_Manage.aspx','',3,'User_PWD_Manage.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (401,'科目管理','tbl_subject.aspx','',4,'tbl_subject.aspx','');
