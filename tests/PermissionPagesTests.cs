@@ -9,6 +9,7 @@ using System.Web.Hosting;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
+using static Tests.PageHarness;
 
 namespace Tests
 {
@@ -19,11 +20,9 @@ namespace Tests
     /// </summary>
     public class PermissionPagesTests
     {
-        static void Sql(string sql) { PageHarness.Sql(sql); }
-
         static string One(string sql)
         {
-            DataTable t = PageHarness.Db.DataTable(sql);
+            DataTable t = Db.DataTable(sql);
             return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
         }
 
@@ -134,7 +133,7 @@ namespace Tests
             Call(p, "btnModify_Click");
             Assert.Contains("请选择修改项目", Scripts(p));
             Call(p, "bind");
-            Assert.Contains("抱歉,本软件您的试用期已到期", PageHarness.Text());
+            Assert.Contains("抱歉,本软件您的试用期已到期", Text());
             GridViewRow row = null;
             foreach (GridViewRow r in g.Rows) if (r.Cells[1].Text == "H13列表") row = r;
             ((CheckBox)row.FindControl("checkbox1")).Checked = true;
@@ -250,32 +249,6 @@ namespace Tests
                 h.DataBinding += (s, e) => h.Value = Convert.ToString(DataBinder.Eval(((GridViewRow)h.NamingContainer).DataItem, "RoleId"));
                 c.Controls.Add(h);
             }
-        }
-
-        static C Get<C>(Page p, string name) where C : Control
-        {
-            return (C)p.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        }
-
-        static void Call(Page p, string method)
-        {
-            MethodInfo m = p.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            m.Invoke(p, m.GetParameters().Length == 0 ? null : new object[] { p, EventArgs.Empty });
-        }
-
-        static StateBag State(Page p)
-        {
-            return (StateBag)typeof(Control).GetProperty("ViewState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p, null);
-        }
-
-        /// <summary>The scripts the page has registered to run in the browser (its messages).</summary>
-        static string Scripts(Page p)
-        {
-            StringBuilder b = new StringBuilder();
-            BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-            for (object e = typeof(ClientScriptManager).GetField("startupScriptBlocks", all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
-                b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
-            return b.ToString();
         }
     }
 }
