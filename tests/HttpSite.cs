@@ -42,6 +42,7 @@ namespace Tests
             {
                 Match sel = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
                 Match first = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+                if (!sel.Success && !first.Success) continue; // a list with no items sends nothing
                 form[m.Groups[1].Value] = HttpUtility.HtmlDecode(sel.Success ? sel.Groups[1].Value + sel.Groups[2].Value : first.Groups[1].Value);
             }
             foreach (KeyValuePair<string, string> f in fields) form[f.Key] = f.Value;
@@ -56,6 +57,7 @@ namespace Tests
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Root + path);
             req.AllowAutoRedirect = false;
             req.CookieContainer = Cookies;
+            req.UserAgent = "Mozilla/5.0"; // as a browser sends; quanxian.download_email reads it
             if (body != null)
             {
                 req.Method = "POST";
