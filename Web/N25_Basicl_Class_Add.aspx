@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="N25_Basicl_Class_Add" %>
-<html><body>
+<html><head><script type="text/javascript">function jAlert(m) { alert(m.replace(/<br\s*\/?>/g, "\n")); }</script></head><body>
 <form id="form1" runat="server">
 <asp:DropDownList ID="Gread" runat="server" />
 班级数 <asp:DropDownList ID="d1" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_N25_Basicl_CourseChi_add" %>
-<html><body>
+<html><head><script type="text/javascript">function jAlert(m) { alert(m.replace(/<br\s*\/?>/g, "\n")); }</script></head><body>
 <form id="form1" runat="server">
 <asp:DropDownList ID="xueqi" runat="server" />
 <asp:CheckBoxList ID="CheckBoxList1" runat="server" />

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Student_N25_Basicl_Student_Add" %>
-<html><body>
+<html><head><script type="text/javascript">function jAlert(m) { alert(m.replace(/<br\s*\/?>/g, "\n")); }</script></head><body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 学籍号 <asp:TextBox ID="txtStuItemNo" runat="server" /><br />

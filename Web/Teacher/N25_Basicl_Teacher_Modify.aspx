@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_N25_Basicl_Teacher_Modify" %>
-<html><body>
+<html><head><script type="text/javascript">function jAlert(m) { alert(m.replace(/<br\s*\/?>/g, "\n")); }</script></head><body>
 <form id="form1" runat="server">
 职工号 <asp:TextBox ID="txtTeaItemNo" runat="server" /><br />
 部门 <asp:DropDownList ID="txtTeaDepId" runat="server" /><br />
