@@ -10,6 +10,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Xunit;
 
+using static Tests.PageHarness;
+using static Tests.HttpSite;
+
 namespace Tests
 {
     /// <summary>
@@ -19,21 +22,7 @@ namespace Tests
     /// </summary>
     public class ExamPagesTests
     {
-        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
         static HttpSite Teacher() { return HttpSite.SignedIn(2, "2", "张老师"); }
-
-        static string One(string sql)
-        {
-            DataTable t = PageHarness.Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            Dictionary<string, string> d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         static T C<T>(Page p, string field) where T : Control
         {

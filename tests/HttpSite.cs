@@ -25,6 +25,17 @@ namespace Tests
             return s;
         }
 
+        /// <summary>The seeded administrator, signed in.</summary>
+        public static HttpSite Admin() { return SignedIn(1, "1", "管理员"); }
+
+        /// <summary>Form fields given as name, value, name, value ...</summary>
+        public static Dictionary<string, string> F(params string[] kv)
+        {
+            Dictionary<string, string> d = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
         public string Get(string path) { return Send(path, null); }
 
         /// <summary>Posts the page's form back: its hidden fields and inputs, changed by <paramref name="fields"/>; a field named as a button presses it.</summary>

@@ -114,6 +114,13 @@ namespace Tests
             return b.ToString();
         }
 
+        /// <summary>The first row of a query, its values joined by "|"; null when there is none.</summary>
+        public static string One(string sql)
+        {
+            System.Data.DataTable t = Db.DataTable(sql);
+            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
+        }
+
         /// <summary>Runs statements a test needs (ExecuteSql answers false when they ran).</summary>
         public static void Sql(string sql)
         {

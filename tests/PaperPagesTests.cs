@@ -8,6 +8,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
 
+using static Tests.PageHarness;
+using static Tests.HttpSite;
+
 namespace Tests
 {
     /// <summary>
@@ -18,21 +21,6 @@ namespace Tests
     public class PaperPagesTests
     {
         static readonly DataBase.SqlServer Db = PageHarness.Db;
-
-        static string One(string sql)
-        {
-            DataTable t = Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            Dictionary<string, string> d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
-
-        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
 
         /// <summary>The name prefix of the grid row whose hidden field <paramref name="hidden"/> holds value, e.g. "GridView1$ctl02$".</summary>
         static string Row(string page, string hidden, string value)

@@ -11,6 +11,9 @@ using System.Web.UI.WebControls;
 using Xunit;
 using static Tests.PageHarness;
 
+using static Tests.PageHarness;
+using static Tests.HttpSite;
+
 namespace Tests
 {
     /// <summary>
@@ -20,21 +23,6 @@ namespace Tests
     /// </summary>
     public class PermissionPagesTests
     {
-        static string One(string sql)
-        {
-            DataTable t = Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            Dictionary<string, string> d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
-
-        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
-
         /// <summary>An ordinary user (Tea_type 0) of a department, with no rights.</summary>
         static void User(int teaId, string depId)
         {

@@ -12,6 +12,9 @@ using System.Web.UI.WebControls;
 using Excel_Helper;
 using Xunit;
 
+using static Tests.PageHarness;
+using static Tests.HttpSite;
+
 namespace Tests
 {
     /// <summary>
@@ -26,19 +29,6 @@ namespace Tests
         // DataBase.SqlServer.ExecuteSql(string) answers false when the statements ran.
         static void Sql(string sql) { Assert.False(Db.ExecuteSql(sql)); }
 
-        static string One(string sql)
-        {
-            DataTable t = Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            Dictionary<string, string> d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
-
         /// <summary>A class of a grade (code = the id's two last digits); a student in a class for the current term 1.</summary>
         static void Class(int claId, int graId)
         {
@@ -51,8 +41,6 @@ namespace Tests
                 + "; insert into N25_Student_Basic(StuId,StuItemNo,StuPwd,StuNo,StuName,StuSex,StuNative,StuStatus,StuInSchoolYear) values(" + stuId + ",'H10S" + stuId + "','123456','" + stuId + "','学生" + stuId + "','男','汉族','在读','2024')"
                 + "; insert into N25_Student_Change(ChaStuId,ChaTerId,ChaClaId) values(" + stuId + ",1," + claId + ")");
         }
-
-        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
 
         /// <summary>Posts the page's form as multipart/form-data with a file in FileUpload1 and presses a button.</summary>
         static string Upload(HttpSite s, string path, string page, string button, string fileName, byte[] data)
