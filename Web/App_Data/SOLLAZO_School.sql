@@ -120,6 +120,7 @@ CREATE TABLE N25_Student_Parents (
   ParRemark nvarchar(max) NULL
 );
 
+-- PinManId: the rater's name (N25_Student_Pin_add_admin writes and compares it).
 CREATE TABLE N25_Student_Pin (
   PinId int identity(1,1) primary key,
   PinShow int NULL,
@@ -128,7 +129,7 @@ CREATE TABLE N25_Student_Pin (
   PinScore int NULL,
   PinDate datetime NULL,
   PinRecId int NULL,
-  PinManId int NULL,
+  PinManId nvarchar(200) NULL,
   PinManType nvarchar(200) NULL
 );
 
@@ -1030,7 +1031,8 @@ CREATE TABLE TORLETOR_Student_Pin (
   PinId int identity(1,1) primary key,
   PinScore int NULL,
   PinRecId int NULL,
-  PinDate datetime NULL
+  PinDate datetime NULL,
+  PinManType nvarchar(200) NULL
 );
 
 CREATE TABLE TORLETOR_Student_Rec (
