@@ -42,11 +42,12 @@ namespace Tests
             Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
         }
 
-        /// <summary>Opens page (a file name such as "index.aspx") with cookies given as name, value, name, value ...</summary>
+        /// <summary>Opens page (a file name such as "index.aspx", with its query if any: "x.aspx?id=1") with cookies given as name, value, name, value ...</summary>
         public static T Open<T>(string page, params string[] cookies) where T : Page, new()
         {
             Output = new StringWriter();
-            HttpContext ctx = new HttpContext(new SimpleWorkerRequest(page, "", Output));
+            string[] q = page.Split('?');
+            HttpContext ctx = new HttpContext(new SimpleWorkerRequest(q[0], q.Length > 1 ? q[1] : "", Output));
             for (int i = 0; i + 1 < cookies.Length; i += 2)
                 ctx.Request.Cookies.Add(new HttpCookie(cookies[i], cookies[i + 1]));
             HttpContext.Current = ctx;
