@@ -47,7 +47,7 @@ namespace Tests
         {
             Output = new StringWriter();
             string[] q = page.Split('?');
-            HttpContext ctx = new HttpContext(new SimpleWorkerRequest(q[0], q.Length > 1 ? q[1] : "", Output));
+            HttpContext ctx = new HttpContext(new PageRequest(q[0], q.Length > 1 ? q[1] : "", Output));
             for (int i = 0; i + 1 < cookies.Length; i += 2)
                 ctx.Request.Cookies.Add(new HttpCookie(cookies[i], cookies[i + 1]));
             HttpContext.Current = ctx;
@@ -55,6 +55,17 @@ namespace Tests
             ctx.Handler = p;
             typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
             return p;
+        }
+
+        /// <summary>The request for a page, also for one in a folder ("admin/x.aspx"): SimpleWorkerRequest would take
+        /// what follows the first '/' for path info.</summary>
+        class PageRequest : SimpleWorkerRequest
+        {
+            readonly string path;
+            public PageRequest(string page, string query, TextWriter output) : base(page, query, output) { path = "/" + page; }
+            public override string GetFilePath() { return path; }
+            public override string GetUriPath() { return path; }
+            public override string GetPathInfo() { return ""; }
         }
 
         /// <summary>Opens the page as Open does, with the controls of its designer fields (IDs as the fields' names)

@@ -78,7 +78,7 @@ namespace Tests
         {
             StringWriter w = new StringWriter();
             c.RenderControl(new HtmlTextWriter(w));
-            return w.ToString();
+            return System.Text.RegularExpressions.Regex.Replace(w.ToString(), "<[^>]*>|\\s", "");
         }
 
         /// <summary>A template as markup would give: make builds the controls of one item.</summary>
@@ -127,7 +127,7 @@ namespace Tests
 
         static _admin_N25_Student_Rec RecordList(string title)
         {
-            _admin_N25_Student_Rec p = Open<_admin_N25_Student_Rec>("N25_Student_Rec.aspx");
+            _admin_N25_Student_Rec p = Open<_admin_N25_Student_Rec>("admin/N25_Student_Rec.aspx");
             Grid(p, "RecId");
             Get<TextBox>(p, "title").Text = title;
             return p;
@@ -140,7 +140,7 @@ namespace Tests
             string file = "20240304080000000h18.jpg";
             Directory.CreateDirectory(PageHarness.Root + "upload");
             File.WriteAllBytes(PageHarness.Root + "upload/" + file, new byte[] { 0xFF, 0xD8, 0xFF });
-            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("N25_Student_Rec_Add.aspx");
+            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
             Pick(Get<DropDownList>(add, "xueqi"), "1");
             Pick(Get<DropDownList>(add, "banji"), "1801");
             PageHarness.Call(add, "banji_SelectedIndexChanged");
@@ -163,7 +163,7 @@ namespace Tests
 
             // In-process the check's Response.End does not stop the page: Page_Load answers the trial-expired text and
             // then shows the record as it does behind the check.
-            _admin_N25_Student_Rec_Detail detail = Open<_admin_N25_Student_Rec_Detail>("N25_Student_Rec_Detail.aspx?id=" + id);
+            _admin_N25_Student_Rec_Detail detail = Open<_admin_N25_Student_Rec_Detail>("admin/N25_Student_Rec_Detail.aspx?id=" + id);
             PageHarness.Call(detail, "Page_Load");
             Assert.StartsWith("抱歉,本软件您的试用期已到期", PageHarness.Text());
             Assert.Equal("学生1801|H18春游|学习|2024-2025学年第一学期|初一(1801)班", string.Join("|", Array.ConvertAll(new[] { "stu", "title", "rec_type", "xueqi", "banji" }, n => Get<Label>(detail, n).Text)));
@@ -172,6 +172,173 @@ namespace Tests
             Assert.Equal("<img src='../upload/" + file + "' />", Get<Literal>(detail, "photo").Text);
             Assert.Equal(1, Get<DataList>(detail, "DataList2").Items.Count);
             Assert.StartsWith("共有0人评价", Get<Label>(detail, "Label6").Text);
+        }
+
+        [Fact]
+        public void A_record_is_modified_and_waits_for_approval_again()
+        {
+            Student(1802, 1801);
+            string id = Record(1802, "H18运动会", "2024-03-05", "");
+            PageHarness.Sql("update N25_Student_Rec set RecCheck=1 where RecId=" + id);
+            _admin_N25_Student_Rec_Modify p = Open<_admin_N25_Student_Rec_Modify>("admin/N25_Student_Rec_Modify.aspx?id=" + id);
+            Pick(Get<DropDownList>(p, "xueqi"), "1");
+            Pick(Get<DropDownList>(p, "Stu"), "1802");
+            Get<TextBox>(p, "TextBox1").Text = "H18运动会跑步";
+            Pick(Get<DropDownList>(p, "record_type"), "2");
+            Get<TextBox>(p, "TextBox2").Text = "2024-03-06";
+            Posted(p, "FCKeditor1", "<p>跑了第一</p>");
+            PageHarness.Call(p, "Button2_Click");
+            Assert.Contains("修改成功", PageHarness.Scripts(p));
+            Assert.Equal("H18运动会跑步|2|0|&lt;p&gt;跑了第一&lt;/p&gt;", One("select RecTitle,Rectype,RecCheck,RecContext from N25_Student_Rec where RecId=" + id));
+        }
+
+        /// <summary>The rating page as its Page_Load leaves it for the signed-in user (ids and types as in the cookies).</summary>
+        static _N25_Student_Pin_add_admin RatingPage(string recId, string userId, string userType, int stars)
+        {
+            _N25_Student_Pin_add_admin p = Open<_N25_Student_Pin_add_admin>("N25_Student_Pin_add_admin.aspx?id=" + recId);
+            PageHarness.State(p)["UserId"] = userId;
+            PageHarness.State(p)["UserType"] = userType;
+            Get<AjaxControlToolkit.Rating>(p, "Rating1").CurrentRating = stars;
+            Get<TextBox>(p, "TextBox1").Text = "H18评价";
+            PageHarness.Call(p, "Button1_Click");
+            return p;
+        }
+
+        [Fact]
+        public void A_record_is_rated_once_a_day_by_each_rater()
+        {
+            Student(1803, 1801);
+            string id = Record(1803, "H18读书", "2024-03-05", "");
+            Assert.Contains("评分成功", PageHarness.Scripts(RatingPage(id, "2", "2", 4)));
+            Assert.Equal("4|良好|张老师|教师|1", One("select PinScore,PinContext,PinManId,PinManType,PinShow from N25_Student_Pin where PinRecId=" + id));
+            Assert.Contains("抱歉您已经评过分了，请不要重复评分", PageHarness.Scripts(RatingPage(id, "2", "2", 5)));
+            // user type 1 rates as the student of that id
+            Assert.Contains("评分成功", PageHarness.Scripts(RatingPage(id, "1803", "1", 5)));
+            Assert.Equal("2|9", One("select count(*),sum(PinScore) from N25_Student_Pin where PinRecId=" + id));
+            Assert.Equal("学生1803|学生", One("select PinManId,PinManType from N25_Student_Pin where PinRecId=" + id + " and PinScore=5"));
+        }
+
+        [Fact]
+        public void A_rating_is_modified_then_hidden()
+        {
+            Student(1804, 1802);
+            string id = Record(1804, "H18画画", "2024-03-05", "");
+            Rating(id, 5, "张老师");
+            string pin = One("select PinId from N25_Student_Pin where PinRecId=" + id);
+            _N25_Student_Pin_Modify m = Open<_N25_Student_Pin_Modify>("N25_Student_Pin_Modify.aspx?id=" + pin);
+            Get<AjaxControlToolkit.Rating>(m, "Rating1").CurrentRating = 2;
+            Get<TextBox>(m, "TextBox1").Text = "H18改";
+            PageHarness.Call(m, "Button1_Click");
+            Assert.Contains("评分修改成功!!');window.location.replace(\"N25_Student_Pin.aspx\")", PageHarness.Scripts(m));
+            Assert.Equal("2|较差|H18改", One("select PinScore,PinContext,PinTitle from N25_Student_Pin where PinId=" + pin));
+
+            _N25_Student_Pin list = Open<_N25_Student_Pin>("N25_Student_Pin.aspx");
+            Grid(list, "PinId");
+            Get<TextBox>(list, "TextBox1").Text = "H18画画";
+            Tick(list, "PinId", pin);
+            PageHarness.Call(list, "Button4_Click");
+            Assert.Contains("设置成功", PageHarness.Scripts(list));
+            Assert.Equal("0", One("select PinShow from N25_Student_Pin where PinId=" + pin));
+        }
+
+        /// <summary>A statistics page's lists as its markup has them: per student the fields given, and per record in DataList2
+        /// its number (Label1) and fields; the handlers of both as the markup names them.</summary>
+        static DataList Stats(Page p, string[] student, string[] record)
+        {
+            DataList d = Get<DataList>(p, "DataList1");
+            Action<DataList, string> on = (l, h) => l.ItemDataBound += (DataListItemEventHandler)Delegate.CreateDelegate(typeof(DataListItemEventHandler), p, h);
+            on(d, "DataList1_ItemDataBound");
+            d.ItemTemplate = new Tpl(c =>
+            {
+                Fields(c, student);
+                DataList d2 = new DataList { ID = "DataList2" };
+                on(d2, "DataList2_ItemDataBound");
+                d2.ItemTemplate = new Tpl(c2 => { c2.Controls.Add(new Label { ID = "Label1" }); Fields(c2, record); });
+                c.Controls.Add(d2);
+            });
+            return d;
+        }
+
+        [Fact]
+        public void The_statistics_give_count_sum_and_average_per_student_for_the_term_and_class()
+        {
+            Student(1805, 1803);
+            Student(1806, 1803);
+            string a = Record(1805, "H18甲1", "2024-03-05", ""), b = Record(1805, "H18甲2", "2024-03-06", ""), c = Record(1806, "H18乙", "2024-03-05", "");
+            Rating(a, 5, "张老师");
+            Rating(a, 3, "李明");
+            Rating(b, 4, "张老师");
+            Rating(c, 2, "张老师");
+            string tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+
+            Admin_n25_pingfen_manage p = Open<Admin_n25_pingfen_manage>("Admin/n25_pingfen_manage.aspx");
+            Pick(Get<DropDownList>(p, "xueqi"), "1");
+            Pick(Get<DropDownList>(p, "banji"), "1803");
+            Get<TextBox>(p, "tim1").Text = "2024-01-01";
+            Get<TextBox>(p, "tim2").Text = tomorrow;
+            DataList d = Stats(p, new[] { "stuname", "xueqi", "kkk", "ct", "kk", "Stu_avg" }, new[] { "RecTitle", "ct", "kk", "Stu_avg" });
+            PageHarness.Call(p, "Button1_Click");
+            string html = Html(d);
+            Assert.Equal(2, d.Items.Count);
+            Assert.Matches("^\\[学生1805\\|2024-2025学年第一学期\\|初一\\(1803\\)班\\|3\\|12\\|4(\\.0)?\\].*\\[学生1806\\|.*\\|1\\|2\\|2(\\.0)?\\]", html);
+            Assert.Matches("1\\[H18甲2\\|1\\|4\\|4(\\.0)?\\]2\\[H18甲1\\|2\\|8\\|4(\\.0)?\\]", html);
+
+            // the records per student, paged
+            N25_PinFen_2 q = Open<N25_PinFen_2>("N25_PinFen_2.aspx");
+            Pick(Get<DropDownList>(q, "xueqi"), "1");
+            Pick(Get<DropDownList>(q, "banji"), "1803");
+            Get<TextBox>(q, "tim1").Text = "2024-03-01";
+            Get<TextBox>(q, "tim2").Text = "2024-03-31";
+            d = Stats(q, new[] { "stuname", "ct" }, new[] { "RecTitle" });
+            PageHarness.Call(q, "Button1_Click");
+            Assert.Equal("[学生1805|2]1[H18甲1]2[H18甲2][学生1806|1]1[H18乙]", Html(d));
+        }
+
+        [Fact]
+        public void A_record_is_deleted_with_its_ratings_and_attachments()
+        {
+            Student(1802, 1801);
+            string file = "20240304080000000h18.txt";
+            Directory.CreateDirectory(PageHarness.Root + "upload");
+            File.WriteAllText(PageHarness.Root + "upload/" + file, "h18");
+            string id = Record(1802, "H18删除", "2024-03-05", file + ":");
+            Rating(id, 3, "张老师");
+            _admin_N25_Student_Rec list = RecordList("H18删除");
+            Tick(list, "RecId", id);
+            PageHarness.Call(list, "LinkButton6_Click");
+            Assert.Contains("共有1条记录被删除", PageHarness.Scripts(list));
+            Assert.Equal("0|0", One("select (select count(*) from N25_Student_Rec where RecId=" + id + "),(select count(*) from N25_Student_Pin where PinRecId=" + id + ")"));
+            Assert.False(File.Exists(PageHarness.Root + "upload/" + file));
+        }
+
+        [Fact]
+        public void The_record_and_rating_forms_show_their_messages_for_empty_and_duplicate_fields()
+        {
+            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
+            Pick(Get<DropDownList>(add, "xueqi"), "00");
+            PageHarness.Call(add, "Button2_Click");
+            foreach (string m in new[] { "请选择学期", "请选择学生", "请输入标题", "请选择类型", "请输入时间", "请输入内容" })
+                Assert.Contains(m, PageHarness.Scripts(add));
+
+            Student(1802, 1801);
+            Record(1802, "H18重复", "2024-03-05", "");
+            add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
+            Pick(Get<DropDownList>(add, "xueqi"), "1");
+            Pick(Get<DropDownList>(add, "Stu"), "1802");
+            Get<TextBox>(add, "TextBox1").Text = "H18重复";
+            Pick(Get<DropDownList>(add, "record_type"), "1");
+            Get<TextBox>(add, "TextBox2").Text = "2024-03-05";
+            Posted(add, "FCKeditor1", "x");
+            PageHarness.Call(add, "Button2_Click");
+            Assert.Contains("标题为H18重复的数据已存在", PageHarness.Scripts(add));
+
+            _admin_N25_Student_Rec list = RecordList("H18重复");
+            PageHarness.Call(list, "bind");
+            PageHarness.Call(list, "Button1_Click");
+            PageHarness.Call(list, "Button3_Click");
+            Assert.Contains("请先选择要审核的序号", PageHarness.Scripts(list));
+            Assert.Contains("请选择要评分的项目", PageHarness.Scripts(list));
+            Assert.Contains("请选择评价分数", PageHarness.Scripts(RatingPage("1", "2", "2", 0)));
         }
     }
 }
