@@ -48,15 +48,12 @@ namespace Tests
         static T Open<T>(string file) where T : Page, new()
         {
             T p = PageHarness.Page<T>(file, "UserId", "1", "Usertype", "1");
-            Label l = Get<Label>(p, "page_indexpage");
-            if (l != null) l.Text = "1";
+            FieldInfo f = typeof(T).GetField("page_indexpage", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (f != null) ((Label)f.GetValue(p)).Text = "1";
             return p;
         }
 
-        static C Get<C>(Page p, string name) where C : Control
-        {
-            try { return PageHarness.Get<C>(p, name); } catch (NullReferenceException) { return null; }
-        }
+        static C Get<C>(Page p, string name) where C : Control { return PageHarness.Get<C>(p, name); }
 
         /// <summary>Makes the page a post back of its form with the given fields (name, value, ...): the FCKeditor reads
         /// its text from the posted form, and on a post back only.</summary>
