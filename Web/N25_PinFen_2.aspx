@@ -13,7 +13,7 @@
 <asp:DataList ID="DataList1" runat="server" OnItemDataBound="DataList1_ItemDataBound"><ItemTemplate>
 <%# Eval("stuname") %> <%# Eval("xueqi") %> <%# Eval("kk") %> 记录<%# Eval("ct") %>条
 <asp:DataList ID="DataList2" runat="server" OnItemCreated="DataList2_ItemCreated" OnItemDataBound="DataList2_ItemDataBound"><ItemTemplate>
-<asp:Label ID="Label1" runat="server" />. <a href='admin/N25_Student_Rec_Detail.aspx?id=<%# Eval("RecId") %>'><%# Eval("RecTitle") %></a> <%# Eval("ArcTypName") %> <%# Eval("RecDate", "{0:yyyy-MM-dd}") %>
+<asp:Label ID="Label1" runat="server" />. <a href='Admin/N25_Student_Rec_Detail.aspx?id=<%# Eval("RecId") %>'><%# Eval("RecTitle") %></a> <%# Eval("ArcTypName") %> <%# Eval("RecDate", "{0:yyyy-MM-dd}") %>
 </ItemTemplate></asp:DataList>
 </ItemTemplate></asp:DataList>
 <asp:Panel ID="Panel1" runat="server">

@@ -57,7 +57,7 @@ namespace Tests
             return p;
         }
 
-        /// <summary>The request for a page, also for one in a folder ("admin/x.aspx"): SimpleWorkerRequest would take
+        /// <summary>The request for a page, also for one in a folder ("Admin/x.aspx"): SimpleWorkerRequest would take
         /// what follows the first '/' for path info.</summary>
         class PageRequest : SimpleWorkerRequest
         {

@@ -124,7 +124,7 @@ namespace Tests
 
         static _admin_N25_Student_Rec RecordList(string title)
         {
-            _admin_N25_Student_Rec p = Open<_admin_N25_Student_Rec>("admin/N25_Student_Rec.aspx");
+            _admin_N25_Student_Rec p = Open<_admin_N25_Student_Rec>("Admin/N25_Student_Rec.aspx");
             Grid(p, "RecId");
             Get<TextBox>(p, "title").Text = title;
             return p;
@@ -137,7 +137,7 @@ namespace Tests
             string file = "20240304080000000h18.jpg";
             Directory.CreateDirectory(PageHarness.Root + "upload");
             File.WriteAllBytes(PageHarness.Root + "upload/" + file, new byte[] { 0xFF, 0xD8, 0xFF });
-            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
+            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx");
             Pick(Get<DropDownList>(add, "xueqi"), "1");
             Pick(Get<DropDownList>(add, "banji"), "1801");
             PageHarness.Call(add, "banji_SelectedIndexChanged");
@@ -160,7 +160,7 @@ namespace Tests
 
             // In-process the check's Response.End does not stop the page: Page_Load answers the trial-expired text and
             // then shows the record as it does behind the check.
-            _admin_N25_Student_Rec_Detail detail = Open<_admin_N25_Student_Rec_Detail>("admin/N25_Student_Rec_Detail.aspx?id=" + id);
+            _admin_N25_Student_Rec_Detail detail = Open<_admin_N25_Student_Rec_Detail>("Admin/N25_Student_Rec_Detail.aspx?id=" + id);
             PageHarness.Call(detail, "Page_Load");
             Assert.StartsWith("抱歉,本软件您的试用期已到期", PageHarness.Text());
             Assert.Equal("学生1801|H18春游|学习|2024-2025学年第一学期|初一(1801)班", string.Join("|", Array.ConvertAll(new[] { "stu", "title", "rec_type", "xueqi", "banji" }, n => Get<Label>(detail, n).Text)));
@@ -177,7 +177,7 @@ namespace Tests
             Student(1802, 1801);
             string id = Record(1802, "H18运动会", "2024-03-05", "");
             PageHarness.Sql("update N25_Student_Rec set RecCheck=1 where RecId=" + id);
-            _admin_N25_Student_Rec_Modify p = Open<_admin_N25_Student_Rec_Modify>("admin/N25_Student_Rec_Modify.aspx?id=" + id);
+            _admin_N25_Student_Rec_Modify p = Open<_admin_N25_Student_Rec_Modify>("Admin/N25_Student_Rec_Modify.aspx?id=" + id);
             Pick(Get<DropDownList>(p, "xueqi"), "1");
             Pick(Get<DropDownList>(p, "Stu"), "1802");
             Get<TextBox>(p, "TextBox1").Text = "H18运动会跑步";
@@ -311,7 +311,7 @@ namespace Tests
         [Fact]
         public void The_record_and_rating_forms_show_their_messages_for_empty_and_duplicate_fields()
         {
-            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
+            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx");
             Pick(Get<DropDownList>(add, "xueqi"), "00");
             PageHarness.Call(add, "Button2_Click");
             foreach (string m in new[] { "请选择学期", "请选择学生", "请输入标题", "请选择类型", "请输入时间", "请输入内容" })
@@ -319,7 +319,7 @@ namespace Tests
 
             Student(1802, 1801);
             Record(1802, "H18重复", "2024-03-05", "");
-            add = Open<_admin_N25_Student_Rec_Add>("admin/N25_Student_Rec_Add.aspx");
+            add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx");
             Pick(Get<DropDownList>(add, "xueqi"), "1");
             Pick(Get<DropDownList>(add, "Stu"), "1802");
             Get<TextBox>(add, "TextBox1").Text = "H18重复";
@@ -336,6 +336,20 @@ namespace Tests
             Assert.Contains("请先选择要审核的序号", PageHarness.Scripts(list));
             Assert.Contains("请选择要评分的项目", PageHarness.Scripts(list));
             Assert.Contains("请选择评价分数", PageHarness.Scripts(RatingPage("1", "2", "2", 0)));
+        }
+
+        [Fact]
+        public void In_the_site_the_record_pages_answer_the_trial_expired_text_and_the_licence_viewer_finds_no_licence()
+        {
+            HttpSite s = HttpSite.SignedIn(1, "1", "管理员");
+            foreach (string page in new[] { "Admin/N25_Student_Rec.aspx", "Admin/Tea_N25_Student_Rec.aspx", "Tea_N25_Student_Rec.aspx", "Admin/N25_Student_Rec_Add.aspx", "N25_Student_Rec_Add.aspx",
+                "Admin/Tea_N25_Student_Rec_Add.aspx", "Tea_N25_Student_Rec_Add.aspx", "Admin/N25_Student_Rec_Modify.aspx?id=1", "Admin/Tea_N25_Student_Rec_Modify.aspx?id=1", "Tea_N25_Student_Rec_Modify.aspx?id=1",
+                "Admin/N25_Student_Rec_Detail.aspx?id=1", "N25_Student_Pin.aspx", "N25_Student_Pin_Modify.aspx?id=1", "N25_Student_Pin_add_admin.aspx?id=1", "N25_Student_Pin_add.aspx?id=1",
+                "Admin/N25_Student_Pin_add.aspx?id=1", "Admin/n25_pingfen_manage.aspx", "N25_PinFen_2.aspx" })
+                Assert.Equal("抱歉,本软件您的试用期已到期，请购买完整版！！", s.Get(page));
+            Assert.Contains("共有0人评价", s.Get("Detail.aspx?id=1&d1=2024-01-01&d2=2024-12-31"));
+            string d = "Admin/Default.aspx";
+            Assert.Contains(">不存在<", s.PostBack(d, s.Get(d), new System.Collections.Generic.Dictionary<string, string> { { "Button1", "查看" } }));
         }
     }
 }

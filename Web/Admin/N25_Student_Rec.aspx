@@ -22,7 +22,7 @@
 <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false">
 <Columns>
 <asp:TemplateField><ItemTemplate><asp:CheckBox ID="checkbox1" runat="server" /><asp:HiddenField ID="RecId" runat="server" Value='<%# Eval("RecId") %>' /></ItemTemplate></asp:TemplateField>
-<asp:HyperLinkField DataTextField="RecTitle" DataNavigateUrlFields="RecId" DataNavigateUrlFormatString="~/admin/N25_Student_Rec_Detail.aspx?id={0}" HeaderText="标题" />
+<asp:HyperLinkField DataTextField="RecTitle" DataNavigateUrlFields="RecId" DataNavigateUrlFormatString="~/Admin/N25_Student_Rec_Detail.aspx?id={0}" HeaderText="标题" />
 <asp:BoundField DataField="ter" HeaderText="学期" />
 <asp:BoundField DataField="kk" HeaderText="班级" />
 <asp:BoundField DataField="StuName" HeaderText="学生" />
