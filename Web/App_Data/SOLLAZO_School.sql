@@ -312,11 +312,12 @@ CREATE TABLE N25_Test_PJ_SQ (
   Pj_TeaId int NULL
 );
 
+-- Ans_cishu (and Exa_Cishu of tbl_User_Exam) hold the exam key Exm_<attempt>_... that tbl_mytest makes: text.
 CREATE TABLE N25_user_Answer (
   Ans_id int identity(1,1) primary key,
   Ans_User_id int NULL,
   Ans_PlanId int NULL,
-  Ans_cishu int NULL,
+  Ans_cishu nvarchar(200) NULL,
   Ans_static float NULL,
   Ans_Ping nvarchar(max) NULL,
   Ans_Topid int NULL,
@@ -605,7 +606,7 @@ CREATE TABLE tbl_User_Exam (
   Exa_PaperId int NULL,
   Exa_Order nvarchar(200) NULL,
   Exa_tid int NULL,
-  Exa_Cishu int NULL,
+  Exa_Cishu nvarchar(200) NULL,
   Exa_begintime datetime NULL
 );
 
@@ -1176,7 +1177,7 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (501,'试卷分类','tb_paper_leibie.aspx','',5,'tb_paper_leibie.aspx,tb_paper_leibie_left.aspx,tb_paper_leibie_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (502,'试卷类型','tbl_paper_type.aspx','',5,'tbl_paper_type.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (503,'试卷管理','tbl_paper.aspx','',5,'tbl_paper.aspx,tbl_paper_make.aspx,tbl_paper_view.aspx,tbl_paper_view1.aspx,tbl_paperview.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (601,'考试计划','tbl_test.aspx','',6,'tbl_test.aspx,tbl_test_shouquan.aspx,tbl_test_select.aspx,tbl_test_Card_list.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (601,'考试计划','Exam/tbl_test.aspx','',6,'tbl_test.aspx,tbl_test_shouquan.aspx,tbl_test_select.aspx,tbl_test_Card_list.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (602,'考场安排','tbl_exam.aspx','',6,'tbl_exam.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (603,'阅卷管理','tbl_test_ping.aspx','',6,'tbl_test_ping.aspx,tbl_test_ping_list.aspx,User_Exam_Ping.aspx,Info_list.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (604,'练习计划','tbl_Practice_order.aspx','',6,'tbl_Practice_order.aspx,tbl_test_shouquan_pra.aspx','');
