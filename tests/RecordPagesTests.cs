@@ -16,11 +16,7 @@ namespace Tests
     /// </summary>
     public class RecordPagesTests
     {
-        static string One(string sql)
-        {
-            DataTable t = PageHarness.Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
+        static string One(string sql) { return PageHarness.One(sql); }
 
         /// <summary>A class of grade 1 and a student in it for the current term 1; the student's records and their ratings go.</summary>
         static void Student(int stuId, int claId)
@@ -341,7 +337,7 @@ namespace Tests
         [Fact]
         public void In_the_site_the_record_pages_answer_the_trial_expired_text_and_the_licence_viewer_finds_no_licence()
         {
-            HttpSite s = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite s = HttpSite.Admin();
             foreach (string page in new[] { "Admin/N25_Student_Rec.aspx", "Admin/Tea_N25_Student_Rec.aspx", "Tea_N25_Student_Rec.aspx", "Admin/N25_Student_Rec_Add.aspx", "N25_Student_Rec_Add.aspx",
                 "Admin/Tea_N25_Student_Rec_Add.aspx", "Tea_N25_Student_Rec_Add.aspx", "Admin/N25_Student_Rec_Modify.aspx?id=1", "Admin/Tea_N25_Student_Rec_Modify.aspx?id=1", "Tea_N25_Student_Rec_Modify.aspx?id=1",
                 "Admin/N25_Student_Rec_Detail.aspx?id=1", "N25_Student_Pin.aspx", "N25_Student_Pin_Modify.aspx?id=1", "N25_Student_Pin_add_admin.aspx?id=1", "N25_Student_Pin_add.aspx?id=1",
@@ -349,7 +345,7 @@ namespace Tests
                 Assert.Equal("抱歉,本软件您的试用期已到期，请购买完整版！！", s.Get(page));
             Assert.Contains("共有0人评价", s.Get("Detail.aspx?id=1&d1=2024-01-01&d2=2024-12-31"));
             string d = "Admin/Default.aspx";
-            Assert.Contains(">不存在<", s.PostBack(d, s.Get(d), new System.Collections.Generic.Dictionary<string, string> { { "Button1", "查看" } }));
+            Assert.Contains(">不存在<", s.PostBack(d, s.Get(d), HttpSite.F("Button1", "查看")));
         }
     }
 }
