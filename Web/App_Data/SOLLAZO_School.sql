@@ -120,6 +120,7 @@ CREATE TABLE N25_Student_Parents (
   ParRemark nvarchar(max) NULL
 );
 
+-- PinManId: the rater's name (N25_Student_Pin_add_admin writes and compares it).
 CREATE TABLE N25_Student_Pin (
   PinId int identity(1,1) primary key,
   PinShow int NULL,
@@ -128,7 +129,7 @@ CREATE TABLE N25_Student_Pin (
   PinScore int NULL,
   PinDate datetime NULL,
   PinRecId int NULL,
-  PinManId int NULL,
+  PinManId nvarchar(200) NULL,
   PinManType nvarchar(200) NULL
 );
 
@@ -1031,7 +1032,8 @@ CREATE TABLE TORLETOR_Student_Pin (
   PinId int identity(1,1) primary key,
   PinScore int NULL,
   PinRecId int NULL,
-  PinDate datetime NULL
+  PinDate datetime NULL,
+  PinManType nvarchar(200) NULL
 );
 
 CREATE TABLE TORLETOR_Student_Rec (
@@ -1156,7 +1158,7 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (106,'班级升级','Admin/N25_Basicl_gradeUp.aspx','',1,'N25_Basicl_gradeUp.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (201,'学生信息','Student/N25_Basicl_Student.aspx','',2,'N25_Basicl_Student.aspx,N25_Basicl_Student_Add.aspx,N25_Basicl_Student_Modify.aspx,N25_Basicl_Student_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (202,'家长信息','N25_Basicl_Student_parents.aspx','',2,'N25_Basicl_Student_parents.aspx,N25_Basicl_Student_parents_add.aspx,N25_Basicl_Student_parents_modify.aspx,N25_Basicl_Student_parents_moreadd.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (203,'成长记录','admin/N25_Student_Rec.aspx','',2,'N25_Student_Rec.aspx,N25_Student_Rec_Add.aspx,N25_Student_Rec_Modify.aspx,N25_Student_Rec_Detail.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (203,'成长记录','Admin/N25_Student_Rec.aspx','',2,'N25_Student_Rec.aspx,N25_Student_Rec_Add.aspx,N25_Student_Rec_Modify.aspx,N25_Student_Rec_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (204,'评价管理','N25_Student_Pin.aspx','',2,'N25_Student_Pin.aspx,N25_Student_Pin_Modify.aspx,N25_Student_Pin_add_admin.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (205,'评分统计','Admin/n25_pingfen_manage.aspx','',2,'n25_pingfen_manage.aspx,N25_PinFen_2.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (301,'用户管理','Teacher/N25_Basicl_Teacher.aspx','',3,'N25_Basicl_Teacher.aspx,N25_Basicl_Teacher_Add.aspx,N25_Basicl_Teacher_Modify.aspx,N25_Basicl_Teacher_Detail.aspx','');
