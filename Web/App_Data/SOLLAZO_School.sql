@@ -1153,17 +1153,17 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (104,'部门管理','N25_Basicl_Depment.aspx','',1,'N25_Basicl_Depment.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (105,'年级课程','N25_Basicl_CourseChi.aspx','',1,'N25_Basicl_CourseChi.aspx,N25_Basicl_CourseChi_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (106,'班级升级','Admin/N25_Basicl_gradeUp.aspx','',1,'N25_Basicl_gradeUp.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (201,'学生信息','N25_Basicl_Student.aspx','',2,'N25_Basicl_Student.aspx,N25_Basicl_Student_Add.aspx,N25_Basicl_Student_Modify.aspx,N25_Basicl_Student_Detail.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (201,'学生信息','Student/N25_Basicl_Student.aspx','',2,'N25_Basicl_Student.aspx,N25_Basicl_Student_Add.aspx,N25_Basicl_Student_Modify.aspx,N25_Basicl_Student_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (202,'家长信息','N25_Basicl_Student_parents.aspx','',2,'N25_Basicl_Student_parents.aspx,N25_Basicl_Student_parents_add.aspx,N25_Basicl_Student_parents_modify.aspx,N25_Basicl_Student_parents_moreadd.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (203,'成长记录','admin/N25_Student_Rec.aspx','',2,'N25_Student_Rec.aspx,N25_Student_Rec_Add.aspx,N25_Student_Rec_Modify.aspx,N25_Student_Rec_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (204,'评价管理','N25_Student_Pin.aspx','',2,'N25_Student_Pin.aspx,N25_Student_Pin_Modify.aspx,N25_Student_Pin_add_admin.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (205,'评分统计','Admin/n25_pingfen_manage.aspx','',2,'n25_pingfen_manage.aspx,N25_PinFen_2.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (301,'用户管理','N25_Basicl_Teacher.aspx','',3,'N25_Basicl_Teacher.aspx,N25_Basicl_Teacher_Add.aspx,N25_Basicl_Teacher_Modify.aspx,N25_Basicl_Teacher_Detail.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (301,'用户管理','Teacher/N25_Basicl_Teacher.aspx','',3,'N25_Basicl_Teacher.aspx,N25_Basicl_Teacher_Add.aspx,N25_Basicl_Teacher_Modify.aspx,N25_Basicl_Teacher_Detail.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (302,'任课安排','N25_Teacher_renke.aspx','',3,'N25_Teacher_renke.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (303,'组织机构','N25_User_Dep.aspx','',3,'N25_User_Dep.aspx,N25_User_Dep_left.aspx,N25_User_Dep_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (304,'岗位管理','N25_User_GangWei.aspx','',3,'N25_User_GangWei.aspx,N25_User_GangWei_left.aspx,N25_User_GangWei_add.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (305,'角色管理','N25_Role.aspx','',3,'N25_Role.aspx,N25_Role_add.aspx,N25_Role_lookset.aspx,N25_Role_modify.aspx,TORLETOR_Role_modify.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (306,'用户权限','admin/N25_quanxian.aspx','',3,'N25_quanxian.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (305,'角色管理','N25_Role.aspx','',3,'N25_Role.aspx,N25_Role_add.aspx,N25_Role_lookset.aspx,N25_Role_modify.aspx,TORLETOR_Role_modify.aspx,TORLETOR_Role.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (306,'用户权限','Admin/N25_quanxian.aspx','',3,'N25_quanxian.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (307,'部门权限','N25_quanxian_dep.aspx','',3,'N25_quanxian_dep.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (308,'修改密码','Admin/User_PWD_Manage.aspx','',3,'User_PWD_Manage.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (401,'科目管理','tbl_subject.aspx','',4,'tbl_subject.aspx','');
@@ -1183,11 +1183,11 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (702,'我的错题','tbl_mytest_errors.aspx','',7,'tbl_mytest_errors.aspx,User_Exam_histry_errors.aspx,User_Exam_histry.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (703,'我的练习','tbl_myPractice.aspx','',7,'tbl_myPractice.aspx,User_Exam_Practice.aspx,User_Exam_Practice_ajax.aspx,User_Exam_Practice_sing_ajax.aspx,tbl_Practice_result.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (704,'练习历史','tbl_Practice_histry.aspx','',7,'tbl_Practice_histry.aspx,User_Practice_histry.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (801,'收件箱','N25_User_Email.aspx','',8,'N25_User_Email.aspx,N25_User_Email_detail.aspx,N25_User_Email_modify.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (801,'收件箱','Email/N25_User_Email.aspx','',8,'N25_User_Email.aspx,N25_User_Email_detail.aspx,N25_User_Email_modify.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (802,'写邮件','Email/N25_User_Email_add.aspx','',8,'N25_User_Email_add.aspx,file_add.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (803,'已发送','N25_User_Email_send.aspx','',8,'N25_User_Email_send.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (804,'草稿箱','N25_User_Email_caogao.aspx','',8,'N25_User_Email_caogao.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (803,'已发送','Email/N25_User_Email_send.aspx','',8,'N25_User_Email_send.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (804,'草稿箱','Email/N25_User_Email_caogao.aspx','',8,'N25_User_Email_caogao.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl_left.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
 
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (3,308,308,'','',2);
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (7,701,701,'','',2);
