@@ -18,7 +18,7 @@ function btnClick1(type, name) { }
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
 <asp:HiddenField ID="ctrl" runat="server" />
 <asp:Panel ID="Panel1" runat="server">
-<asp:DataList ID="paper_list" runat="server" OnItemDataBound="paper_list_ItemDataBound">
+<asp:DataList ID="paper_list" runat="server" ClientIDMode="AutoID" OnItemDataBound="paper_list_ItemDataBound">
 <ItemTemplate>
 <h4><%# Eval("Tid_xuhao") %>、<%# Eval("TidTitle") %>（每题 <%# Eval("Tid_Score") %> 分）</h4>
 <asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' /><asp:HiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />

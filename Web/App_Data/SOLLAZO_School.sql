@@ -328,11 +328,12 @@ CREATE TABLE N25_user_Answer (
   Ans_endtime datetime NULL
 );
 
+-- Pra_cishu (and Exa_Cishu of tbl_User_Practice) hold the practice key Exm_<attempt>_... that tbl_myPractice makes: text.
 CREATE TABLE N25_user_Practice (
   pp_id int identity(1,1) primary key,
   Pra_User_id int NULL,
   Pra_PlanId int NULL,
-  Pra_cishu int NULL,
+  Pra_cishu nvarchar(200) NULL,
   Pra_static float NULL,
   Pra_answer nvarchar(max) NULL,
   Pra_Topid int NULL,
@@ -618,7 +619,7 @@ CREATE TABLE tbl_User_Practice (
   Exa_PaperId int NULL,
   Exa_Order nvarchar(200) NULL,
   Exa_tid int NULL,
-  Exa_Cishu int NULL,
+  Exa_Cishu nvarchar(200) NULL,
   Exa_begintime datetime NULL
 );
 

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Marking, results, mistakes and practice (002, 003, 008). Pages behind start_index_subpage1 or no guard run in the
+    /// site; tbl_mytest_errors, tbl_myPractice and tbl_Practice_histry run in-process behind start_index1.
+    /// Rows of these tests: plans named h16*, on the seeded fixed paper 1 (single choice 1 and 2 in section 1, fill-in 8
+    /// in section 2, short answer 10 in section 3); the attempts an exam's hand-in leaves in N25_user_Answer are made here.
+    /// </summary>
+    public class MarkingPagesTests
+    {
+        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
+        static HttpSite Teacher() { return HttpSite.SignedIn(2, "2", "张老师"); }
+
+        static string One(string sql)
+        {
+            DataTable t = PageHarness.Db.DataTable(sql);
+            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
+        }
+
+        static Dictionary<string, string> F(params string[] kv)
+        {
+            Dictionary<string, string> d = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
+        static T C<T>(Page p, string field) where T : Control
+        {
+            return (T)p.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
+        }
+
+        /// <summary>The name="" of the control whose id ends with <paramref name="id"/> in the row that shows <paramref name="text"/>.</summary>
+        static string InRow(string page, string text, string id)
+        {
+            foreach (Match r in Regex.Matches(page, "<tr.*?</tr>", RegexOptions.Singleline))
+                if (r.Value.Contains(text))
+                {
+                    Match m = Regex.Match(r.Value, "__doPostBack\\(&#39;([^&]*" + id + ")&#39;|__doPostBack\\('([^']*" + id + ")'|name=\"([^\"]*" + id + ")\"");
+                    if (m.Success) return m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value;
+                }
+            throw new InvalidOperationException("no " + id + " in a row with " + text);
+        }
+
+        /// <summary>Where a redirect goes (the body's link: the Location header is not sent URL-encoded).</summary>
+        static string To(string answer, string page)
+        {
+            Match m = Regex.Match(answer, "<a href=\"/?(" + Regex.Escape(page) + "[^\"]*)\"");
+            Assert.True(answer.StartsWith("Location:") && m.Success, answer);
+            return System.Web.HttpUtility.HtmlDecode(m.Groups[1].Value);
+        }
+
+        /// <summary>An exam plan on paper 1 (pass mark 10) and one handed-in attempt of user, as Exam/User_Exam's hand-in
+        /// leaves it in N25_user_Answer: 1 right (2 points), 2 wrong, 8 right (4 points), short answer 10 not yet marked.</summary>
+        static string Attempt(string plan, int user, string key)
+        {
+            string id = One("select Tst_Id from tbl_test where Tst_name='" + plan + "'");
+            if (id == null)
+            {
+                PageHarness.Sql("insert into tbl_test(Tst_type,Tst_name,Tst_time,Tst_cishu,Tst_score,Tst_pass,Tst_timebegin,Tst_timeend,Tst_look,Tst_papermoder,Tst_papid,Tst_bk) values(2,'" + plan + "',60,1,20,10,'2024-09-01','2099-09-01','','整卷',1,'')");
+                id = One("select Tst_Id from tbl_test where Tst_name='" + plan + "'");
+            }
+            PageHarness.Sql("delete from N25_user_Answer where Ans_cishu='" + key + "'; insert into N25_user_Answer(Ans_User_id,Ans_PlanId,Ans_cishu,Ans_static,Ans_Ping,Ans_Topid,Ans_answer,Ans_PaperId,Ans_Order,Ans_tid,Ans_begintime,Ans_endtime) values"
+                + "(" + user + "," + id + ",'" + key + "',2,'',1,'A',1,'1',1,'2024-09-02 10:00:00','2024-09-02 10:30:00'),"
+                + "(" + user + "," + id + ",'" + key + "',0,'',2,'C',1,'2',1,'2024-09-02 10:00:00','2024-09-02 10:30:00'),"
+                + "(" + user + "," + id + ",'" + key + "',4,'',8,'硬件^软件',1,'3',2,'2024-09-02 10:00:00','2024-09-02 10:30:00'),"
+                + "(" + user + "," + id + ",'" + key + "',0,'',10,'硬件和软件',1,'4',3,'2024-09-02 10:00:00','2024-09-02 10:30:00')");
+            return id;
+        }
+
+        // ---------------- J13: marking
+
+        [Fact]
+        public void The_marker_opens_a_handed_in_exam_scores_the_short_answer_and_the_total_passes()
+        {
+            PageHarness.Sql("delete from tbl_test where Tst_name='h16评卷'");
+            string plan = Attempt("h16评卷", 2, "Exm_1_h16ping");
+            PageHarness.Sql("delete from N25_Test_PJ_SQ where Pj_TstId=" + plan + "; insert into N25_Test_PJ_SQ(Pj_TstId,Pj_TeaId) values(" + plan + ",1)");
+            HttpSite s = Admin();
+            Assert.Contains("tbl_test_ping_list.aspx?planid=" + plan, s.Get("tbl_test_ping.aspx"));
+
+            string list = "tbl_test_ping_list.aspx?planid=" + plan, page = s.Get(list);
+            Assert.Contains("未通过", page);
+            string ping = s.PostBack(list, page, F("__EVENTTARGET", InRow(page, "张老师", "btn_ping")));
+            string url = To(ping, "User_Exam_Ping.aspx");
+            page = s.Get(url);
+            Assert.Contains("硬件和软件", page);
+            Assert.Contains("name=\"n_10\"", page);
+            page = s.PostBack(url, page, F("n_10", "10", "v_10", "正确", "Button2", "提交评分"));
+            Assert.Contains("评分成功", page);
+            Assert.Equal("10|正确", One("select Ans_static,Ans_Ping from N25_user_Answer where Ans_cishu='Exm_1_h16ping' and Ans_Topid=10"));
+            Assert.Equal("16", One("select sum(Ans_static) from N25_user_Answer where Ans_cishu='Exm_1_h16ping'"));
+            Assert.Equal(list + "&page=1", To(s.PostBack(url, page, F("Button1", "返回")), "tbl_test_ping_list.aspx"));
+            Assert.Contains("通过", s.Get(list).Replace("未通过", ""));
+        }
+    }
+}
