@@ -101,5 +101,35 @@ namespace Tests
             Assert.Equal(list + "&page=1", To(s.PostBack(url, page, F("Button1", "返回")), "tbl_test_ping_list.aspx"));
             Assert.Contains("通过", s.Get(list).Replace("未通过", ""));
         }
+
+        // ---------------- J14: results and statistics
+
+        [Fact]
+        public void The_results_show_each_attempt_filtered_by_department_and_position_and_the_statistics_count_per_department()
+        {
+            PageHarness.Sql("delete from tbl_test where Tst_name='h16成绩'; delete from N25_Teachar_Basic where TeaId=1601; insert into N25_Teachar_Basic(TeaId,TeaItemNo,TeaPwd,TeaName,TeaDepId,TeaSex,Tea_GangWeiid,Tea_type) values(1601,'h16t','123456','h16李老师',2,'男',2,0)");
+            string plan = Attempt("h16成绩", 2, "Exm_1_h16r2");
+            Attempt("h16成绩", 1601, "Exm_1_h16r1601");
+            PageHarness.Sql("update N25_user_Answer set Ans_static=10 where Ans_cishu='Exm_1_h16r1601' and Ans_Topid=10");
+            HttpSite s = Admin();
+            string list = "Exam_Result/Info_list.aspx?planid=" + plan, page = s.Get(list);
+            Assert.Contains("张老师", page);
+            Assert.Contains("h16李老师", page);
+            string dep = s.PostBack(list, page, F("h_2", "2", "Serch", "查询"));
+            Assert.Contains("h16李老师", dep);
+            Assert.DoesNotContain("张老师", dep);
+            Assert.Contains(">16<", dep);
+            Assert.Contains("通过", dep.Replace("未通过", ""));
+            string gw = s.PostBack(list, page, F("G_value_2", "1", "Serch", "查询"));
+            Assert.Contains("张老师", gw);
+            Assert.Contains("未通过", gw);
+            Assert.DoesNotContain("h16李老师", gw);
+
+            page = s.Get("Exam_plan/Info_list.aspx?planid=" + plan);
+            Assert.Contains("教务处", page);
+            Assert.Contains("语文组", page);
+            Assert.Contains("50.00%", page);
+            Assert.Contains("75.00%", page);
+        }
     }
 }
