@@ -131,5 +131,45 @@ namespace Tests
             Assert.Contains("50.00%", page);
             Assert.Contains("75.00%", page);
         }
+
+        // ---------------- J15: my mistakes
+
+        /// <summary>Runs the page's GridView1_RowCommand as a row's button would.</summary>
+        static void Command(Page p, string name, string argument)
+        {
+            p.GetType().GetMethod("GridView1_RowCommand", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(p, new object[] { C<GridView>(p, "GridView1"), new GridViewCommandEventArgs(C<GridView>(p, "GridView1"), new CommandEventArgs(name, argument)) });
+        }
+
+        /// <summary>An in-process list page behind start_index1 for the ordinary user, as its first load leaves it.</summary>
+        static T Mine<T>(string page) where T : Page, new()
+        {
+            T p = PageHarness.Page<T>(page, "UserId", "2", "Usertype", "2");
+            PageHarness.Session();
+            PageHarness.State(p)["userid"] = "2";
+            PageHarness.State(p)["sort"] = "";
+            C<Label>(p, "page_indexpage").Text = "1";
+            PageHarness.Call(p, "bind");
+            return p;
+        }
+
+        [Fact]
+        public void The_candidate_reviews_only_the_questions_answered_wrongly()
+        {
+            PageHarness.Sql("delete from tbl_test where Tst_name='h16错题'");
+            Attempt("h16错题", 2, "Exm_1_h16err");
+            _tbl_mytest_errors p = Mine<_tbl_mytest_errors>("tbl_mytest_errors.aspx");
+            DataTable rows = ((DataSet)C<GridView>(p, "GridView1").DataSource).Tables[0];
+            Assert.Contains(rows.Select(), r => r["ans_cishu"].ToString() == "Exm_1_h16err");
+            Command(p, "look", "Exm_1_h16err");
+            string url = C<HyperLink>(p, "openExam").NavigateUrl;
+            Assert.StartsWith("User_Exam_histry_errors.aspx?user=2&", url);
+
+            string page = Teacher().Get(url);
+            Assert.Contains("下列设备中属于输入设备的是", page);
+            Assert.Contains("简述计算机的组成", page);
+            Assert.DoesNotContain("计算机的核心部件是", page);
+            Assert.DoesNotContain("硬件^软件", page);
+        }
     }
 }
