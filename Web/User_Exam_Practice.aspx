@@ -24,7 +24,7 @@ function btnClick1(type, name) { }
 <asp:DataList ID="DataList1" runat="server" DataKeyField="Exa_Topid" OnItemDataBound="DataList1_ItemDataBound">
 <ItemTemplate>
 <asp:Label ID="Label4" runat="server" /><asp:Literal ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" />
-<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" />
+<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" Value="0" />
 <asp:Panel ID="Panel2" runat="server"><asp:Literal ID="Literal1" runat="server" />
 <asp:RadioButtonList ID="singchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="singchoose_SelectedIndexChanged" />
 <asp:CheckBoxList ID="doubchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="doubchoose_SelectedIndexChanged" /></asp:Panel>
@@ -41,7 +41,7 @@ function btnClick1(type, name) { }
 <asp:Label ID="l8" runat="server" Visible="false" /><asp:TextBox ID="t8" runat="server" Visible="false" OnTextChanged="t8_TextChanged" />
 <asp:Label ID="l9" runat="server" Visible="false" /><asp:TextBox ID="t9" runat="server" Visible="false" OnTextChanged="t9_TextChanged" />
 </asp:Panel></asp:Panel>
-<asp:Panel ID="Panel5" runat="server" CssClass="hide">答案：<asp:Label ID="Label3" runat="server" /> <asp:Label ID="Label5" runat="server" /></asp:Panel>
+<asp:Panel ID="AnswerAdmin" runat="server"><asp:Panel ID="Panel5" runat="server" CssClass="hide">答案：<asp:Label ID="Label3" runat="server" /> <asp:Label ID="Label5" runat="server" /></asp:Panel></asp:Panel>
 <asp:Panel ID="AnswerMark" runat="server"><asp:Literal ID="Literal4" runat="server" /></asp:Panel>
 </ItemTemplate>
 </asp:DataList>

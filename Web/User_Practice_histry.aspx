@@ -24,7 +24,7 @@ function btnClick1(type, name) { }
 <asp:DataList ID="DataList1" runat="server" DataKeyField="Pra_Topid" OnItemDataBound="DataList1_ItemDataBound">
 <ItemTemplate>
 <asp:Label ID="Label4" runat="server" /><asp:Literal ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" />
-<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" />
+<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" Value="0" />
 <asp:Panel ID="Panel2" runat="server"><asp:Literal ID="Literal1" runat="server" />
 <asp:RadioButtonList ID="singchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="singchoose_SelectedIndexChanged" />
 <asp:CheckBoxList ID="doubchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="doubchoose_SelectedIndexChanged" /></asp:Panel>

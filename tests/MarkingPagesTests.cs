@@ -171,5 +171,56 @@ namespace Tests
             Assert.DoesNotContain("计算机的核心部件是", page);
             Assert.DoesNotContain("硬件^软件", page);
         }
+
+        // ---------------- J16: practice
+
+        /// <summary>The name="" of the first input called ...<paramref name="id"/> after the question <paramref name="title"/>.</summary>
+        static string After(string page, string title, string id)
+        {
+            return Regex.Match(page.Substring(page.IndexOf(title)), "name=\"([^\"]*" + id + ")\"").Groups[1].Value;
+        }
+
+        [Fact]
+        public void A_practice_plan_is_granted_started_answered_handed_in_and_its_result_history_and_marking_list_shown()
+        {
+            PageHarness.Sql("delete from N25_user_Practice where Pra_PlanId in (select Pra_Id from tbl_Practice_order where Pra_name='h16练习'); delete from tbl_Practice_order where Pra_name='h16练习'; "
+                + "insert into tbl_Practice_order(Pra_type,Pra_name,Pra_time,Pra_score,Pra_pass,Pra_papermoder,Pra_papid,Pra_bk,Pra_showanswer) values(2,'h16练习',30,20,10,'整卷',1,'','显示')");
+            string plan = One("select Pra_Id from tbl_Practice_order where Pra_name='h16练习'");
+            HttpSite admin = Admin(), me = Teacher();
+            string grant = "tbl_test_shouquan_pra.aspx?id=" + plan + "&type=0&page=1", page = admin.Get(grant);
+            Assert.Contains("教务处", admin.PostBack(grant, page, F("TreeView1_cs_0", "on", "Button7", "确定部门")));
+            Assert.Equal("1", One("select D_DepId from N25_Test_Dep_SQ where D_type=0 and D_TstId=" + plan));
+
+            _tbl_myPractice my = Mine<_tbl_myPractice>("tbl_myPractice.aspx");
+            Assert.Contains(((DataSet)C<GridView>(my, "GridView1").DataSource).Tables[0].Select(), r => r["Pra_Id"].ToString() == plan);
+            Literal link = PageHarness.Add<Literal>(my, "Literal1");
+            Command(my, "joinPractice", plan);
+            string start = Regex.Match(link.Text, "User_Exam_Practice_ajax.aspx\\?[^\"]*&examkey=(\\S+)").Value;
+            string key = Regex.Match(start, "examkey=(\\S+)").Groups[1].Value;
+            Assert.Equal("4", One("select count(*) from tbl_User_Practice where Exa_User_id=2 and Exa_Cishu='" + key + "'"));
+            Assert.Contains("计算机的核心部件是", me.Get(start));
+
+            string answer = "User_Exam_Practice.aspx?user=2&planid=" + plan + "&pid=1&examkey=" + key + "&isanswer=显示&return=tbl_myPractice.aspx&page=1";
+            page = me.Get(answer);
+            page = me.PostBack(answer, page, F(After(page, "计算机的核心部件是", "singchoose"), "A", After(page, "简述计算机的组成", "fill1"), "硬件和软件", "Button2", "交卷"));
+            Assert.Contains("题未作答", page);
+            Assert.Equal("A|2", One("select Exa_answer,Exa_static from tbl_User_Practice where Exa_User_id=2 and Exa_PlanId=" + plan + " and Exa_Topid=1"));
+            // The page's script submitExam_Practice (not in the first commit) hands in through quanxian.Practice_save.
+            new OnLineTest_quanxian.quanxian().Practice_save("2", plan, "1");
+            Assert.Equal("4|12", One("select count(*),sum(Pra_static) from N25_user_Practice where Pra_cishu='" + key + "'"));
+
+            page = me.Get("tbl_Practice_result.aspx?planid=" + plan + "&examkey=" + key + "&passpoint=10&return=tbl_myPractice.aspx&page=1");
+            Assert.Contains("12.00", page);
+            Assert.Contains("通过", page.Replace("未通过", ""));
+
+            _tbl_Practice_histry h = Mine<_tbl_Practice_histry>("tbl_Practice_histry.aspx");
+            Command(h, "look", key);
+            Assert.Contains("正确，得10分", me.Get(C<HyperLink>(h, "openExam").NavigateUrl));
+
+            Assert.Contains("tbl_Practice_ping_list.aspx?planid=" + plan, admin.Get("tbl_Practice_ping.aspx"));
+            page = admin.Get("tbl_Practice_ping_list.aspx?planid=" + plan);
+            Assert.Contains("张老师", page);
+            Assert.Contains(">12<", page);
+        }
     }
 }
