@@ -222,5 +222,30 @@ namespace Tests
             Assert.Contains("张老师", page);
             Assert.Contains(">12<", page);
         }
+
+        [Fact]
+        public void Marking_lists_only_the_plans_given_to_the_marker_and_refuses_users_without_the_right()
+        {
+            PageHarness.Sql("delete from tbl_test where Tst_name in ('h16评卷甲','h16评卷乙')");
+            string mine = Attempt("h16评卷甲", 2, "Exm_1_h16pj1"), other = Attempt("h16评卷乙", 2, "Exm_1_h16pj2");
+            PageHarness.Sql("delete from N25_Test_PJ_SQ where Pj_TstId in (" + mine + "," + other + "); insert into N25_Test_PJ_SQ(Pj_TstId,Pj_TeaId) values(" + mine + ",1)");
+            string page = Admin().Get("tbl_test_ping.aspx");
+            Assert.Contains("h16评卷甲", page);
+            Assert.DoesNotContain("h16评卷乙", page);
+            Assert.Contains("抱歉,你无权访问此页面", Teacher().Get("User_Exam_Ping.aspx?user=2&planid=" + mine + "&pid=1&examkey=Exm_1_h16pj1"));
+        }
+
+        [Fact]
+        public void A_recheck_record_is_added_listed_and_deleted()
+        {
+            PageHarness.Sql("delete from tbl_doExam_RcheckP where Rec_DoExam_id=1616");
+            HttpSite s = Admin();
+            string page = s.Get("tbl_doExam_RcheckP.aspx");
+            page = s.PostBack("tbl_doExam_RcheckP.aspx", page, F("IsEdit", "0", "Rec_DoExam_id", "1616", "Rec_rCheckPep_id", "1", "Rec_Mark", "8", "Button1", "保存"));
+            Assert.Contains("添加成功", page);
+            Assert.Equal("1|8", One("select Rec_rCheckPep_id,Rec_Mark from tbl_doExam_RcheckP where Rec_DoExam_id=1616"));
+            page = s.PostBack("tbl_doExam_RcheckP.aspx", page, F(InRow(page, ">1616<", "checkbox1"), "on", "btnDelete", "删除"));
+            Assert.Null(One("select Rec_id from tbl_doExam_RcheckP where Rec_DoExam_id=1616"));
+        }
     }
 }
