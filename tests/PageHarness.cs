@@ -42,11 +42,12 @@ namespace Tests
             Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
         }
 
-        /// <summary>Opens page (a file name such as "index.aspx") with cookies given as name, value, name, value ...</summary>
+        /// <summary>Opens page (a file name such as "index.aspx", with its query if any: "x.aspx?id=1") with cookies given as name, value, name, value ...</summary>
         public static T Open<T>(string page, params string[] cookies) where T : Page, new()
         {
             Output = new StringWriter();
-            HttpContext ctx = new HttpContext(new SimpleWorkerRequest(page, "", Output));
+            string[] q = page.Split('?');
+            HttpContext ctx = new HttpContext(new PageRequest(q[0], q.Length > 1 ? q[1] : "", Output));
             for (int i = 0; i + 1 < cookies.Length; i += 2)
                 ctx.Request.Cookies.Add(new HttpCookie(cookies[i], cookies[i + 1]));
             HttpContext.Current = ctx;
@@ -54,6 +55,17 @@ namespace Tests
             ctx.Handler = p;
             typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
             return p;
+        }
+
+        /// <summary>The request for a page, also for one in a folder ("Admin/x.aspx"): SimpleWorkerRequest would take
+        /// what follows the first '/' for path info.</summary>
+        class PageRequest : SimpleWorkerRequest
+        {
+            readonly string path;
+            public PageRequest(string page, string query, TextWriter output) : base(page, query, output) { path = "/" + page; }
+            public override string GetFilePath() { return path; }
+            public override string GetUriPath() { return path; }
+            public override string GetPathInfo() { return ""; }
         }
 
         /// <summary>Opens the page as Open does, with the controls of its designer fields (IDs as the fields' names)
@@ -112,6 +124,13 @@ namespace Tests
             for (object e = typeof(ClientScriptManager).GetField("startupScriptBlocks", all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
                 b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
             return b.ToString();
+        }
+
+        /// <summary>The first row of a query, its values joined by "|"; null when there is none.</summary>
+        public static string One(string sql)
+        {
+            System.Data.DataTable t = Db.DataTable(sql);
+            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
         }
 
         /// <summary>Runs statements a test needs (ExecuteSql answers false when they ran).</summary>
