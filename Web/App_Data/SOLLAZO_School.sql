@@ -329,11 +329,12 @@ CREATE TABLE N25_user_Answer (
   Ans_endtime datetime NULL
 );
 
+-- Pra_cishu (and Exa_Cishu of tbl_User_Practice) hold the practice key Exm_<attempt>_... that tbl_myPractice makes: text.
 CREATE TABLE N25_user_Practice (
   pp_id int identity(1,1) primary key,
   Pra_User_id int NULL,
   Pra_PlanId int NULL,
-  Pra_cishu int NULL,
+  Pra_cishu nvarchar(200) NULL,
   Pra_static float NULL,
   Pra_answer nvarchar(max) NULL,
   Pra_Topid int NULL,
@@ -619,7 +620,7 @@ CREATE TABLE tbl_User_Practice (
   Exa_PaperId int NULL,
   Exa_Order nvarchar(200) NULL,
   Exa_tid int NULL,
-  Exa_Cishu int NULL,
+  Exa_Cishu nvarchar(200) NULL,
   Exa_begintime datetime NULL
 );
 
@@ -1182,7 +1183,7 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (603,'阅卷管理','tbl_test_ping.aspx','',6,'tbl_test_ping.aspx,tbl_test_ping_list.aspx,User_Exam_Ping.aspx,Info_list.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (604,'练习计划','tbl_Practice_order.aspx','',6,'tbl_Practice_order.aspx,tbl_test_shouquan_pra.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (605,'练习评阅','tbl_Practice_ping.aspx','',6,'tbl_Practice_ping.aspx,tbl_Practice_ping_list.aspx,User_Practice_Ping.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (701,'我的考试','tbl_mytest.aspx','',7,'tbl_mytest.aspx,User_Exam.aspx,User_Exam_bk.aspx,User_Exam_ajax.aspx,User_Exam_sing_ajax.aspx,User_Exam_sing.aspx,tbl_answer_result.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (701,'我的考试','tbl_mytest.aspx','',7,'tbl_mytest.aspx,User_Exam.aspx,User_Exam_bk.aspx,User_Exam_ajax.aspx,User_Exam_sing_ajax.aspx,User_Exam_sing.aspx,tbl_answer_result.aspx,User_Exam_Query.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (702,'我的错题','tbl_mytest_errors.aspx','',7,'tbl_mytest_errors.aspx,User_Exam_histry_errors.aspx,User_Exam_histry.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (703,'我的练习','tbl_myPractice.aspx','',7,'tbl_myPractice.aspx,User_Exam_Practice.aspx,User_Exam_Practice_ajax.aspx,User_Exam_Practice_sing_ajax.aspx,tbl_Practice_result.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (704,'练习历史','tbl_Practice_histry.aspx','',7,'tbl_Practice_histry.aspx,User_Practice_histry.aspx','');
