@@ -332,8 +332,8 @@ namespace OnLineTest_quanxian
             paperid = EscapeSql(paperid);
             string nowtime = "";
             nowtime = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
-            // The method starts from success and changes to "1" only when ExecuteSql returns
-            // false.
+            // The method starts from success and changes to "1" only when ExecuteSql reports a
+            // failure (it answers true then).
             string savetag = "0";
             // Every row for this user, plan and paper is copied into the answer table. Each copy
             // carries its answer and state, and the begin time set when the set was built.
@@ -341,7 +341,7 @@ namespace OnLineTest_quanxian
             string sql = "insert into N25_user_Answer(Ans_User_id,Ans_Topid,Ans_Order,Ans_PlanId,Ans_PaperId,Ans_tid,Ans_answer,Ans_static,Ans_cishu,Ans_begintime,Ans_endtime,Ans_Ping)"
                 +" select Exa_User_id,Exa_Topid,'',Exa_PlanId,Exa_PaperId,Exa_tid,Exa_answer,Exa_static,Exa_Cishu,Exa_begintime,'" + nowtime + "','' from tbl_User_Exam where Exa_User_id='" + userid + "'"
                   + " and Exa_PlanId='" + planid + "' and Exa_PaperId='" + paperid + "';";
-            if (!database.ExecuteSql(sql))
+            if (database.ExecuteSql(sql))
                 //保存失败
                 savetag = "1";
             // "0" means the insert succeeded and "1" means ExecuteSql reported failure. Callers
@@ -364,7 +364,7 @@ namespace OnLineTest_quanxian
             string sql = "insert into N25_user_Practice(Pra_User_id,Pra_Topid,Pra_Order,Pra_PlanId,Pra_PaperId,Pra_tid,Pra_answer,Pra_static,Pra_cishu,Pra_begintime,Pra_endtime,Pra_Ping)"
                 + " select Exa_User_id,Exa_Topid,'',Exa_PlanId,Exa_PaperId,Exa_tid,Exa_answer,Exa_static,Exa_Cishu,Exa_begintime,'" + nowtime + "','' from tbl_User_Practice where Exa_User_id='" + userid + "'"
                   + " and Exa_PlanId='" + planid + "' and Exa_PaperId='" + paperid + "';";
-            if (!database.ExecuteSql(sql))
+            if (database.ExecuteSql(sql))
                 //保存失败
                 savetag = "1";
             // The return codes are the same as Exam_save: "0" for success, "1" for failure.
