@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.UI;
@@ -45,34 +46,73 @@ namespace Tests
         /// <summary>Opens page (a file name such as "index.aspx", with its query if any: "x.aspx?id=1") with cookies given as name, value, name, value ...</summary>
         public static T Open<T>(string page, params string[] cookies) where T : Page, new()
         {
+            return Open<T>(page, (byte[])null, cookies);
+        }
+
+        /// <summary>The request of the page opened last: what its response sent.</summary>
+        public static PageRequest Last;
+
+        /// <summary>Opens page as Open does, as a POST of <paramref name="form"/> when given (url-encoded, or multipart/form-data
+        /// when it starts with its boundary line "--..."): a posted form is a post back.</summary>
+        public static T Open<T>(string page, byte[] form, params string[] cookies) where T : Page, new()
+        {
             Output = new StringWriter();
             string[] q = page.Split('?');
-            HttpContext ctx = new HttpContext(new PageRequest(q[0], q.Length > 1 ? q[1] : "", Output));
+            HttpContext ctx = new HttpContext(Last = new PageRequest(q[0], q.Length > 1 ? q[1] : "", Output, form));
             for (int i = 0; i + 1 < cookies.Length; i += 2)
                 ctx.Request.Cookies.Add(new HttpCookie(cookies[i], cookies[i + 1]));
             HttpContext.Current = ctx;
             T p = new T();
             ctx.Handler = p;
             typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
+            PostBack(p, form != null);
             return p;
         }
 
+        /// <summary>Makes the page a post back or a first load (FileUpload and FCKeditor read the posted form on a post back only).</summary>
+        public static void PostBack(Page p, bool postBack)
+        {
+            typeof(Page).GetField("isPostBack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, postBack);
+        }
+
         /// <summary>The request for a page, also for one in a folder ("Admin/x.aspx"): SimpleWorkerRequest would take
-        /// what follows the first '/' for path info.</summary>
-        class PageRequest : SimpleWorkerRequest
+        /// what follows the first '/' for path info. It posts its form when it has one and keeps the response's bytes and headers.</summary>
+        public class PageRequest : SimpleWorkerRequest
         {
             readonly string path;
-            public PageRequest(string page, string query, TextWriter output) : base(page, query, output) { path = "/" + page; }
+            readonly byte[] form;
+            public readonly MemoryStream Sent = new MemoryStream();
+            public readonly System.Collections.Generic.Dictionary<string, string> Headers = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+            public PageRequest(string page, string query, TextWriter output, byte[] form) : base(page, query, output) { path = "/" + page; this.form = form; }
             public override string GetFilePath() { return path; }
             public override string GetUriPath() { return path; }
             public override string GetPathInfo() { return ""; }
+            public override string GetHttpVerbName() { return form == null ? "GET" : "POST"; }
+            public override string GetKnownRequestHeader(int index)
+            {
+                if (form != null && index == HeaderContentType)
+                    return form.Length > 1 && form[0] == '-' && form[1] == '-' ? "multipart/form-data; boundary=" + Encoding.ASCII.GetString(form, 2, Array.IndexOf(form, (byte)'\r') - 2) : "application/x-www-form-urlencoded";
+                if (form != null && index == HeaderContentLength) return form.Length.ToString();
+                return base.GetKnownRequestHeader(index);
+            }
+            public override byte[] GetPreloadedEntityBody() { return form; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return form != null; }
+            public override void SendResponseFromMemory(byte[] data, int length) { Sent.Write(data, 0, length); base.SendResponseFromMemory(data, length); }
+            public override void SendUnknownResponseHeader(string name, string value) { Headers[name] = value; }
         }
 
         /// <summary>Opens the page as Open does, with the controls of its designer fields (IDs as the fields' names)
         /// and a ScriptManager, as its markup would make them.</summary>
         public static T Page<T>(string page, params string[] cookies) where T : Page, new()
         {
-            T p = Open<T>(page, cookies);
+            return Page<T>(page, (byte[])null, cookies);
+        }
+
+        /// <summary>Opens the page as Page does, as a POST of <paramref name="form"/> when given (see Open).</summary>
+        public static T Page<T>(string page, byte[] form, params string[] cookies) where T : Page, new()
+        {
+            T p = Open<T>(page, form, cookies);
             foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 if (!typeof(Control).IsAssignableFrom(f.FieldType) || f.GetValue(p) != null || f.FieldType.IsAbstract) continue;

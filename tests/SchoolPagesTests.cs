@@ -24,11 +24,6 @@ namespace Tests
     /// </summary>
     public class SchoolPagesTests
     {
-        static readonly DataBase.SqlServer Db = PageHarness.Db;
-
-        // DataBase.SqlServer.ExecuteSql(string) answers false when the statements ran.
-        static void Sql(string sql) { Assert.False(Db.ExecuteSql(sql)); }
-
         /// <summary>A class of a grade (code = the id's two last digits); a student in a class for the current term 1.</summary>
         static void Class(int claId, int graId)
         {
@@ -248,84 +243,13 @@ namespace Tests
         }
             // ---------------- list pages behind start_index1: in-process, behind the check
 
-        /// <summary>A request for a page (a POST of <paramref name="body"/> when given) that keeps the response's bytes and headers.</summary>
-        class Request : SimpleWorkerRequest
+        /// <summary>The page for the signed-in administrator (a POST of <paramref name="body"/> when given) with the controls of its designer fields, a ScriptManager and the pager labels' first values.</summary>
+        static T Open<T>(string file, byte[] body = null) where T : Page, new()
         {
-            readonly byte[] body;
-            readonly string type;
-            public readonly MemoryStream Sent = new MemoryStream();
-            public readonly Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
-            public Request(string page, byte[] body, string type) : base(page, "", new StringWriter()) { this.body = body; this.type = type; }
-            public override string GetHttpVerbName() { return body == null ? "GET" : "POST"; }
-            public override string GetKnownRequestHeader(int index)
-            {
-                if (body != null && index == HeaderContentType) return type;
-                if (body != null && index == HeaderContentLength) return body.Length.ToString();
-                return base.GetKnownRequestHeader(index);
-            }
-            public override byte[] GetPreloadedEntityBody() { return body; }
-            public override bool IsEntireEntityBodyIsPreloaded() { return body != null; }
-            public override void SendResponseFromMemory(byte[] data, int length) { Sent.Write(data, 0, length); }
-            public override void SendUnknownResponseHeader(string name, string value) { Headers[name] = value; }
-        }
-
-        static Request Last;
-
-        /// <summary>The page for the signed-in administrator with the controls of its designer fields, a ScriptManager and the pager labels' first values.</summary>
-        static T Open<T>(string file, byte[] body = null, string type = null) where T : Page, new()
-        {
-            Assert.NotNull(PageHarness.Root);
-            Last = new Request(file, body, type);
-            HttpContext ctx = new HttpContext(Last);
-            ctx.Request.Cookies.Add(new HttpCookie("UserId", "1"));
-            ctx.Request.Cookies.Add(new HttpCookie("Usertype", "1"));
-            HttpContext.Current = ctx;
-            T p = new T();
-            ctx.Handler = p;
-            typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
-            // a posted form is a post back (FileUpload reads its file only then)
-            typeof(Page).GetField("isPostBack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, body != null);
+            T p = Page<T>(file, body, "UserId", "1", "Usertype", "1");
             foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (!typeof(Control).IsAssignableFrom(f.FieldType)) continue;
-                Control c = (Control)Activator.CreateInstance(f.FieldType);
-                c.ID = f.Name;
-                p.Controls.Add(c);
-                f.SetValue(p, c);
-                if (c is Label) ((Label)c).Text = f.Name == "page_indexpage" || f.Name == "page_count" ? "1" : "0";
-            }
-            ScriptManager sm = new ScriptManager();
-            p.Controls.Add(sm);
-            typeof(Control).GetMethod("OnInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sm, new object[] { EventArgs.Empty });
+                if (f.GetValue(p) is Label) ((Label)f.GetValue(p)).Text = f.Name == "page_indexpage" || f.Name == "page_count" ? "1" : "0";
             return p;
-        }
-
-        static C Get<C>(Page p, string name) where C : Control
-        {
-            return (C)p.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        }
-
-        /// <summary>Runs the page's method: bind() or a handler.</summary>
-        static void Call(Page p, string method)
-        {
-            MethodInfo m = p.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            m.Invoke(p, m.GetParameters().Length == 0 ? null : new object[] { p, EventArgs.Empty });
-        }
-
-        static StateBag State(Page p)
-        {
-            return (StateBag)typeof(Control).GetProperty("ViewState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p, null);
-        }
-
-        /// <summary>The scripts the page has registered to run in the browser (its messages).</summary>
-        static string Scripts(Page p)
-        {
-            StringBuilder b = new StringBuilder();
-            BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-            for (object e = typeof(ClientScriptManager).GetField("startupScriptBlocks", all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
-                b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
-            return b.ToString();
         }
 
         /// <summary>The columns the list page's code reads: checkbox1 and the id in a template, the name as Cells[1].</summary>
@@ -511,7 +435,7 @@ namespace Tests
 
             foreach (string term in new[] { "00", "1" })
             {
-                p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx", body.ToArray(), "multipart/form-data; boundary=" + b);
+                p = Open<_N25_Basicl_Student>("N25_Basicl_Student.aspx", body.ToArray());
                 Get<DropDownList>(p, "xueqi").Items.Add(new ListItem("学期", term));
                 Get<DropDownList>(p, "gread").Items.Add(new ListItem("初一", "1"));
                 Call(p, "Button5_Click");
