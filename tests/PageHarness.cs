@@ -120,6 +120,7 @@ namespace Tests
                 c.ID = f.Name;
                 p.Controls.Add(c);
                 f.SetValue(p, c);
+                if (f.Name == "page_indexpage") ((System.Web.UI.WebControls.Label)c).Text = "1";
             }
             ScriptManager sm = new ScriptManager();
             p.Controls.Add(sm);

@@ -246,10 +246,7 @@ namespace Tests
         /// <summary>The page for the signed-in administrator (a POST of <paramref name="body"/> when given) with the controls of its designer fields, a ScriptManager and the pager labels' first values.</summary>
         static T Open<T>(string file, byte[] body = null) where T : Page, new()
         {
-            T p = Page<T>(file, body, "UserId", "1", "Usertype", "1");
-            foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                if (f.GetValue(p) is Label) ((Label)f.GetValue(p)).Text = f.Name == "page_indexpage" || f.Name == "page_count" ? "1" : "0";
-            return p;
+            return Page<T>(file, body, "UserId", "1", "Usertype", "1");
         }
 
         /// <summary>The columns the list page's code reads: checkbox1 and the id in a template, the name as Cells[1].</summary>
