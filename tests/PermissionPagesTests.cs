@@ -9,7 +9,6 @@ using System.Web.Hosting;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
-using static Tests.PageHarness;
 
 using static Tests.PageHarness;
 using static Tests.HttpSite;
@@ -184,47 +183,13 @@ namespace Tests
 
         // ---------------- in-process helpers
 
-        /// <summary>The page for the administrator (a POST of <paramref name="form"/> when given) with the controls of its designer fields and a ScriptManager.</summary>
+        /// <summary>The page for the administrator, a POST of <paramref name="form"/> as its first load (Page_Load fills its lists then only),
+        /// with the controls of its designer fields and a ScriptManager.</summary>
         static T Open<T>(string file, string form) where T : Page, new()
         {
-            Assert.NotNull(PageHarness.Db);
-            PageHarness.Output = new StringWriter();
-            HttpContext ctx = new HttpContext(new Post(file, form, PageHarness.Output));
-            ctx.Request.Cookies.Add(new HttpCookie("UserId", "1"));
-            ctx.Request.Cookies.Add(new HttpCookie("Usertype", "1"));
-            HttpContext.Current = ctx;
-            T p = new T();
-            ctx.Handler = p;
-            typeof(Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { ctx });
-            foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (!typeof(Control).IsAssignableFrom(f.FieldType)) continue;
-                Control c = (Control)Activator.CreateInstance(f.FieldType);
-                c.ID = f.Name;
-                p.Controls.Add(c);
-                f.SetValue(p, c);
-                if (c is Label) ((Label)c).Text = f.Name == "page_indexpage" ? "1" : "0";
-            }
-            ScriptManager sm = new ScriptManager();
-            p.Controls.Add(sm);
-            typeof(Control).GetMethod("OnInit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sm, new object[] { EventArgs.Empty });
+            T p = Page<T>(file, Encoding.UTF8.GetBytes(form), "UserId", "1", "Usertype", "1");
+            PostBack(p, false);
             return p;
-        }
-
-        /// <summary>A request whose form is <c>form</c> (url-encoded).</summary>
-        class Post : SimpleWorkerRequest
-        {
-            readonly byte[] body;
-            public Post(string page, string form, TextWriter o) : base(page, "", o) { body = Encoding.UTF8.GetBytes(form); }
-            public override string GetHttpVerbName() { return "POST"; }
-            public override string GetKnownRequestHeader(int index)
-            {
-                if (index == HeaderContentType) return "application/x-www-form-urlencoded";
-                if (index == HeaderContentLength) return body.Length.ToString();
-                return base.GetKnownRequestHeader(index);
-            }
-            public override byte[] GetPreloadedEntityBody() { return body; }
-            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
         }
 
         /// <summary>The list's template column: checkbox1 and the hidden RoleId that the code finds in a row.</summary>
