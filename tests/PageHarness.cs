@@ -6,6 +6,7 @@ using System.Text;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 
 // The harness sets process-wide state (HttpContext.Current, the configuration system): the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -120,7 +121,7 @@ namespace Tests
                 c.ID = f.Name;
                 p.Controls.Add(c);
                 f.SetValue(p, c);
-                if (f.Name == "page_indexpage") ((System.Web.UI.WebControls.Label)c).Text = "1";
+                if (f.Name == "page_indexpage") ((Label)c).Text = "1";
             }
             ScriptManager sm = new ScriptManager();
             p.Controls.Add(sm);
@@ -188,6 +189,41 @@ namespace Tests
             c.ID = id;
             p.Controls.Add(c);
             return c;
+        }
+
+        /// <summary>Selects value in the list, adding it first when the list (unbound here) lacks it.</summary>
+        public static void Pick(DropDownList d, string value)
+        {
+            if (d.Items.FindByValue(value) == null) d.Items.Add(value);
+            d.SelectedValue = value;
+        }
+
+        /// <summary>A template as markup would give: make builds the controls of one item.</summary>
+        public class Template : ITemplate
+        {
+            readonly Action<Control> make;
+            public Template(Action<Control> make) { this.make = make; }
+            public void InstantiateIn(Control c) { make(c); }
+        }
+
+        /// <summary>GridView1's columns as the list's markup has them: checkbox1 and the row's key in a hidden field,
+        /// then the field <paramref name="name"/> (as Cells[1]) when given.</summary>
+        public static GridView Grid(Page p, string key, string name = null)
+        {
+            GridView g = Get<GridView>(p, "GridView1");
+            g.AutoGenerateColumns = false;
+            g.Columns.Add(new TemplateField
+            {
+                ItemTemplate = new Template(c =>
+                {
+                    c.Controls.Add(new CheckBox { ID = "checkbox1" });
+                    HiddenField h = new HiddenField { ID = key };
+                    h.DataBinding += (s, e) => h.Value = Convert.ToString(DataBinder.Eval(((GridViewRow)h.NamingContainer).DataItem, key));
+                    c.Controls.Add(h);
+                })
+            });
+            if (name != null) g.Columns.Add(new BoundField { DataField = name });
+            return g;
         }
 
         /// <summary>The text the page has written so far.</summary>

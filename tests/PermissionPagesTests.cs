@@ -112,10 +112,7 @@ namespace Tests
         {
             Sql("delete from N25_Role where RoleId=1301; insert into N25_Role(RoleId,RoleName,RoleDetail,Rol_sort) values(1301,'H13列表','','1')");
             _N25_Role p = Open<_N25_Role>("N25_Role.aspx", "");
-            GridView g = Get<GridView>(p, "GridView1");
-            g.AutoGenerateColumns = false;
-            g.Columns.Add(new TemplateField { ItemTemplate = new Row() });
-            g.Columns.Add(new BoundField { DataField = "RoleName" });
+            GridView g = Grid(p, "RoleId", "RoleName");
             State(p)["sort"] = "";
             Call(p, "btnModify_Click");
             Assert.Contains("请选择修改项目", Scripts(p));
@@ -190,18 +187,6 @@ namespace Tests
             T p = Page<T>(file, Encoding.UTF8.GetBytes(form), "UserId", "1", "Usertype", "1");
             PostBack(p, false);
             return p;
-        }
-
-        /// <summary>The list's template column: checkbox1 and the hidden RoleId that the code finds in a row.</summary>
-        class Row : ITemplate
-        {
-            public void InstantiateIn(Control c)
-            {
-                c.Controls.Add(new CheckBox { ID = "checkbox1" });
-                HiddenField h = new HiddenField { ID = "RoleId" };
-                h.DataBinding += (s, e) => h.Value = Convert.ToString(DataBinder.Eval(((GridViewRow)h.NamingContainer).DataItem, "RoleId"));
-                c.Controls.Add(h);
-            }
         }
     }
 }

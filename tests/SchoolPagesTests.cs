@@ -243,34 +243,10 @@ namespace Tests
         }
             // ---------------- list pages behind start_index1: in-process, behind the check
 
-        /// <summary>The page for the signed-in administrator (a POST of <paramref name="body"/> when given) with the controls of its designer fields, a ScriptManager and the pager labels' first values.</summary>
+        /// <summary>The page for the signed-in administrator (a POST of <paramref name="body"/> when given) as PageHarness.Page opens it.</summary>
         static T Open<T>(string file, byte[] body = null) where T : Page, new()
         {
             return Page<T>(file, body, "UserId", "1", "Usertype", "1");
-        }
-
-        /// <summary>The columns the list page's code reads: checkbox1 and the id in a template, the name as Cells[1].</summary>
-        class Row : ITemplate
-        {
-            readonly string id;
-            public Row(string id) { this.id = id; }
-            public void InstantiateIn(Control c)
-            {
-                c.Controls.Add(new CheckBox { ID = "checkbox1" });
-                HiddenField h = new HiddenField { ID = id };
-                h.DataBinding += (s, e) => h.Value = Convert.ToString(DataBinder.Eval(((GridViewRow)h.NamingContainer).DataItem, id));
-                c.Controls.Add(h);
-                c.Controls.Add(new Image { ID = "Image1" });
-            }
-        }
-
-        static GridView Grid(Page p, string id, string name)
-        {
-            GridView g = Get<GridView>(p, "GridView1");
-            g.AutoGenerateColumns = false;
-            g.Columns.Add(new TemplateField { ItemTemplate = new Row(id) });
-            g.Columns.Add(new BoundField { DataField = name });
-            return g;
         }
 
         /// <summary>Binds the list and ticks the row whose Cells[1] is <paramref name="text"/>.</summary>
