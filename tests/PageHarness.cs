@@ -42,6 +42,9 @@ namespace Tests
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
                 Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             Db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
+            // Nor does it read Web.config's requestValidationMode 2.0 and validateRequest false: the posted forms go unchecked, as there.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(HttpRequest).TypeHandle);
+            typeof(HttpRequest).GetField("validateRequestNewMode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
         /// <summary>Opens page (a file name such as "index.aspx", with its query if any: "x.aspx?id=1") with cookies given as name, value, name, value ...</summary>

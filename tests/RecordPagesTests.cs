@@ -1,11 +1,13 @@
 using System;
-using System.Collections.Specialized;
 using System.Data;
 using System.IO;
-using System.Reflection;
+using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
+
+using static Tests.PageHarness;
 
 namespace Tests
 {
@@ -16,8 +18,6 @@ namespace Tests
     /// </summary>
     public class RecordPagesTests
     {
-        static string One(string sql) { return PageHarness.One(sql); }
-
         /// <summary>A class of grade 1 and a student in it for the current term 1; the student's records and their ratings go.</summary>
         static void Student(int stuId, int claId)
         {
@@ -40,31 +40,10 @@ namespace Tests
             PageHarness.Sql("insert into N25_Student_Pin(PinRecId,PinTitle,PinContext,PinScore,PinManId,PinManType,PinDate,PinShow) values(" + recId + ",'评价','好'," + score + ",'" + rater + "','教师','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',1)");
         }
 
-        /// <summary>The page for the signed-in administrator with the controls of its designer fields, pager labels at page 1.</summary>
-        static T Open<T>(string file) where T : Page, new()
+        /// <summary>The page for the signed-in administrator (a post back of <paramref name="form"/> when given) as PageHarness.Page opens it.</summary>
+        static T Open<T>(string file, string form = null) where T : Page, new()
         {
-            T p = PageHarness.Page<T>(file, "UserId", "1", "Usertype", "1");
-            FieldInfo f = typeof(T).GetField("page_indexpage", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (f != null) ((Label)f.GetValue(p)).Text = "1";
-            return p;
-        }
-
-        static C Get<C>(Page p, string name) where C : Control { return PageHarness.Get<C>(p, name); }
-
-        /// <summary>Makes the page a post back of its form with the given fields (name, value, ...): the FCKeditor reads
-        /// its text from the posted form, and on a post back only.</summary>
-        static void Posted(Page p, params string[] fields)
-        {
-            NameValueCollection f = p.Request.Form;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, false, null);
-            for (int i = 0; i + 1 < fields.Length; i += 2) f[fields[i]] = fields[i + 1];
-            typeof(Page).GetField("isPostBack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p, true);
-        }
-
-        static void Pick(DropDownList d, string value)
-        {
-            if (d.Items.FindByValue(value) == null) d.Items.Add(value);
-            d.SelectedValue = value;
+            return Page<T>(file, form == null ? null : Encoding.UTF8.GetBytes(form), "UserId", "1", "Usertype", "1");
         }
 
         static string Html(Control c)
@@ -74,38 +53,12 @@ namespace Tests
             return System.Text.RegularExpressions.Regex.Replace(w.ToString(), "<[^>]*>|\\s", "");
         }
 
-        /// <summary>A template as markup would give: make builds the controls of one item.</summary>
-        class Tpl : ITemplate
-        {
-            readonly Action<Control> make;
-            public Tpl(Action<Control> make) { this.make = make; }
-            public void InstantiateIn(Control c) { make(c); }
-        }
-
         /// <summary>A literal that shows the item's fields joined by '|', as &lt;%# Eval(...) %&gt; does.</summary>
         static void Fields(Control c, params string[] fields)
         {
             Literal l = new Literal();
             l.DataBinding += (s, e) => l.Text = "[" + string.Join("|", Array.ConvertAll(fields, f => Convert.ToString(DataBinder.Eval(((IDataItemContainer)l.NamingContainer).DataItem, f)))) + "]";
             c.Controls.Add(l);
-        }
-
-        /// <summary>The list's first column as its markup has it: checkbox1 and the row's key in a hidden field.</summary>
-        static GridView Grid(Page p, string key)
-        {
-            GridView g = Get<GridView>(p, "GridView1");
-            g.AutoGenerateColumns = false;
-            g.Columns.Add(new TemplateField
-            {
-                ItemTemplate = new Tpl(c =>
-                {
-                    c.Controls.Add(new CheckBox { ID = "checkbox1" });
-                    HiddenField h = new HiddenField { ID = key };
-                    h.DataBinding += (s, e) => h.Value = Convert.ToString(DataBinder.Eval(((GridViewRow)h.NamingContainer).DataItem, key));
-                    c.Controls.Add(h);
-                })
-            });
-            return g;
         }
 
         /// <summary>Binds the list and ticks the row of the given key.</summary>
@@ -133,7 +86,7 @@ namespace Tests
             string file = "20240304080000000h18.jpg";
             Directory.CreateDirectory(PageHarness.Root + "upload");
             File.WriteAllBytes(PageHarness.Root + "upload/" + file, new byte[] { 0xFF, 0xD8, 0xFF });
-            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx");
+            _admin_N25_Student_Rec_Add add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx", "FCKeditor1=" + HttpUtility.UrlEncode("<p>去春游<img src=\"/upload/h18.png\" /></p>"));
             Pick(Get<DropDownList>(add, "xueqi"), "1");
             Pick(Get<DropDownList>(add, "banji"), "1801");
             PageHarness.Call(add, "banji_SelectedIndexChanged");
@@ -141,7 +94,6 @@ namespace Tests
             Get<TextBox>(add, "TextBox1").Text = "H18春游";
             Pick(Get<DropDownList>(add, "record_type"), "1");
             Get<TextBox>(add, "TextBox2").Text = "2024-03-04";
-            Posted(add, "FCKeditor1", "<p>去春游<img src=\"/upload/h18.png\" /></p>");
             Get<HiddenField>(add, "hf").Value = file + ":";
             PageHarness.Call(add, "Button2_Click");
             Assert.Contains("添加成功!!');window.location.replace(\"Tea_N25_Student_Rec.aspx\")", PageHarness.Scripts(add));
@@ -173,13 +125,12 @@ namespace Tests
             Student(1802, 1801);
             string id = Record(1802, "H18运动会", "2024-03-05", "");
             PageHarness.Sql("update N25_Student_Rec set RecCheck=1 where RecId=" + id);
-            _admin_N25_Student_Rec_Modify p = Open<_admin_N25_Student_Rec_Modify>("Admin/N25_Student_Rec_Modify.aspx?id=" + id);
+            _admin_N25_Student_Rec_Modify p = Open<_admin_N25_Student_Rec_Modify>("Admin/N25_Student_Rec_Modify.aspx?id=" + id, "FCKeditor1=" + HttpUtility.UrlEncode("<p>跑了第一</p>"));
             Pick(Get<DropDownList>(p, "xueqi"), "1");
             Pick(Get<DropDownList>(p, "Stu"), "1802");
             Get<TextBox>(p, "TextBox1").Text = "H18运动会跑步";
             Pick(Get<DropDownList>(p, "record_type"), "2");
             Get<TextBox>(p, "TextBox2").Text = "2024-03-06";
-            Posted(p, "FCKeditor1", "<p>跑了第一</p>");
             PageHarness.Call(p, "Button2_Click");
             Assert.Contains("修改成功", PageHarness.Scripts(p));
             Assert.Equal("H18运动会跑步|2|0|&lt;p&gt;跑了第一&lt;/p&gt;", One("select RecTitle,Rectype,RecCheck,RecContext from N25_Student_Rec where RecId=" + id));
@@ -241,12 +192,12 @@ namespace Tests
             DataList d = Get<DataList>(p, "DataList1");
             Action<DataList, string> on = (l, h) => l.ItemDataBound += (DataListItemEventHandler)Delegate.CreateDelegate(typeof(DataListItemEventHandler), p, h);
             on(d, "DataList1_ItemDataBound");
-            d.ItemTemplate = new Tpl(c =>
+            d.ItemTemplate = new Template(c =>
             {
                 Fields(c, student);
                 DataList d2 = new DataList { ID = "DataList2" };
                 on(d2, "DataList2_ItemDataBound");
-                d2.ItemTemplate = new Tpl(c2 => { c2.Controls.Add(new Label { ID = "Label1" }); Fields(c2, record); });
+                d2.ItemTemplate = new Template(c2 => { c2.Controls.Add(new Label { ID = "Label1" }); Fields(c2, record); });
                 c.Controls.Add(d2);
             });
             return d;
@@ -315,13 +266,12 @@ namespace Tests
 
             Student(1802, 1801);
             Record(1802, "H18重复", "2024-03-05", "");
-            add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx");
+            add = Open<_admin_N25_Student_Rec_Add>("Admin/N25_Student_Rec_Add.aspx", "FCKeditor1=x");
             Pick(Get<DropDownList>(add, "xueqi"), "1");
             Pick(Get<DropDownList>(add, "Stu"), "1802");
             Get<TextBox>(add, "TextBox1").Text = "H18重复";
             Pick(Get<DropDownList>(add, "record_type"), "1");
             Get<TextBox>(add, "TextBox2").Text = "2024-03-05";
-            Posted(add, "FCKeditor1", "x");
             PageHarness.Call(add, "Button2_Click");
             Assert.Contains("标题为H18重复的数据已存在", PageHarness.Scripts(add));
 
