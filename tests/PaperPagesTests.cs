@@ -20,8 +20,6 @@ namespace Tests
     /// </summary>
     public class PaperPagesTests
     {
-        static readonly DataBase.SqlServer Db = PageHarness.Db;
-
         /// <summary>The name prefix of the grid row whose hidden field <paramref name="hidden"/> holds value, e.g. "GridView1$ctl02$".</summary>
         static string Row(string page, string hidden, string value)
         {
@@ -32,21 +30,8 @@ namespace Tests
         static T Open<T>(string file) where T : Page, new()
         {
             T p = PageHarness.Page<T>(file, "UserId", "1", "Usertype", "1");
-            Get<Label>(p, "page_indexpage").Text = "1";
             PageHarness.State(p)["sort"] = "";
             return p;
-        }
-
-        static C Get<C>(Page p, string name) where C : Control { return PageHarness.Get<C>(p, name); }
-
-        static void Call(Page p, string method) { PageHarness.Call(p, method); }
-
-        static string Scripts(Page p) { return PageHarness.Scripts(p); }
-
-        static void Pick(DropDownList d, string value)
-        {
-            if (d.Items.FindByValue(value) == null) d.Items.Add(value);
-            d.SelectedValue = value;
         }
 
         /// <summary>Adds a paper through tbl_paper's form (in-process: the page is behind start_index1) and answers its id.</summary>
@@ -194,25 +179,11 @@ namespace Tests
             Assert.DoesNotContain("下列设备中属于输入设备的是", view);
         }
 
-        /// <summary>tbl_paper's first column: the check box and the paper's id.</summary>
-        class PaperColumn : ITemplate
-        {
-            public void InstantiateIn(Control c)
-            {
-                HiddenField id = new HiddenField { ID = "Pap_id" };
-                id.DataBinding += (o, e) => id.Value = DataBinder.Eval(((GridViewRow)id.NamingContainer).DataItem, "Pap_id").ToString();
-                c.Controls.Add(new CheckBox { ID = "checkbox1" });
-                c.Controls.Add(id);
-            }
-        }
-
         [Fact]
         public void A_paper_is_exported_to_a_Word_file_with_its_questions()
         {
             _tbl_paper p = Open<_tbl_paper>("tbl_paper.aspx");
-            GridView g = Get<GridView>(p, "GridView1");
-            g.AutoGenerateColumns = false;
-            g.Columns.Add(new TemplateField { ItemTemplate = new PaperColumn() });
+            GridView g = Grid(p, "Pap_id");
             g.DataSource = Db.DataTable("select Pap_id from tbl_paper where Pap_id=1");
             g.DataBind();
             ((CheckBox)g.Rows[0].FindControl("checkbox1")).Checked = true;
