@@ -4,7 +4,6 @@ using System.Data;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web;
-using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -22,13 +21,6 @@ namespace Tests
     /// </summary>
     public class ExamPagesTests
     {
-        static HttpSite Teacher() { return HttpSite.SignedIn(2, "2", "张老师"); }
-
-        static T C<T>(Page p, string field) where T : Control
-        {
-            return (T)p.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        }
-
         /// <summary>A plan on paper 1 (整卷, pass mark 10) with its window and attempts, granted to the ordinary user as the
         /// person picker (tbl_test_select.aspx, not in the first commit) would; its old attempts go.</summary>
         static string Plan(string name, string begin, string end, int attempts)
@@ -46,7 +38,6 @@ namespace Tests
             _tbl_mytest p = PageHarness.Page<_tbl_mytest>("tbl_mytest.aspx", "UserId", "2", "Usertype", "2");
             PageHarness.State(p)["userid"] = "2";
             PageHarness.State(p)["sort"] = "";
-            C<Label>(p, "page_indexpage").Text = "1";
             PageHarness.Call(p, "bind");
             return p;
         }
@@ -54,7 +45,7 @@ namespace Tests
         static List<string> Offered(_tbl_mytest p)
         {
             List<string> ids = new List<string>();
-            foreach (DataRow r in ((DataSet)C<GridView>(p, "GridView1").DataSource).Tables[0].Rows) ids.Add(r["Tst_Id"].ToString());
+            foreach (DataRow r in ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0].Rows) ids.Add(r["Tst_Id"].ToString());
             return ids;
         }
 
@@ -67,8 +58,7 @@ namespace Tests
             _tbl_mytest p = PageHarness.Page<_tbl_mytest>("tbl_test.aspx", "UserId", "1", "Usertype", "1");
             PageHarness.State(p)["userid"] = "1";
             PageHarness.State(p)["sort"] = "";
-            C<Label>(p, "page_indexpage").Text = "1";
-            C<HiddenField>(p, "h_value").Value = "0";
+            Get<HiddenField>(p, "h_value").Value = "0";
             PageHarness.Call(p, "LinkButton1_Click");
             foreach (string m in new[] { "请选安排分类", "请输入安排名称", "请输入考试时间", "请输入参加次数", "请输入试卷分数", "请输入通过分数", "请输入考试有效时间起", "请输入考试有效时间至", "请选择安排选项", "请选择试卷模式", "请选择试卷" })
                 Assert.Contains(m, PageHarness.Scripts(p));
@@ -76,18 +66,17 @@ namespace Tests
             p = PageHarness.Page<_tbl_mytest>("tbl_test.aspx", "UserId", "1", "Usertype", "1");
             PageHarness.State(p)["userid"] = "1";
             PageHarness.State(p)["sort"] = "";
-            C<Label>(p, "page_indexpage").Text = "1";
-            C<HiddenField>(p, "h_value").Value = "2";
-            C<TextBox>(p, "Tst_name").Text = "h15计划";
-            C<TextBox>(p, "Tst_time").Text = "60";
-            C<TextBox>(p, "Tst_cishu").Text = "2";
-            C<TextBox>(p, "Tst_score").Text = "100";
-            C<TextBox>(p, "Tst_pass").Text = "60";
-            C<TextBox>(p, "Tst_timebegin").Text = "2024-09-01";
-            C<TextBox>(p, "Tst_timeend").Text = "2099-09-01";
-            C<RadioButton>(p, "look1").Checked = true;
-            C<RadioButton>(p, "papermoder2").Checked = true;
-            C<HiddenField>(p, "h_papid").Value = "1";
+            Get<HiddenField>(p, "h_value").Value = "2";
+            Get<TextBox>(p, "Tst_name").Text = "h15计划";
+            Get<TextBox>(p, "Tst_time").Text = "60";
+            Get<TextBox>(p, "Tst_cishu").Text = "2";
+            Get<TextBox>(p, "Tst_score").Text = "100";
+            Get<TextBox>(p, "Tst_pass").Text = "60";
+            Get<TextBox>(p, "Tst_timebegin").Text = "2024-09-01";
+            Get<TextBox>(p, "Tst_timeend").Text = "2099-09-01";
+            Get<RadioButton>(p, "look1").Checked = true;
+            Get<RadioButton>(p, "papermoder2").Checked = true;
+            Get<HiddenField>(p, "h_papid").Value = "1";
             PageHarness.Call(p, "LinkButton1_Click");
             Assert.Contains("添加成功", PageHarness.Scripts(p));
             string id = One("select Tst_Id from tbl_test where Tst_name='h15计划' and Tst_papermoder='整卷' and Tst_papid=1 and Tst_cishu=2");
@@ -110,23 +99,16 @@ namespace Tests
 
         // ---------------- J12: take an exam
 
-        /// <summary>Exam/User_Exam's two DataLists get the item templates of its markup (the nesting its Parent chains read).</summary>
-        class Template : ITemplate
-        {
-            readonly Action<Control> make;
-            public Template(Action<Control> make) { this.make = make; }
-            public void InstantiateIn(Control c) { make(c); }
-        }
-
         static void Wire(Page p, object control, string evt, string handler)
         {
             EventInfo e = control.GetType().GetEvent(evt);
             e.AddEventHandler(control, Delegate.CreateDelegate(e.EventHandlerType, p, p.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)));
         }
 
+        /// <summary>Exam/User_Exam's two DataLists get the item templates of its markup (the nesting its Parent chains read).</summary>
         static void ExamTemplates(Exam_User_Exam p)
         {
-            DataList paper = C<DataList>(p, "paper_list");
+            DataList paper = Get<DataList>(p, "paper_list");
             paper.DataKeyField = "Tid";
             Wire(p, paper, "ItemDataBound", "paper_list_ItemDataBound");
             paper.ItemTemplate = new Template(item =>
@@ -165,7 +147,7 @@ namespace Tests
         /// <summary>The question of topic topid on the exam page (its DataList1 item).</summary>
         static DataListItem Question(Exam_User_Exam p, int topid)
         {
-            foreach (DataListItem part in C<DataList>(p, "paper_list").Items)
+            foreach (DataListItem part in Get<DataList>(p, "paper_list").Items)
             {
                 DataList dl = (DataList)part.FindControl("DataList1");
                 for (int i = 0; i < dl.Items.Count; i++)
@@ -188,10 +170,10 @@ namespace Tests
             Assert.Contains(plan, Offered(my));
 
             // 开始考试: Get_Exam_paper puts the paper's questions into tbl_User_Exam under a new exam key
-            SessionStateUtility.AddHttpSessionStateToContext(HttpContext.Current, new HttpSessionStateContainer("h15", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            Session();
             PageHarness.Call(my, "GridView1_RowCommand", new GridViewCommandEventArgs(null, new CommandEventArgs("jointest", plan)));
             Assert.Contains("opendiv();", PageHarness.Scripts(my));
-            string link = C<Literal>(my, "Literal1").Text;
+            string link = Get<Literal>(my, "Literal1").Text;
             Assert.Contains("User_Exam_ajax.aspx?user=2&planid=" + plan, link);
             string key = Regex.Match(link, "examkey=(Exm_1_[^ ]+)").Groups[1].Value;
             Assert.Equal("4|1|10", One("select count(*),min(Exa_Topid),max(Exa_Topid) from tbl_User_Exam where Exa_User_id=2 and Exa_PlanId=" + plan + " and Exa_Cishu='" + key + "'"));
@@ -202,7 +184,6 @@ namespace Tests
             ExamTemplates(p);
             PageHarness.State(p)["userid"] = "2";
             PageHarness.State(p)["sort"] = "";
-            C<Label>(p, "page_indexpage").Text = "1";
             PageHarness.Call(p, "bind");
             PageHarness.Call(p, "Button2_Click");
             Assert.Contains("alert('第1,2,3,4,题未作答');", PageHarness.Scripts(p));

@@ -28,6 +28,9 @@ namespace Tests
         /// <summary>The seeded administrator, signed in.</summary>
         public static HttpSite Admin() { return SignedIn(1, "1", "管理员"); }
 
+        /// <summary>The seeded ordinary user 张老师, signed in.</summary>
+        public static HttpSite Teacher() { return SignedIn(2, "2", "张老师"); }
+
         /// <summary>Form fields given as name, value, name, value ...</summary>
         public static Dictionary<string, string> F(params string[] kv)
         {
