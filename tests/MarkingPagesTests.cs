@@ -1,11 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
+
+using static Tests.PageHarness;
+using static Tests.HttpSite;
 
 namespace Tests
 {
@@ -17,27 +18,6 @@ namespace Tests
     /// </summary>
     public class MarkingPagesTests
     {
-        static HttpSite Admin() { return HttpSite.SignedIn(1, "1", "管理员"); }
-        static HttpSite Teacher() { return HttpSite.SignedIn(2, "2", "张老师"); }
-
-        static string One(string sql)
-        {
-            DataTable t = PageHarness.Db.DataTable(sql);
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            Dictionary<string, string> d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
-
-        static T C<T>(Page p, string field) where T : Control
-        {
-            return (T)p.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-        }
-
         /// <summary>The name="" of the control whose id ends with <paramref name="id"/> in the row that shows <paramref name="text"/>.</summary>
         static string InRow(string page, string text, string id)
         {
@@ -134,13 +114,6 @@ namespace Tests
 
         // ---------------- J15: my mistakes
 
-        /// <summary>Runs the page's GridView1_RowCommand as a row's button would.</summary>
-        static void Command(Page p, string name, string argument)
-        {
-            p.GetType().GetMethod("GridView1_RowCommand", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(p, new object[] { C<GridView>(p, "GridView1"), new GridViewCommandEventArgs(C<GridView>(p, "GridView1"), new CommandEventArgs(name, argument)) });
-        }
-
         /// <summary>An in-process list page behind start_index1 for the ordinary user, as its first load leaves it.</summary>
         static T Mine<T>(string page) where T : Page, new()
         {
@@ -148,7 +121,6 @@ namespace Tests
             PageHarness.Session();
             PageHarness.State(p)["userid"] = "2";
             PageHarness.State(p)["sort"] = "";
-            C<Label>(p, "page_indexpage").Text = "1";
             PageHarness.Call(p, "bind");
             return p;
         }
@@ -159,10 +131,10 @@ namespace Tests
             PageHarness.Sql("delete from tbl_test where Tst_name='h16错题'");
             Attempt("h16错题", 2, "Exm_1_h16err");
             _tbl_mytest_errors p = Mine<_tbl_mytest_errors>("tbl_mytest_errors.aspx");
-            DataTable rows = ((DataSet)C<GridView>(p, "GridView1").DataSource).Tables[0];
+            DataTable rows = ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0];
             Assert.Contains(rows.Select(), r => r["ans_cishu"].ToString() == "Exm_1_h16err");
             Command(p, "look", "Exm_1_h16err");
-            string url = C<HyperLink>(p, "openExam").NavigateUrl;
+            string url = Get<HyperLink>(p, "openExam").NavigateUrl;
             Assert.StartsWith("User_Exam_histry_errors.aspx?user=2&", url);
 
             string page = Teacher().Get(url);
@@ -192,7 +164,7 @@ namespace Tests
             Assert.Equal("1", One("select D_DepId from N25_Test_Dep_SQ where D_type=0 and D_TstId=" + plan));
 
             _tbl_myPractice my = Mine<_tbl_myPractice>("tbl_myPractice.aspx");
-            Assert.Contains(((DataSet)C<GridView>(my, "GridView1").DataSource).Tables[0].Select(), r => r["Pra_Id"].ToString() == plan);
+            Assert.Contains(((DataSet)Get<GridView>(my, "GridView1").DataSource).Tables[0].Select(), r => r["Pra_Id"].ToString() == plan);
             Literal link = PageHarness.Add<Literal>(my, "Literal1");
             Command(my, "joinPractice", plan);
             string start = Regex.Match(link.Text, "User_Exam_Practice_ajax.aspx\\?[^\"]*&examkey=(\\S+)").Value;
@@ -215,7 +187,7 @@ namespace Tests
 
             _tbl_Practice_histry h = Mine<_tbl_Practice_histry>("tbl_Practice_histry.aspx");
             Command(h, "look", key);
-            Assert.Contains("正确，得10分", me.Get(C<HyperLink>(h, "openExam").NavigateUrl));
+            Assert.Contains("正确，得10分", me.Get(Get<HyperLink>(h, "openExam").NavigateUrl));
 
             Assert.Contains("tbl_Practice_ping_list.aspx?planid=" + plan, admin.Get("tbl_Practice_ping.aspx"));
             page = admin.Get("tbl_Practice_ping_list.aspx?planid=" + plan);

@@ -155,6 +155,13 @@ namespace Tests
             m.Invoke(p, m.GetParameters().Length == 0 ? null : new object[] { p, e ?? EventArgs.Empty });
         }
 
+        /// <summary>Runs the page's GridView1_RowCommand as a row's button would.</summary>
+        public static void Command(Page p, string name, string argument)
+        {
+            GridView g = Get<GridView>(p, "GridView1");
+            p.GetType().GetMethod("GridView1_RowCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { g, new GridViewCommandEventArgs(g, new CommandEventArgs(name, argument)) });
+        }
+
         /// <summary>The page's ViewState.</summary>
         public static StateBag State(Page p)
         {

@@ -123,9 +123,9 @@ namespace Tests
             ((CheckBox)row.FindControl("checkbox1")).Checked = true;
             Call(p, "btnModify_Click");
             Assert.Contains("window.location.href='N25_Role_modify.aspx?id=1301'", Scripts(p));
-            p.GetType().GetMethod("GridView1_RowCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { g, new GridViewCommandEventArgs(g, new CommandEventArgs("set", "1301")) });
+            Command(p, "set", "1301");
             Assert.Contains("window.location.href='N25_Role_lookset.aspx?id=1301'", Scripts(p));
-            p.GetType().GetMethod("GridView1_RowCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(p, new object[] { g, new GridViewCommandEventArgs(g, new CommandEventArgs("dell", "1301")) });
+            Command(p, "dell", "1301");
             Assert.Contains("删除成功", Scripts(p));
             Assert.Null(One("select RoleId from N25_Role where RoleId=1301"));
         }
