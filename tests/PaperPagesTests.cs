@@ -1,9 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;

@@ -1,11 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.Data;
-using System.IO;
-using System.Reflection;
 using System.Text;
-using System.Web;
-using System.Web.Hosting;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Text;
 using System.Web;
