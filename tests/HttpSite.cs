@@ -39,7 +39,7 @@ namespace Tests
             return d;
         }
 
-        public string Get(string path) { return Send(path, null); }
+        public string Get(string path) { return Send(path, null, null); }
 
         /// <summary>Posts the page's form back: its hidden fields and inputs, changed by <paramref name="fields"/>; a field named as a button presses it.</summary>
         public string PostBack(string path, string page, IDictionary<string, string> fields)
@@ -63,10 +63,24 @@ namespace Tests
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> f in form)
                 body.Append(body.Length > 0 ? "&" : "").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
-            return Send(path, body.ToString());
+            return Send(path, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
         }
 
-        string Send(string path, string body)
+        /// <summary>Posts a form as multipart/form-data, as a file input's form sends it: the fields (name, value, ...), then the file <paramref name="data"/> in <paramref name="field"/>.</summary>
+        public string Upload(string path, string field, string fileName, byte[] data, params string[] nameValue)
+        {
+            string b = "----h" + Guid.NewGuid().ToString("N");
+            StringBuilder head = new StringBuilder();
+            for (int i = 0; i + 1 < nameValue.Length; i += 2)
+                head.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + nameValue[i] + "\"\r\n\r\n" + nameValue[i + 1] + "\r\n");
+            head.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            MemoryStream body = new MemoryStream();
+            byte[] h = Encoding.UTF8.GetBytes(head.ToString()), t = Encoding.UTF8.GetBytes("\r\n--" + b + "--\r\n");
+            body.Write(h, 0, h.Length); body.Write(data, 0, data.Length); body.Write(t, 0, t.Length);
+            return Send(path, body.ToArray(), "multipart/form-data; boundary=" + b);
+        }
+
+        string Send(string path, byte[] body, string type)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Root + path);
             req.AllowAutoRedirect = false;
@@ -75,9 +89,8 @@ namespace Tests
             if (body != null)
             {
                 req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] b = Encoding.UTF8.GetBytes(body);
-                using (Stream s = req.GetRequestStream()) s.Write(b, 0, b.Length);
+                req.ContentType = type;
+                using (Stream s = req.GetRequestStream()) s.Write(body, 0, body.Length);
             }
             HttpWebResponse res;
             try { res = (HttpWebResponse)req.GetResponse(); }

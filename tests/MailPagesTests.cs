@@ -1,11 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+
+using static Tests.HttpSite;
 
 namespace Tests
 {
@@ -20,43 +21,16 @@ namespace Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        // A multipart POST (a file and form fields), as the attachment popup and the editor's upload form send it.
-        static string Upload(string path, string field, string fileName, byte[] data, params string[] nameValue)
-        {
-            string b = "----h12" + Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            StringBuilder head = new StringBuilder();
-            for (int i = 0; i + 1 < nameValue.Length; i += 2)
-                head.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + nameValue[i] + "\"\r\n\r\n" + nameValue[i + 1] + "\r\n");
-            head.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-            byte[] h = Encoding.UTF8.GetBytes(head.ToString()), t = Encoding.UTF8.GetBytes("\r\n--" + b + "--\r\n");
-            body.Write(h, 0, h.Length); body.Write(data, 0, data.Length); body.Write(t, 0, t.Length);
-            return Encoding.UTF8.GetString(Fetch(path, null, body.ToArray(), "multipart/form-data; boundary=" + b));
-        }
-
-        static byte[] Fetch(string path, string referer, byte[] body, string contentType)
+        static byte[] Fetch(string path, string referer)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(HttpSite.Root + path);
             req.Referer = referer;
-            if (body != null)
-            {
-                req.Method = "POST";
-                req.ContentType = contentType;
-                using (Stream s = req.GetRequestStream()) s.Write(body, 0, body.Length);
-            }
             using (WebResponse res = req.GetResponse())
             using (MemoryStream m = new MemoryStream())
             {
                 res.GetResponseStream().CopyTo(m);
                 return m.ToArray();
             }
-        }
-
-        static Dictionary<string, string> Form(params string[] nameValue)
-        {
-            Dictionary<string, string> f = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < nameValue.Length; i += 2) f[nameValue[i]] = nameValue[i + 1];
-            return f;
         }
 
         static string Value(string page, string id)
@@ -68,23 +42,23 @@ namespace Tests
         // Picks the tree's first contact (the other seeded user) as the receiver: Button7.
         static string PickReceiver(HttpSite s, string path, string page)
         {
-            return s.PostBack(path, page, Form("TreeView1_cs_0_0", "on", "Button7", "确定收件人"));
+            return s.PostBack(path, page, F("TreeView1_cs_0_0", "on", "Button7", "确定收件人"));
         }
 
         [Fact]
         public void Administrator_sends_a_message_with_an_attachment_the_user_reads_it_and_downloads_the_attachment()
         {
-            string att = Upload("Email/fujian.ashx?action=upload", "Filedata", "Plan A.txt", Encoding.UTF8.GetBytes("attached text"));
+            string att = new HttpSite().Upload("Email/fujian.ashx?action=upload", "Filedata", "Plan A.txt", Encoding.UTF8.GetBytes("attached text"));
             Assert.Matches("^\\d{17}Plan_A\\.txt$", att);
-            HttpSite admin = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite admin = Admin();
             string page = PickReceiver(admin, Add, admin.Get(Add));
             Assert.Equal("张老师", Value(page, "TextBox1"));
             Assert.Equal("2,", Value(page, "h1"));
             string title = Unique("h12mail");
-            page = admin.PostBack(Add, page, Form("TextBox2", title, "FCKeditor1", "<p>正文</p>", "hf", att + ":", "Button4", "发送"));
+            page = admin.PostBack(Add, page, F("TextBox2", title, "FCKeditor1", "<p>正文</p>", "hf", att + ":", "Button4", "发送"));
             Assert.Contains("邮件发送成功", page);
 
-            HttpSite user = HttpSite.SignedIn(2, "2", "张老师");
+            HttpSite user = Teacher();
             string inbox = user.Get("Email/N25_User_Email.aspx");
             Match row = Regex.Match(inbox, "N25_User_Email_detail.aspx\\?id=(\\d+)[^\"]*\">" + title + "</a>.*?</tr>", RegexOptions.Singleline);
             Assert.True(row.Success);
@@ -101,11 +75,11 @@ namespace Tests
         [Fact]
         public void Sending_with_no_receiver_or_no_title_shows_its_message()
         {
-            HttpSite admin = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite admin = Admin();
             string page = admin.Get(Add);
-            Assert.Contains("请选择收件人!!请输入消息标题!!请输入消息内容!!", admin.PostBack(Add, page, Form("Button4", "发送")));
+            Assert.Contains("请选择收件人!!请输入消息标题!!请输入消息内容!!", admin.PostBack(Add, page, F("Button4", "发送")));
             page = PickReceiver(admin, Add, page);
-            string answer = admin.PostBack(Add, page, Form("FCKeditor1", "正文", "Button2", "存草稿"));
+            string answer = admin.PostBack(Add, page, F("FCKeditor1", "正文", "Button2", "存草稿"));
             Assert.Contains("alert('请输入消息标题!!!!')", answer);
             Assert.DoesNotContain("邮件已保存", answer);
         }
@@ -113,11 +87,11 @@ namespace Tests
         [Fact]
         public void Kept_in_the_sent_box_and_as_a_draft_then_the_draft_is_sent()
         {
-            HttpSite admin = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite admin = Admin();
             string page = PickReceiver(admin, Add, admin.Get(Add));
             string sent = Unique("h12sent"), draft = Unique("h12draft");
-            Assert.Contains("邮件已保存到发件箱", admin.PostBack(Add, page, Form("TextBox2", sent, "FCKeditor1", "正文", "CheckBox1", "on", "Button4", "发送")));
-            Assert.Contains("邮件已保存到草稿箱", admin.PostBack(Add, page, Form("TextBox2", draft, "FCKeditor1", "草稿", "Button2", "存草稿")));
+            Assert.Contains("邮件已保存到发件箱", admin.PostBack(Add, page, F("TextBox2", sent, "FCKeditor1", "正文", "CheckBox1", "on", "Button4", "发送")));
+            Assert.Contains("邮件已保存到草稿箱", admin.PostBack(Add, page, F("TextBox2", draft, "FCKeditor1", "草稿", "Button2", "存草稿")));
             Assert.Contains(sent, admin.Get("Email/N25_User_Email_send.aspx"));
             string drafts = admin.Get("Email/N25_User_Email_caogao.aspx");
             Assert.DoesNotContain(sent, drafts);
@@ -125,25 +99,25 @@ namespace Tests
             page = admin.Get("Email/" + open);
             Assert.Equal(draft, Value(page, "TextBox2"));
             page = PickReceiver(admin, "Email/" + open, page);
-            Assert.Contains("邮件发送成功", admin.PostBack("Email/" + open, page, Form("FCKeditor1", "草稿", "Button4", "发送")));
-            Assert.Contains(draft, HttpSite.SignedIn(2, "2", "张老师").Get("Email/N25_User_Email.aspx"));
+            Assert.Contains("邮件发送成功", admin.PostBack("Email/" + open, page, F("FCKeditor1", "草稿", "Button4", "发送")));
+            Assert.Contains(draft, Teacher().Get("Email/N25_User_Email.aspx"));
         }
 
         [Fact]
         public void The_user_replies_forwards_and_deletes_an_attachment_of_a_message()
         {
-            string att = Upload("Email/fujian.ashx?action=upload", "Filedata", "old.txt", Encoding.UTF8.GetBytes("old"));
+            string att = new HttpSite().Upload("Email/fujian.ashx?action=upload", "Filedata", "old.txt", Encoding.UTF8.GetBytes("old"));
             string title = Unique("h12orig");
             PageHarness.Sql("insert into N25_User_Email(E_ReceiveId,E_Title,E_Context,E_DATE,E_SenderId,E_fujian,E_Statice,E_islook) values(2,'" + title + "','原文','2026-01-02 03:04:05',1,'" + att + ":',0,0)");
             string id = PageHarness.Db.DataTable("select Eid from N25_User_Email where E_Title='" + title + "'").Rows[0][0].ToString();
-            HttpSite user = HttpSite.SignedIn(2, "2", "张老师");
+            HttpSite user = Teacher();
             string reply = "Email/N25_User_Email_modify.aspx?id=" + id + "&type=0&return=N25_User_Email.aspx&page=1";
             string page = user.Get(reply);
             Assert.Equal("回复" + title, Value(page, "TextBox2"));
             Assert.Equal("1,", Value(page, "h1"));
             Assert.Contains("xmlsend('0','" + att + "','" + id + "','N25_Office2_Email','1')", page);
-            Assert.Contains("邮件发送成功", user.PostBack(reply, page, Form("FCKeditor1", "收到", "Button4", "发送")));
-            Assert.Contains("回复" + title, HttpSite.SignedIn(1, "1", "管理员").Get("Email/N25_User_Email.aspx"));
+            Assert.Contains("邮件发送成功", user.PostBack(reply, page, F("FCKeditor1", "收到", "Button4", "发送")));
+            Assert.Contains("回复" + title, Admin().Get("Email/N25_User_Email.aspx"));
 
             page = user.Get("Email/N25_User_Email_modify.aspx?id=" + id + "&type=1");
             Assert.Equal(title, Value(page, "TextBox2"));
@@ -157,21 +131,21 @@ namespace Tests
         [Fact]
         public void A_contact_group_is_added_a_colleague_joins_it_in_the_address_book_and_leaves_it()
         {
-            HttpSite user = HttpSite.SignedIn(2, "2", "张老师");
+            HttpSite user = Teacher();
             string name = Unique("h12组");
             string path = "N25_User_EmaType_add.aspx?state=0";
             string page = user.Get(path);
-            Assert.Contains("alert('请输入分组名称!!')", user.PostBack(path, page, Form("Button1", "保存")));
-            Assert.Contains("保存成功", user.PostBack(path, page, Form("Ema_Name", name, "h_value", "2", "Button1", "保存")));
+            Assert.Contains("alert('请输入分组名称!!')", user.PostBack(path, page, F("Button1", "保存")));
+            Assert.Contains("保存成功", user.PostBack(path, page, F("Ema_Name", name, "h_value", "2", "Button1", "保存")));
             string kid = PageHarness.Db.DataTable("select Ema_id from N25_User_EmaType where Ema_Name='" + name + "' and Ema_userid=2 and EmaParentId=2").Rows[0][0].ToString();
             Assert.Contains("N25_User_Tongxl_add.aspx?kid=" + kid + "&amp;state=1", user.Get("N25_User_Tongxl_left.aspx"));
-            Assert.DoesNotContain(name, HttpSite.SignedIn(1, "1", "管理员").Get("N25_User_EmaType_left.aspx"));
+            Assert.DoesNotContain(name, Admin().Get("N25_User_EmaType_left.aspx"));
 
             string book = "N25_User_Tongxl_add.aspx?kid=" + kid + "&state=1";
-            page = user.PostBack(book, user.Get(book), Form("Txl_userid", "1", "Button1", "加入分组"));
+            page = user.PostBack(book, user.Get(book), F("Txl_userid", "1", "Button1", "加入分组"));
             Assert.Contains("<td>管理员</td>", page);
             Assert.Contains(name, user.Get(Add));
-            page = user.PostBack(book, page, Form("__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Delete$0"));
+            page = user.PostBack(book, page, F("__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Delete$0"));
             Assert.DoesNotContain("<td>管理员</td>", page);
         }
 
@@ -181,16 +155,16 @@ namespace Tests
             MemoryStream png = new MemoryStream();
             using (Bitmap b = new Bitmap(40, 30)) b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
             string name = Unique("h12img") + ".png";
-            string answer = Upload("upload.aspx", "NewFile", name, png.ToArray(), "IsThumbnail", "1", "ThumbWidth", "20", "ThumbHeight", "10", "ThumbMode", "Full",
+            string answer = new HttpSite().Upload("upload.aspx", "NewFile", name, png.ToArray(), "IsThumbnail", "1", "ThumbWidth", "20", "ThumbHeight", "10", "ThumbMode", "Full",
                 "IsWatermark", "1", "W_fontText", "h12", "W_font", "", "W_Size", "8", "W_fontColor", "#0000ff", "W_PosStyle", "9", "W_Type", "text", "WatemarkImg", "~/images/nolink.gif");
             Assert.Contains("OnUploadCompleted(0,'/upload/" + name + "','" + name + "','')", answer);
-            Assert.Contains("OnUploadCompleted(202,", Upload("upload.aspx", "NewFile", "h12.txt", Encoding.UTF8.GetBytes("text")));
-            using (Bitmap thumb = new Bitmap(new MemoryStream(Fetch("upload/" + name, HttpSite.Root, null, null))))
+            Assert.Contains("OnUploadCompleted(202,", new HttpSite().Upload("upload.aspx", "NewFile", "h12.txt", Encoding.UTF8.GetBytes("text")));
+            using (Bitmap thumb = new Bitmap(new MemoryStream(Fetch("upload/" + name, HttpSite.Root))))
                 Assert.Equal(new Size(20, 10), thumb.Size);
-            using (Bitmap other = new Bitmap(new MemoryStream(Fetch("upload/" + name, "http://other.example/", null, null))))
+            using (Bitmap other = new Bitmap(new MemoryStream(Fetch("upload/" + name, "http://other.example/"))))
                 Assert.Equal(new Size(1, 1), other.Size);
 
-            HttpSite admin = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite admin = Admin();
             Assert.Contains("/upload/" + name, admin.Get("Manage/fileManage.aspx"));
             admin.Get("Manage/fileManage.aspx?action=dele&path=/upload/" + name);
             Assert.DoesNotContain(name, admin.Get("Manage/fileManage.aspx"));

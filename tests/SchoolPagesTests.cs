@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -38,27 +37,14 @@ namespace Tests
         /// <summary>Posts the page's form as multipart/form-data with a file in FileUpload1 and presses a button.</summary>
         static string Upload(HttpSite s, string path, string page, string button, string fileName, byte[] data)
         {
-            string b = "----h10" + Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            Action<string> w = t => { byte[] x = Encoding.UTF8.GetBytes(t); body.Write(x, 0, x.Length); };
+            List<string> form = new List<string>();
             foreach (string f in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
             {
                 System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(page, "id=\"" + f + "\" value=\"([^\"]*)\"");
-                if (m.Success) w("--" + b + "\r\nContent-Disposition: form-data; name=\"" + f + "\"\r\n\r\n" + HttpUtility.HtmlDecode(m.Groups[1].Value) + "\r\n");
+                if (m.Success) form.AddRange(new[] { f, HttpUtility.HtmlDecode(m.Groups[1].Value) });
             }
-            w("--" + b + "\r\nContent-Disposition: form-data; name=\"" + button + "\"\r\n\r\nx\r\n");
-            w("--" + b + "\r\nContent-Disposition: form-data; name=\"FileUpload1\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-            body.Write(data, 0, data.Length);
-            w("\r\n--" + b + "--\r\n");
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(HttpSite.Root + path);
-            req.Method = "POST";
-            req.CookieContainer = s.Cookies;
-            req.ContentType = "multipart/form-data; boundary=" + b;
-            byte[] all = body.ToArray();
-            using (Stream rs = req.GetRequestStream()) rs.Write(all, 0, all.Length);
-            using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
-            using (StreamReader r = new StreamReader(res.GetResponseStream(), Encoding.UTF8))
-                return r.ReadToEnd();
+            form.AddRange(new[] { button, "x" });
+            return s.Upload(path, "FileUpload1", fileName, data, form.ToArray());
         }
 
         // ---------------- students: add with photo, detail, modify (start_index_subpage1, in the site)

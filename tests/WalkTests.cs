@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 namespace Tests
@@ -9,7 +8,7 @@ namespace Tests
         [Fact]
         public void The_image_manager_lists_the_upload_folder_before_anything_is_uploaded()
         {
-            string page = HttpSite.SignedIn(1, "1", "管理员").Get("Manage/fileManage.aspx");
+            string page = HttpSite.Admin().Get("Manage/fileManage.aspx");
             Assert.DoesNotContain("Could not find", page);
             Assert.Contains("action=\"fileManage.aspx\"", page);
         }
@@ -17,10 +16,10 @@ namespace Tests
         [Fact]
         public void A_form_that_answers_its_empty_fields_with_jAlert_defines_jAlert()
         {
-            HttpSite s = HttpSite.SignedIn(1, "1", "管理员");
+            HttpSite s = HttpSite.Admin();
             foreach (string[] f in new[] { new[] { "Student/N25_Basicl_Student_Add.aspx", "Button2" }, new[] { "Teacher/N25_Basicl_Teacher_Add.aspx", "Button2" }, new[] { "N25_Basicl_CourseChi_add.aspx", "Button3" } })
             {
-                string r = s.PostBack(f[0], s.Get(f[0]), new Dictionary<string, string> { { f[1], "保存" } });
+                string r = s.PostBack(f[0], s.Get(f[0]), HttpSite.F(f[1], "保存"));
                 Assert.Contains("jAlert('", r);
                 Assert.Contains("function jAlert(", r);
             }
