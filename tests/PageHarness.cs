@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
@@ -86,7 +87,7 @@ namespace Tests
             readonly string path;
             readonly byte[] form;
             public readonly MemoryStream Sent = new MemoryStream();
-            public readonly System.Collections.Generic.Dictionary<string, string> Headers = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            public readonly Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
             public PageRequest(string page, string query, TextWriter output, byte[] form) : base(page, query, output) { path = "/" + page; this.form = form; }
             public override string GetFilePath() { return path; }
@@ -171,7 +172,7 @@ namespace Tests
         /// <summary>The scripts the page has registered to run in the browser (its messages).</summary>
         public static string Scripts(Page p)
         {
-            System.Text.StringBuilder b = new System.Text.StringBuilder();
+            StringBuilder b = new StringBuilder();
             BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
             for (object e = typeof(ClientScriptManager).GetField("startupScriptBlocks", all).GetValue(p.ClientScript); e != null; e = e.GetType().GetField("Next", all).GetValue(e))
                 b.Append(e.GetType().GetField("Script", all).GetValue(e)).Append('\n');
