@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" %>
 <%-- tbl_mytest.aspx 的“开始考试”（单题模式，安排的试卷模式为“单卷”）转到这里。第一版里没有这一页的类，也没有考试用的单题生成方法（单题的 Practice_Exam_pager_sing 只读练习表）；这里同整卷一样由
      quanxian.Exam_pager（quanxian.4.cs）生成整张试卷，题目取自“开始考试”时 Get_Exam_paper 放进 tbl_User_Exam 的那一套。
-     页面脚本逐题存答案、检测答卷、交卷所调的后台（sing_choose/mulit_choose1/fill_answer1 之外的入口）不在第一版里。 --%>
+     答题卡的脚本（js/User_Exam_answer.js）把每题的答案和交卷经 User_Exam_answer.ashx 交给 quanxian.sing_choose/mulit_choose1/fill_answer1/Exam_save。 --%>
 <script runat="server">
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -13,7 +13,7 @@
     }
 </script>
 <html>
-<head><title>在线考试</title></head>
+<head><title>在线考试</title><script type="text/javascript" src="js/User_Exam_answer.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:Label ID="Label1" runat="server" />

@@ -1,0 +1,66 @@
+using System.Web.UI;
+using Xunit;
+
+using static Tests.PageHarness;
+
+namespace Tests
+{
+    /// <summary>
+    /// The answer sheets' request handler (Web/User_Exam_answer.ashx, posted by js/User_Exam_answer.js) over HTTP: an exam
+    /// plan h20答卷 and a practice plan h20练习 on the seeded fixed paper 1 (single choice 1 and 2 at 2 points, fill-in 8 with
+    /// two blanks at 4, short answer 10 at 10), started for the ordinary user as tbl_mytest / tbl_myPractice start them.
+    /// </summary>
+    public class AnswerHandlerTests
+    {
+        static HttpSite Me() { return HttpSite.SignedIn(2, "2", "张老师"); }
+
+        static string Post(HttpSite s, params string[] kv) { return s.PostBack("User_Exam_answer.ashx", "", HttpSite.F(kv)); }
+
+        static Page Start() { return PageHarness.Page<Page>("tbl_mytest.aspx", "UserId", "2"); }
+
+        [Fact]
+        public void A_candidate_answers_a_choice_and_a_fill_in_of_a_started_exam_through_the_handler_and_hands_it_in()
+        {
+            Sql("delete from N25_user_Answer where Ans_PlanId in (select Tst_Id from tbl_test where Tst_name='h20答卷'); delete from tbl_test where Tst_name='h20答卷'; "
+                + "insert into tbl_test(Tst_type,Tst_name,Tst_time,Tst_cishu,Tst_score,Tst_pass,Tst_timebegin,Tst_timeend,Tst_look,Tst_papermoder,Tst_papid,Tst_bk) values(2,'h20答卷',60,1,100,10,'2024-09-01','2099-09-01','','整卷',1,'')");
+            string plan = One("select Tst_Id from tbl_test where Tst_name='h20答卷'");
+            Page start = Start();
+            new OnLineTest_quanxian.quanxian().Get_Exam_paper("2", plan, "1", "固定试卷", "Exm_1_h20", start, Add<UpdatePanel>(start, "UpdatePanel5"));
+            HttpSite me = Me();
+            string sheet = me.Get("User_Exam_ajax.aspx?user=2&planid=" + plan + "&planname=h20&time=60&point=100&passpoint=10&pid=1&examkey=Exm_1_h20&return=tbl_mytest.aspx&page=1");
+            Assert.Contains("src=\"js/User_Exam_answer.js\"", sheet);
+            Assert.Contains("sing_choose(1,1,2,escape('Exm_1_h20')," + plan + ",2)", sheet);
+            Assert.Contains("fill_answer(8,1,2,escape('Exm_1_h20')," + plan + ",4,2)", sheet);
+
+            string[] choice = { "fn", "sing_choose", "topid", "1", "pageid", "1", "cishu", "Exm_1_h20", "planid", plan, "score", "2", "answer", "A" };
+            Assert.Equal("", Post(new HttpSite(), choice)); // no UserId cookie: nothing
+            Assert.Equal("|0", One("select Exa_answer,Exa_static from tbl_User_Exam where Exa_User_id=2 and Exa_PlanId=" + plan + " and Exa_Topid=1"));
+            Post(me, choice);
+            Post(me, "fn", "fill_answer1", "topid", "8", "pageid", "1", "cishu", "Exm_1_h20", "planid", plan, "score", "4", "fcount", "2", "answer", "硬件^软件^");
+            Assert.Equal("0", Post(me, "fn", "Exam_save", "pageid", "1", "planid", plan));
+            Assert.Equal("A|2", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=1 and Ans_cishu='Exm_1_h20'"));
+            Assert.Equal("硬件^软件|4", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=8"));
+            Assert.Equal("4|6", One("select count(*),sum(Ans_static) from N25_user_Answer where Ans_PlanId=" + plan));
+        }
+
+        [Fact]
+        public void A_practice_is_answered_checked_and_handed_in_through_the_handler()
+        {
+            Sql("delete from N25_user_Practice where Pra_PlanId in (select Pra_Id from tbl_Practice_order where Pra_name='h20练习'); delete from tbl_Practice_order where Pra_name='h20练习'; "
+                + "insert into tbl_Practice_order(Pra_type,Pra_name,Pra_time,Pra_score,Pra_pass,Pra_papermoder,Pra_papid,Pra_bk,Pra_showanswer) values(2,'h20练习',30,20,10,'单卷',1,'','显示')");
+            string plan = One("select Pra_Id from tbl_Practice_order where Pra_name='h20练习'");
+            Page start = Start();
+            new OnLineTest_quanxian.quanxian().Get_Practice_paper("2", plan, "1", "固定试卷", "Exm_1_h20p", start, Add<UpdatePanel>(start, "UpdatePanel1"));
+            HttpSite me = Me();
+            string sheet = me.Get("User_Exam_Practice_sing_ajax.aspx?user=2&planid=" + plan + "&planname=h20&time=30&point=20&passpoint=10&pid=1&isanswer=%E6%98%BE%E7%A4%BA&return=tbl_myPractice.aspx&page=1&examkey=Exm_1_h20p");
+            Assert.Contains("src=\"js/User_Exam_answer.js\"", sheet);
+            Assert.Contains("Practice_jianda_answer(10,1,2,escape('Exm_1_h20p')," + plan + ",10)", sheet);
+
+            Post(me, "fn", "Practice_fill_answer1", "topid", "8", "pageid", "1", "cishu", "Exm_1_h20p", "planid", plan, "score", "4", "fcount", "2", "answer", "硬件^软件^");
+            Post(me, "fn", "Practice_jianda_answer1", "topid", "10", "pageid", "1", "cishu", "Exm_1_h20p", "planid", plan, "score", "10", "answer", "计算机由硬件和软件组成");
+            Assert.Equal("第1,2题未作答?", Post(me, "fn", "Practice_sub_answer", "pageid", "1", "cishu", "Exm_1_h20p", "planid", plan));
+            Assert.Equal("0", Post(me, "fn", "Practice_save", "pageid", "1", "planid", plan));
+            Assert.Equal("4|14", One("select count(*),sum(Pra_static) from N25_user_Practice where Pra_User_id=2 and Pra_PlanId=" + plan + " and Pra_cishu='Exm_1_h20p'"));
+        }
+    }
+}
