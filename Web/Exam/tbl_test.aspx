@@ -72,7 +72,7 @@ function choosepaper(name, id) {
 <asp:RadioButton ID="look1" runat="server" GroupName="look" Text="即时显示分数" />
 <asp:RadioButton ID="look2" runat="server" GroupName="look" Text="指定成绩发布时间" /> <asp:TextBox ID="Tst_look" runat="server" /><br />
 <asp:RadioButton ID="papermoder1" runat="server" GroupName="papermoder" Text="单题模式" />
-<asp:RadioButton ID="papermoder2" runat="server" GroupName="papermoder" Text="整卷模式" /><br />
+<asp:RadioButton ID="papermoder2" runat="server" GroupName="papermoder" Text="整卷模式" /><asp:TextBox ID="Tst_papermoder" runat="server" Visible="false" /><br />
 试卷 <asp:TextBox ID="Tst_papid" runat="server" /><asp:HiddenField ID="h_papid" runat="server" /><asp:HiddenField ID="Tst_papid_bk" runat="server" /><br />
 备注 <asp:TextBox ID="Tst_bk" runat="server" TextMode="MultiLine" /><br />
 <asp:Button ID="Button1" runat="server" Text="保存" OnClick="LinkButton1_Click" />
