@@ -55,6 +55,7 @@
 共 <asp:Label ID="recordcount" runat="server" /> 大题，第 <asp:Label ID="page_indexpage" runat="server" Text="1" />/<asp:Label ID="page_count" runat="server" /> 页<asp:Label ID="lb_pageid" runat="server" Visible="false" />
 <asp:Button ID="btn_serch" runat="server" Text="刷新" OnClick="btn_serch_Click" />
 <asp:Button ID="Button2" runat="server" Text="交卷" OnClick="Button2_Click" />
+<asp:Button ID="Button3" runat="server" Text="测试交卷" OnClick="Button1_Click1" />
 <asp:Button ID="Button1" runat="server" Text="返回" OnClick="Button1_Click" />
 </ContentTemplate></asp:UpdatePanel>
 <asp:Literal ID="Literal2" runat="server" />

@@ -18,14 +18,21 @@ namespace Tests
 
         static Page Start() { return PageHarness.Page<Page>("tbl_mytest.aspx", "UserId", "2"); }
 
+        /// <summary>An exam plan on paper 1, started for the ordinary user under the attempt key <paramref name="key"/>.</summary>
+        static string Exam(string name, string key)
+        {
+            Sql("delete from N25_user_Answer where Ans_PlanId in (select Tst_Id from tbl_test where Tst_name='" + name + "'); delete from tbl_test where Tst_name='" + name + "'; "
+                + "insert into tbl_test(Tst_type,Tst_name,Tst_time,Tst_cishu,Tst_score,Tst_pass,Tst_timebegin,Tst_timeend,Tst_look,Tst_papermoder,Tst_papid,Tst_bk) values(2,'" + name + "',60,1,100,10,'2024-09-01','2099-09-01','','整卷',1,'')");
+            string plan = One("select Tst_Id from tbl_test where Tst_name='" + name + "'");
+            Page start = Start();
+            new OnLineTest_quanxian.quanxian().Get_Exam_paper("2", plan, "1", "固定试卷", key, start, Add<UpdatePanel>(start, "UpdatePanel5"));
+            return plan;
+        }
+
         [Fact]
         public void A_candidate_answers_a_choice_and_a_fill_in_of_a_started_exam_through_the_handler_and_hands_it_in()
         {
-            Sql("delete from N25_user_Answer where Ans_PlanId in (select Tst_Id from tbl_test where Tst_name='h20答卷'); delete from tbl_test where Tst_name='h20答卷'; "
-                + "insert into tbl_test(Tst_type,Tst_name,Tst_time,Tst_cishu,Tst_score,Tst_pass,Tst_timebegin,Tst_timeend,Tst_look,Tst_papermoder,Tst_papid,Tst_bk) values(2,'h20答卷',60,1,100,10,'2024-09-01','2099-09-01','','整卷',1,'')");
-            string plan = One("select Tst_Id from tbl_test where Tst_name='h20答卷'");
-            Page start = Start();
-            new OnLineTest_quanxian.quanxian().Get_Exam_paper("2", plan, "1", "固定试卷", "Exm_1_h20", start, Add<UpdatePanel>(start, "UpdatePanel5"));
+            string plan = Exam("h20答卷", "Exm_1_h20");
             HttpSite me = Me();
             string sheet = me.Get("User_Exam_ajax.aspx?user=2&planid=" + plan + "&planname=h20&time=60&point=100&passpoint=10&pid=1&examkey=Exm_1_h20&return=tbl_mytest.aspx&page=1");
             Assert.Contains("src=\"js/User_Exam_answer.js\"", sheet);
@@ -41,6 +48,15 @@ namespace Tests
             Assert.Equal("A|2", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=1 and Ans_cishu='Exm_1_h20'"));
             Assert.Equal("硬件^软件|4", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=8"));
             Assert.Equal("4|6", One("select count(*),sum(Ans_static) from N25_user_Answer where Ans_PlanId=" + plan));
+        }
+
+        [Fact]
+        public void The_older_exam_pages_test_hand_in_names_the_unanswered_questions()
+        {
+            string plan = Exam("h20旧卷", "Exm_1_h20bk");
+            HttpSite me = Me();
+            string url = "User_Exam_bk.aspx?user=2&planid=" + plan + "&pid=1&time=60&point=100&passpoint=10&examkey=Exm_1_h20bk&return=tbl_mytest.aspx&page=1";
+            Assert.Contains("alert('第1,2,3,4,题未作答');", me.PostBack(url, me.Get(url), HttpSite.F("Button3", "测试交卷")));
         }
 
         [Fact]
