@@ -25,5 +25,14 @@ namespace Tests
                 Assert.Contains("function jAlert(", r);
             }
         }
+
+        [Fact]
+        public void The_exam_result_in_the_Exam_folder_returns_to_a_served_exam_list()
+        {
+            HttpSite s = HttpSite.SignedIn(2, "2", "张老师");
+            string result = "Exam/tbl_answer_result.aspx?planid=0&passpoint=10&examkey=none&return=tbl_mytest.aspx&page=1";
+            Assert.StartsWith("Location: /Exam/tbl_mytest.aspx?page=1", s.PostBack(result, s.Get(result), HttpSite.F("Button2", "返回")));
+            Assert.Contains("试用期已到期", s.Get("Exam/tbl_mytest.aspx?page=1")); // behind start_index1, as ../tbl_mytest.aspx
+        }
     }
 }
