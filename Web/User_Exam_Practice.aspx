@@ -53,6 +53,7 @@ function btnClick1(type, name) { }
 <asp:Button ID="btn_serch" runat="server" Text="刷新" OnClick="btn_serch_Click" />
 <asp:Literal ID="Literal2" runat="server" />
 <asp:Button ID="Button2" runat="server" Text="交卷" OnClick="Button2_Click" />
+<asp:Button ID="Button3" runat="server" Text="测试交卷" OnClick="Button1_Click1" />
 <asp:Button ID="Button1" runat="server" Text="返回" OnClick="Button1_Click" />
 </ContentTemplate></asp:UpdatePanel>
 <asp:Label ID="l2" runat="server" />

@@ -34,5 +34,18 @@ namespace Tests
             Assert.StartsWith("Location: /Exam/tbl_mytest.aspx?page=1", s.PostBack(result, s.Get(result), HttpSite.F("Button2", "返回")));
             Assert.Contains("试用期已到期", s.Get("Exam/tbl_mytest.aspx?page=1")); // behind start_index1, as ../tbl_mytest.aspx
         }
+    
+
+        [Fact]
+        public void The_practice_pages_test_hand_in_names_the_unanswered_questions()
+        {
+            PageHarness.Sql("delete from tbl_Practice_order where Pra_name='h22练习'; insert into tbl_Practice_order(Pra_type,Pra_name,Pra_time,Pra_score,Pra_pass,Pra_papermoder,Pra_papid,Pra_bk,Pra_showanswer) values(2,'h22练习',30,20,10,'整卷',1,'','显示')");
+            string plan = PageHarness.One("select Pra_Id from tbl_Practice_order where Pra_name='h22练习'");
+            System.Web.UI.Page start = PageHarness.Page<System.Web.UI.Page>("tbl_myPractice.aspx", "UserId", "2");
+            new OnLineTest_quanxian.quanxian().Get_Practice_paper("2", plan, "1", "固定试卷", "Exm_1_h22p", start, PageHarness.Add<System.Web.UI.UpdatePanel>(start, "UpdatePanel1"));
+            HttpSite s = HttpSite.SignedIn(2, "2", "张老师");
+            string url = "User_Exam_Practice.aspx?user=2&planid=" + plan + "&pid=1&examkey=Exm_1_h22p&isanswer=显示&return=tbl_myPractice.aspx&page=1";
+            Assert.Contains("alert('第1,2,3,4,题未作答');", s.PostBack(url, s.Get(url), HttpSite.F("Button3", "测试交卷")));
+        }
     }
 }
