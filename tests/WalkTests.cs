@@ -28,7 +28,7 @@ namespace Tests
         [Fact]
         public void The_exam_result_in_the_Exam_folder_returns_to_a_served_exam_list()
         {
-            HttpSite s = HttpSite.SignedIn(2, "2", "张老师");
+            HttpSite s = HttpSite.Teacher();
             string result = "Exam/tbl_answer_result.aspx?planid=0&passpoint=10&examkey=none&return=tbl_mytest.aspx&page=1";
             Assert.StartsWith("Location: /Exam/tbl_mytest.aspx?page=1", s.PostBack(result, s.Get(result), HttpSite.F("Button2", "返回")));
             Assert.Contains("试用期已到期", s.Get("Exam/tbl_mytest.aspx?page=1")); // behind start_index1, as ../tbl_mytest.aspx
@@ -42,7 +42,7 @@ namespace Tests
             string plan = PageHarness.One("select Pra_Id from tbl_Practice_order where Pra_name='h22练习'");
             System.Web.UI.Page start = PageHarness.Page<System.Web.UI.Page>("tbl_myPractice.aspx", "UserId", "2");
             new OnLineTest_quanxian.quanxian().Get_Practice_paper("2", plan, "1", "固定试卷", "Exm_1_h22p", start, PageHarness.Add<System.Web.UI.UpdatePanel>(start, "UpdatePanel1"));
-            HttpSite s = HttpSite.SignedIn(2, "2", "张老师");
+            HttpSite s = HttpSite.Teacher();
             string url = "User_Exam_Practice.aspx?user=2&planid=" + plan + "&pid=1&examkey=Exm_1_h22p&isanswer=显示&return=tbl_myPractice.aspx&page=1";
             Assert.Contains("alert('第1,2,3,4,题未作答');", s.PostBack(url, s.Get(url), HttpSite.F("Button3", "测试交卷")));
         }
