@@ -2,6 +2,8 @@
 <html>
 <head>
 <script type="text/javascript">
+// the code closes a jQuery dialog (#div_win) after a delete; this page has none
+var $ = function () { return { dialog: function () { } }; };
 function choose(name, id) { document.getElementById("t_value").value = name; document.getElementById("h_value").value = id; }
 </script>
 </head>
