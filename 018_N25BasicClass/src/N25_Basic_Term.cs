@@ -16,7 +16,6 @@ namespace N25Basic_Class
         private int _TerId;
         private int _TerYeaId;
         private string _TerName;
-        private int _TerNow;
 
         /// <summary>
         /// 学期ID
@@ -44,15 +43,6 @@ namespace N25Basic_Class
             get { return _TerName; }
             set { _TerName = value; }
         }
-
-        /// <summary>
-        /// 当前学期(1)
-        /// </summary>
-        public int TerNow
-        {
-            get { return _TerNow; }
-            set { _TerNow = value; }
-        }
         #endregion
         #region 方法
 
@@ -69,7 +59,6 @@ namespace N25Basic_Class
                 src.TerId = Convert.ToInt32(dr["TerId"].ToString());
                 src.TerYeaId = Convert.ToInt32(dr["TerYeaId"].ToString());
                 src.TerName = dr["TerName"].ToString();
-                src.TerNow = 1;
             }
             return src;
         }

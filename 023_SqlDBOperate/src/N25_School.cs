@@ -43,17 +43,33 @@ namespace SqlDBOperate
 
         #region 成长记录 评分统计
         /// <summary>
-        /// 每个学生的成长记录数（学期、年级、班级、记录日期、标题）
+        /// 学期、年级、班级的条件（成长记录与学生所在班级同一学期）
         /// </summary>
-        public static String GetSqlString_N25_PinFen_2(string t1, string t2, string t3, string t4, string t5, string t6)
+        private static string TermClass(string t1, string t2, string t3)
         {
             string StrWhere = "";
             if (Val(t1) != "") StrWhere += " And RecTerId='" + Val(t1) + "' And ChaTerId='" + Val(t1) + "'";
             if (Val(t2) != "") StrWhere += " And GraId='" + Val(t2) + "'";
             if (Val(t3) != "") StrWhere += " And ClaId='" + Val(t3) + "'";
-            StrWhere += Date(t4, "RecDate", ">=") + Date(t5, "RecDate", "<=");
+            return StrWhere;
+        }
+
+        /// <summary>
+        /// 学期、年级、班级、日期范围（dateField）和记录的条件
+        /// </summary>
+        private static String PerStudent(string t1, string t2, string t3, string t4, string t5, string t6, string dateField)
+        {
+            string StrWhere = TermClass(t1, t2, t3) + Date(t4, dateField, ">=") + Date(t5, dateField, "<=");
             if (Val(t6) != "") StrWhere += " And RecId='" + Val(t6) + "'";
             return Where(StrWhere);
+        }
+
+        /// <summary>
+        /// 每个学生的成长记录数（学期、年级、班级、记录日期、标题）
+        /// </summary>
+        public static String GetSqlString_N25_PinFen_2(string t1, string t2, string t3, string t4, string t5, string t6)
+        {
+            return PerStudent(t1, t2, t3, t4, t5, t6, "RecDate");
         }
 
         /// <summary>
@@ -61,13 +77,7 @@ namespace SqlDBOperate
         /// </summary>
         public static String GetSqlString_n25_pingfen_managg(string t1, string t2, string t3, string t4, string t5, string t6)
         {
-            string StrWhere = "";
-            if (Val(t1) != "") StrWhere += " And RecTerId='" + Val(t1) + "' And ChaTerId='" + Val(t1) + "'";
-            if (Val(t2) != "") StrWhere += " And GraId='" + Val(t2) + "'";
-            if (Val(t3) != "") StrWhere += " And ClaId='" + Val(t3) + "'";
-            StrWhere += Date(t4, "PinDate", ">=") + Date(t5, "PinDate", "<=");
-            if (Val(t6) != "") StrWhere += " And RecId='" + Val(t6) + "'";
-            return Where(StrWhere);
+            return PerStudent(t1, t2, t3, t4, t5, t6, "PinDate");
         }
         #endregion
 
@@ -102,10 +112,7 @@ namespace SqlDBOperate
         /// </summary>
         public static String GetSqlString_N25_Student_Rec_Admin(string t1, string t2, string t3, string t4, string t5, string t6, string t7, string t8, string t9)
         {
-            string StrWhere = "";
-            if (Val(t1) != "") StrWhere += " And RecTerId='" + Val(t1) + "' And ChaTerId='" + Val(t1) + "'";
-            if (Val(t2) != "") StrWhere += " And GraId='" + Val(t2) + "'";
-            if (Val(t3) != "") StrWhere += " And ClaId='" + Val(t3) + "'";
+            string StrWhere = TermClass(t1, t2, t3);
             if (Val(t4) != "") StrWhere += " And RecStuId='" + Val(t4) + "'";
             if (Val(t5) != "") StrWhere += " And Rectype='" + Val(t5) + "'";
             if (Val(t6) != "") StrWhere += " And RecCheck='" + Val(t6) + "'";
