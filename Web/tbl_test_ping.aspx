@@ -1,6 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" %>
 <%-- The menu's 阅卷管理: the exam plans this user marks (N25_Test_PJ_SQ, set in Exam/tbl_test_shouquan), through
-     quanxian.GetSql_tbl_test_ping; each opens tbl_test_ping_list.aspx, the plan's attempts. No first-commit class is this page. --%>
+     quanxian.GetSql_tbl_test_ping; each opens tbl_test_ping_list.aspx, the plan's attempts (评卷), or its statistics per department
+     (统计, Exam_plan/Info_list.aspx). No first-commit class is this page. --%>
 <script runat="server">
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -33,6 +34,7 @@
 <asp:BoundField DataField="Tst_timebegin" HeaderText="开始" />
 <asp:BoundField DataField="Tst_timeend" HeaderText="结束" />
 <asp:HyperLinkField Text="评卷" DataNavigateUrlFields="Tst_Id" DataNavigateUrlFormatString="tbl_test_ping_list.aspx?planid={0}" />
+<asp:HyperLinkField Text="统计" DataNavigateUrlFields="Tst_Id" DataNavigateUrlFormatString="Exam_plan/Info_list.aspx?planid={0}" />
 </Columns>
 </asp:GridView>
 </form>

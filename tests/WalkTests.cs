@@ -1,3 +1,5 @@
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -45,6 +47,38 @@ namespace Tests
             HttpSite s = HttpSite.Teacher();
             string url = "User_Exam_Practice.aspx?user=2&planid=" + plan + "&pid=1&examkey=Exm_1_h22p&isanswer=显示&return=tbl_myPractice.aspx&page=1";
             Assert.Contains("alert('第1,2,3,4,题未作答');", s.PostBack(url, s.Get(url), HttpSite.F("Button3", "测试交卷")));
+        }
+
+        static string Href(string page, string pattern, string after = "")
+        {
+            return WebUtility.HtmlDecode(Regex.Match(page, "(?:href|src)=\"(" + pattern + ")\"" + after).Groups[1].Value);
+        }
+
+        [Fact]
+        public void The_address_book_and_the_contact_groups_open_in_their_frames_and_the_marking_list_links_the_statistics()
+        {
+            HttpSite s = HttpSite.Teacher();
+            Assert.Contains("<a href='N25_User_Tongxl.aspx' target='main'>通讯录</a>", s.Get("_leftframe1.aspx"));
+            string book = s.Get("N25_User_Tongxl.aspx");
+            Assert.Contains("name=\"if_Right\"", book);
+            string tree = s.Get(Href(book, "N25_User_Tongxl_left.aspx"));
+            Assert.Contains("<td>管理员</td>", s.Get(Href(tree, "N25_User_Tongxl_add.aspx[^\"]+")));
+            Assert.Contains("target=\"if_Right\"", tree);
+
+            string groups = s.Get(Href(book, "N25_User_EmaType.aspx")), add = Href(groups, "N25_User_EmaType_add.aspx\\?state=0");
+            Assert.Contains("name=\"if_left\" src=\"N25_User_EmaType_left.aspx\"", groups);
+            string name = "h24组" + System.Guid.NewGuid().ToString("N").Substring(0, 6), reload = "parent.if_left.location.href='N25_User_EmaType_left.aspx'";
+            Assert.Contains(reload, s.PostBack(add, s.Get(add), HttpSite.F("Ema_Name", name, "Button1", "保存")));
+            string edit = Href(s.Get("N25_User_EmaType_left.aspx"), "N25_User_EmaType_add.aspx[^\"]+", "[^>]*>" + name + "<"), page = s.Get(edit);
+            Assert.Contains(reload, s.PostBack(edit, page, HttpSite.F("Ema_Name", name + "改", "Button1", "保存")));
+            Assert.Contains(name + "改<", s.Get("N25_User_EmaType_left.aspx"));
+            Assert.Contains("删除成功", s.PostBack(edit, page, HttpSite.F("Button2", "删除")));
+            Assert.DoesNotContain(name, s.Get("N25_User_EmaType_left.aspx"));
+
+            PageHarness.Sql("delete from tbl_test where Tst_name='h24统计'; insert into tbl_test(Tst_type,Tst_name,Tst_papid) values(2,'h24统计',1)");
+            string plan = PageHarness.One("select Tst_Id from tbl_test where Tst_name='h24统计'");
+            PageHarness.Sql("insert into N25_Test_PJ_SQ(Pj_TstId,Pj_TeaId) values(" + plan + ",1)");
+            Assert.Contains("教务处", HttpSite.Admin().Get(Href(HttpSite.Admin().Get("tbl_test_ping.aspx"), "Exam_plan/Info_list.aspx\\?planid=" + plan)));
         }
     }
 }

@@ -1191,7 +1191,7 @@ INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubu
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (802,'写邮件','Email/N25_User_Email_add.aspx','',8,'N25_User_Email_add.aspx,file_add.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (803,'已发送','Email/N25_User_Email_send.aspx','',8,'N25_User_Email_send.aspx','');
 INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (804,'草稿箱','Email/N25_User_Email_caogao.aspx','',8,'N25_User_Email_caogao.aspx','');
-INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl_left.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
+INSERT INTO quanxian (menuID,menuName,menuUrl,men_title,menuParentID,page,menubutton) VALUES (805,'通讯录','N25_User_Tongxl.aspx','',8,'N25_User_Tongxl.aspx,N25_User_Tongxl_left.aspx,N25_User_Tongxl_add.aspx,N25_User_EmaType_left.aspx,N25_User_EmaType_add.aspx','');
 
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (3,308,308,'','',2);
 INSERT INTO N25_User_Manage (user_mainid,user_partid,user_page,user_action,user_zuid,user_teaid) VALUES (7,701,701,'','',2);
