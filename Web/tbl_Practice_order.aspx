@@ -1,12 +1,20 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_tbl_myPractice" %>
-<%-- The practice-plan list (menu 练习计划; tbl_test_shouquan_pra.aspx returns here): its code stands in tbl_myPractice, the same page. --%>
+<%-- The practice-plan list (menu 练习计划; tbl_test_shouquan_pra.aspx returns here): its code stands in tbl_myPractice, the same page, which lists every plan here through quanxian.GetSql_tbl_Practice_order. --%>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>我的练习</title>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
-// 试卷领域树的“选择”：按领域（h_2）查询
-function choose(name, id) { document.getElementById("h_2").value = id; document.getElementById("Serch").click(); }
+// 试卷领域树的“选择”：对话框开着时填表单，否则按领域（h_2）查询
+function choose(name, id) {
+  if (document.getElementById("IsShow").value == "1") {
+    document.getElementById("t_value").innerText = name; document.getElementById("t_value_bk").value = name; document.getElementById("h_value").value = id;
+  } else { document.getElementById("h_2").value = id; document.getElementById("Serch").click(); }
+}
+// 选卷表里的“选择”
+function choosepaper(name, id) {
+  document.getElementById("Pra_papid").innerText = name; document.getElementById("Tst_papid_bk").value = name; document.getElementById("h_papid").value = id;
+}
 function opendiv() { }
 </script>
 </head>
@@ -36,6 +44,7 @@ function opendiv() { }
 <asp:LinkButton ID="btn_look" runat="server" Text="查看设置" CommandName="test_look" CommandArgument='<%# Eval("Pra_Id") %>' />
 <asp:LinkButton ID="btn_modf" runat="server" Text="修改" CommandName="test_modf" CommandArgument='<%# Eval("Pra_Id") %>' />
 <asp:LinkButton ID="btn_dell" runat="server" Text="删除" CommandName="test_dell" CommandArgument='<%# Eval("Pra_Id") %>' />
+<a href='tbl_test_shouquan_pra.aspx?id=<%# Eval("Pra_Id") %>&type=0&page=1'>授权</a>
 </ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
@@ -73,6 +82,7 @@ function opendiv() { }
 <asp:BoundField DataField="Paper_name" HeaderText="试卷名称" />
 <asp:BoundField DataField="Paptypename" HeaderText="试卷类型" />
 <asp:BoundField DataField="Pap_chuti" HeaderText="出题方式" />
+<asp:TemplateField><ItemTemplate><a onclick="choosepaper('<%# HttpUtility.JavaScriptStringEncode(Eval("Paper_name").ToString()) %>','<%# Eval("Pap_id") %>')">选择</a></ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
 <webdiyer:AspNetPager ID="Aspnetpager1" runat="server" OnPageChanged="Pager_PageChanged1" />

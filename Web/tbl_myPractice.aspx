@@ -4,8 +4,16 @@
 <head><title>我的练习</title>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
-// 试卷领域树的“选择”：按领域（h_2）查询
-function choose(name, id) { document.getElementById("h_2").value = id; document.getElementById("Serch").click(); }
+// 试卷领域树的“选择”：对话框开着时填表单，否则按领域（h_2）查询
+function choose(name, id) {
+  if (document.getElementById("IsShow").value == "1") {
+    document.getElementById("t_value").innerText = name; document.getElementById("t_value_bk").value = name; document.getElementById("h_value").value = id;
+  } else { document.getElementById("h_2").value = id; document.getElementById("Serch").click(); }
+}
+// 选卷表里的“选择”
+function choosepaper(name, id) {
+  document.getElementById("Pra_papid").innerText = name; document.getElementById("Tst_papid_bk").value = name; document.getElementById("h_papid").value = id;
+}
 function opendiv() { }
 </script>
 </head>
@@ -72,6 +80,7 @@ function opendiv() { }
 <asp:BoundField DataField="Paper_name" HeaderText="试卷名称" />
 <asp:BoundField DataField="Paptypename" HeaderText="试卷类型" />
 <asp:BoundField DataField="Pap_chuti" HeaderText="出题方式" />
+<asp:TemplateField><ItemTemplate><a onclick="choosepaper('<%# HttpUtility.JavaScriptStringEncode(Eval("Paper_name").ToString()) %>','<%# Eval("Pap_id") %>')">选择</a></ItemTemplate></asp:TemplateField>
 </Columns>
 </asp:GridView>
 <webdiyer:AspNetPager ID="Aspnetpager1" runat="server" OnPageChanged="Pager_PageChanged1" />

@@ -15,8 +15,8 @@ namespace Tests
 {
     /// <summary>
     /// Exam plans and taking an exam (003, 008, 009). Pages behind start_index_subpage1 or no guard run in the site;
-    /// tbl_mytest (whose plan CRUD is also Exam/tbl_test.aspx) and Exam/User_Exam run in-process behind start_index1.
-    /// Rows of these tests: plans named h15*, on the seeded fixed paper 1 (single choice 1 and 2, fill-in 8, short answer 10).
+    /// tbl_mytest (whose plan CRUD is also Exam/tbl_test.aspx), tbl_myPractice (also tbl_Practice_order.aspx) and Exam/User_Exam run in-process behind start_index1.
+    /// Rows of these tests: plans named h15* (practice plans j16*), on the seeded fixed paper 1 (single choice 1 and 2, fill-in 8, short answer 10).
     /// </summary>
     public class ExamPagesTests
     {
@@ -41,10 +41,10 @@ namespace Tests
             return p;
         }
 
-        static List<string> Offered(_tbl_mytest p)
+        static List<string> Offered(Page p, string key = "Tst_Id")
         {
             List<string> ids = new List<string>();
-            foreach (DataRow r in ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0].Rows) ids.Add(r["Tst_Id"].ToString());
+            foreach (DataRow r in ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0].Rows) ids.Add(r[key].ToString());
             return ids;
         }
 
@@ -251,6 +251,49 @@ namespace Tests
             string row = Regex.Match(page, "name=\"([^\"]+)\\$Exam_id\" value=\"" + id + "\"").Groups[1].Value;
             Assert.Contains("共有1条记录被删除", s.PostBack("tbl_exam.aspx", page, F(row + "$checkbox1", "on", "btnDelete", "删除")));
             Assert.Null(One("select Exam_id from tbl_exam where Exam_no='H15'"));
+        }
+
+        // ---------------- J16: practice plans (tbl_Practice_order.aspx and the learner's tbl_myPractice.aspx, one class)
+
+        static _tbl_myPractice Practice(string page, string user)
+        {
+            _tbl_myPractice p = PageHarness.Page<_tbl_myPractice>(page, "UserId", user, "Usertype", user);
+            PageHarness.State(p)["userid"] = user;
+            PageHarness.State(p)["sort"] = "";
+            return p;
+        }
+
+        [Fact]
+        public void The_administrator_adds_two_practice_plans_lists_both_and_grants_one_to_the_teachers_department()
+        {
+            PageHarness.Sql("delete from N25_Test_Dep_SQ where D_type=0 and D_TstId in (select Pra_Id from tbl_Practice_order where Pra_name like 'j16练习_'); delete from tbl_Practice_order where Pra_name like 'j16练习_'");
+            _tbl_myPractice p = null;
+            foreach (string name in new[] { "j16练习一", "j16练习二" })
+            {
+                p = Practice("tbl_Practice_order.aspx", "1");
+                PageHarness.Call(p, "btnAdd_Click");
+                Assert.Equal("1", Get<HiddenField>(p, "IsShow").Value);
+                Get<HiddenField>(p, "h_value").Value = "2"; // the tree's choose() while the dialog is open
+                Get<HiddenField>(p, "h_papid").Value = "1"; // GridView2's 选择, choosepaper()
+                Get<TextBox>(p, "Pra_name").Text = name;
+                Get<TextBox>(p, "Pra_time").Text = "30";
+                Get<TextBox>(p, "Pra_score").Text = "100";
+                Get<TextBox>(p, "Pra_pass").Text = "60";
+                Get<CheckBox>(p, "papermoder2").Checked = true;
+                Get<CheckBox>(p, "show1").Checked = true;
+                PageHarness.Call(p, "LinkButton1_Click");
+                Assert.Contains("添加成功", PageHarness.Scripts(p));
+            }
+            string one = One("select Pra_Id from tbl_Practice_order where Pra_name='j16练习一'"), two = One("select Pra_Id from tbl_Practice_order where Pra_name='j16练习二'");
+            Assert.Subset(new HashSet<string>(Offered(p, "Pra_Id")), new HashSet<string> { one, two });
+
+            HttpSite s = Admin();
+            string grant = "tbl_test_shouquan_pra.aspx?id=" + one + "&type=0&page=1";
+            Assert.Contains("教务处", s.PostBack(grant, s.Get(grant), F("TreeView1_cs_0", "on", "Button7", "确定部门")));
+            p = Practice("tbl_myPractice.aspx", "2");
+            PageHarness.Call(p, "bind");
+            Assert.Contains(one, Offered(p, "Pra_Id"));
+            Assert.DoesNotContain(two, Offered(p, "Pra_Id"));
         }
     }
 }

@@ -64,7 +64,7 @@ public partial class _tbl_myPractice : System.Web.UI.Page
         string strsql = "";
 
         //有检索
-        strsql = quanxian.GetSql_tbl_myPractice(h_2.Value, test_name.Text, this.ViewState["userid"].ToString());
+        strsql = Request.Path.EndsWith("tbl_Practice_order.aspx", StringComparison.OrdinalIgnoreCase) ? quanxian.GetSql_tbl_Practice_order("", h_2.Value, test_name.Text) : quanxian.GetSql_tbl_myPractice(h_2.Value, test_name.Text, this.ViewState["userid"].ToString());
         string selectsql = "select count(Pra_Id) as TopicID  from tbl_Practice_order left join tbl_paper on Pap_id=Pra_papid left join tbl_paper_leibei on Lid=Pra_type " + strsql;
         recordnum = int.Parse(fastp.GetrecordCount(selectsql));
         recordcount.Text = recordnum.ToString();
