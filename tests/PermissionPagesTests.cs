@@ -42,8 +42,43 @@ namespace Tests
             Assert.Contains("value=\"H13下\"", page);
             Assert.Contains("修改成功", s.PostBack(edit, page, F("k_name", "H13下二", "Button1", "保存")));
             Assert.Equal(top + "|H13下二", One("select " + parent + "," + nameCol + " from " + table + " where " + id + "=" + child));
-            Assert.Contains("删除成功", s.PostBack(edit, page, F("h_value", top, "Button2", "删除")));
+            edit = name + "_add.aspx?kid=" + top + "&state=1";
+            Assert.Contains("删除成功", s.PostBack(edit, s.Get(edit), F("Button2", "删除")));
             Assert.Null(One("select " + id + " from " + table + " where " + id + " in (" + top + "," + child + ")"));
+        }
+
+        /// <summary>The four tree forms (J7, J9, J10): page, table, id, parent, name.</summary>
+        static readonly string[][] Trees = { new[] { "N25_User_Dep", "N25_User_Dep", "Dep_id", "DepParentId", "Dep_Name" }, new[] { "N25_User_GangWei", "N25_User_GangWei", "GwID", "GwParentId", "Gw_Name" },
+            new[] { "tb_Knowledge", "tb_Knowledge", "KId", "KidParentID", "K_Name" }, new[] { "tb_paper_leibie", "tbl_paper_leibei", "Lid", "LidParentId", "Lid_name" } };
+
+        /// <summary>Nodes 130-1303 of a tree form's table given as id, parent, id, parent ...; answers "count|min id" of them after <paramref name="post"/> on node kid's page.</summary>
+        static string Nodes(string[] t, int kid, string[] post, params int[] idParent)
+        {
+            string sql = "delete from " + t[1] + " where " + t[2] + " between 130 and 1303";
+            for (int i = 0; i + 1 < idParent.Length; i += 2)
+                sql += "; insert into " + t[1] + "(" + t[2] + "," + t[3] + "," + t[4] + ") values(" + idParent[i] + "," + idParent[i + 1] + ",'H13" + idParent[i] + "')";
+            Sql(sql);
+            HttpSite s = Admin();
+            string edit = t[0] + "_add.aspx?kid=" + kid + "&state=1";
+            Assert.Contains("成功", s.PostBack(edit, s.Get(edit), F(post)));
+            return One("select count(*),min(" + t[2] + ") from " + t[1] + " where " + t[2] + " between 130 and 1303");
+        }
+
+        [Fact]
+        public void Delete_on_a_node_s_page_deletes_that_node_and_its_subtree_not_its_parent()
+        {
+            foreach (string[] t in Trees)
+                Assert.Equal("1|1301", Nodes(t, 1302, new[] { "Button2", "删除" }, 1301, 0, 1302, 1301, 1303, 1302));
+        }
+
+        [Fact]
+        public void A_node_moves_under_one_whose_id_is_a_substring_of_its_children_s_ids()
+        {
+            foreach (string[] t in Trees)
+            {
+                Nodes(t, 1301, new[] { "k_order", "1", "h_value", "130", "Button1", "保存" }, 130, 0, 1301, 0, 1302, 1301);
+                Assert.Equal("130", One("select " + t[3] + " from " + t[1] + " where " + t[2] + "=1301"));
+            }
         }
 
         [Fact]

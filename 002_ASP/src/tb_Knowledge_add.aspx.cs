@@ -177,7 +177,7 @@ public partial class _tb_Knowledge_add : System.Web.UI.Page
                 }
 
 
-                if (substr.ToString().IndexOf(h_value.Value) != -1)
+                if (("," + substr + ",").IndexOf("," + h_value.Value + ",") != -1)
                 {
 
                     str = "update   tb_Knowledge set " +
@@ -221,7 +221,7 @@ public partial class _tb_Knowledge_add : System.Web.UI.Page
 
 
         DataTable dt2 = db.DataTable("select * from tb_Knowledge ");
-        if (h_value.Value == "0" && Request["kid"] != null)
+        if (Request["kid"] != null)
         {
             h_value.Value = Request["kid"].ToString();
         }

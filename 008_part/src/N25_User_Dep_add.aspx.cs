@@ -159,7 +159,7 @@ public partial class _N25_User_Dep_add : System.Web.UI.Page, System.Web.SessionS
 
         DataTable dt1 = db.DataTable("select * from N25_User_Dep ");
 
-        if (h_value.Value == "0" && Request["kid"] != null)
+        if (Request["kid"] != null)
         {
             h_value.Value = Request["kid"].ToString();
         }

@@ -119,7 +119,7 @@ public partial class _N25_User_GangWei_add : System.Web.UI.Page
                     }
                     temp_zhuanhuo_string += Request["kid"].ToString();
                 }
-                if (temp_zhuanhuo_string.IndexOf(h_value.Value) != -1)
+                if (("," + temp_zhuanhuo_string + ",").IndexOf("," + h_value.Value + ",") != -1)
                 {
                     //自身节点修改
                     mySql = "update   N25_User_GangWei set Gw_Name='"
@@ -155,7 +155,7 @@ public partial class _N25_User_GangWei_add : System.Web.UI.Page
     protected void Button2_Click(object sender, EventArgs e)
     {
         DataTable all_table = db.DataTable("select * from N25_User_GangWei ");
-        if (h_value.Value == "0" && Request["kid"] != null)
+        if (Request["kid"] != null)
         {
             h_value.Value = Request["kid"].ToString();
         }

@@ -145,7 +145,7 @@ namespace ASP
                         tmp = tmp + Request["kid"].ToString();
                     }
 
-                    if (tmp.IndexOf(h_value.Value) != -1)
+                    if (("," + tmp + ",").IndexOf("," + h_value.Value + ",") != -1)
                     {
                         str = "update   tbl_paper_leibei set Lid_name='" + SqlText(k_name.Text) + "',Lid_Order='" + SqlText(k_order.Text) + "',Lid_Detail='" + SqlText(k_detail.Text) + "' where Lid='" + SqlText(Request["kid"].ToString()) + "' ;";
                     }
@@ -178,7 +178,7 @@ namespace ASP
         protected void Button2_Click(object sender, global::System.EventArgs e) {
 
             System.Data.DataTable dt = db.DataTable("select * from tbl_paper_leibei ");
-            if (h_value.Value == "0" && Request["kid"] != null)
+            if (Request["kid"] != null)
             {
                 h_value.Value = Request["kid"].ToString();
             }
