@@ -80,6 +80,7 @@ namespace Tests
             Assert.Contains("添加成功", PageHarness.Scripts(p));
             string id = One("select Tst_Id from tbl_test where Tst_name='h15计划' and Tst_papermoder='整卷' and Tst_papid=1 and Tst_cishu=2");
             Assert.NotNull(id);
+            Assert.Equal("", One("select Tst_look from tbl_test where Tst_Id=" + id)); // look1: 即时显示分数
 
             HttpSite s = Admin();
             string grant = "Exam/tbl_test_shouquan.aspx?id=" + id + "&type=1&page=1", page = s.Get(grant);

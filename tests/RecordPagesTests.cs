@@ -13,7 +13,7 @@ namespace Tests
     /// <summary>
     /// Student growth records and ratings (004). Every page of them opens with N25_School.start("5"), the licence
     /// check of start_index1: in the host they answer the trial-expired text, so they run in-process behind the check.
-    /// Rows of these tests: classes 1801-1803, students 1801-1806, records whose titles begin with H18.
+    /// Rows of these tests: classes 1801-1803, students 1801-1807, records whose titles begin with H18.
     /// </summary>
     public class RecordPagesTests
     {
@@ -159,6 +159,18 @@ namespace Tests
             Assert.Contains("评分成功", PageHarness.Scripts(RatingPage(id, "1803", "1", 5)));
             Assert.Equal("2|9", One("select count(*),sum(PinScore) from N25_Student_Pin where PinRecId=" + id));
             Assert.Equal("学生1803|学生", One("select PinManId,PinManType from N25_Student_Pin where PinRecId=" + id + " and PinScore=5"));
+        }
+
+        [Fact]
+        public void The_signed_in_administrator_rates_a_record_as_a_teacher()
+        {
+            Student(1807, 1802);
+            string id = Record(1807, "H18管理员评", "2024-03-05", "");
+            _N25_Student_Pin_add_admin p = Open<_N25_Student_Pin_add_admin>("N25_Student_Pin_add_admin.aspx?id=" + id);
+            PageHarness.Call(p, "Page_Load");
+            Get<AjaxControlToolkit.Rating>(p, "Rating1").CurrentRating = 4;
+            PageHarness.Call(p, "Button1_Click");
+            Assert.Equal("管理员|教师", One("select PinManId,PinManType from N25_Student_Pin where PinRecId=" + id));
         }
 
         [Fact]

@@ -45,6 +45,14 @@ namespace Tests
         }
 
         [Fact]
+        public void A_mental_table_just_added_is_read_back()
+        {
+            DB_DLL.N25_Mental_Table tables = new DB_DLL.N25_Mental_Table();
+            Assert.Equal(1, tables.Add(new DB_Model.N25_Mental_Table { TabName = "新测试" + U, TabTime = DateTime.Today, TabSort = 1 }));
+            Assert.Equal(0, tables.GetModel(Id("select TabId from N25_Mental_Table where TabName='新测试" + U + "'")).Tabcktime);
+        }
+
+        [Fact]
         public void Deleting_a_search_record_deletes_the_points_of_that_sitting_only()
         {
             DB_DLL.N25_Mental_Point points = new DB_DLL.N25_Mental_Point();
@@ -159,6 +167,15 @@ namespace Tests
             Assert.Same(first, configs.GetModelByCache(id));
             Assert.Equal(2, configs.GetModelByCache(id).ConTeaId);
             Assert.Equal(1, configs.GetModel(id).ConTeaId);
+        }
+
+        [Fact]
+        public void GetModelByCache_of_two_classes_gives_each_its_own_model_of_the_same_id()
+        {
+            Run("insert into N25_Teachar_Director(DirId,DirTerId,DirMonth,DirTeaId,DirChageClass,DirChageDate,DirDepartment,DirDepartmentmanager,DirheadDepartment,Dirheadmaster,Dircheck) values(" + U + ",1,3,1,1,'2024-03-01',0,0,0,0,0)");
+            Run("insert into N25_Teachar_Mentality(MenId,MenTerId,MenMonth,MenTeaId,MenNumber,MenDate,MenDepartment,MenDepartmentmanager,MenheadDepartment,Menheadmaster,Mencheck) values(" + U + ",1,4,1,1,'2024-03-01',0,0,0,0,0)");
+            Assert.Equal(3, new DB_DLL.N25_Teachar_Director().GetModelByCache(U).DirMonth);
+            Assert.Equal(4, new DB_DLL.N25_Teachar_Mentality().GetModelByCache(U).MenMonth);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace DB_DLL
         public DB_Model.N25_Mental_Point GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Mental_Point-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

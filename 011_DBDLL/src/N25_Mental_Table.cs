@@ -79,7 +79,7 @@ namespace DB_DLL
         public DB_Model.N25_Mental_Table GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Mental_Table-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

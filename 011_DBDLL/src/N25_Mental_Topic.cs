@@ -61,7 +61,7 @@ namespace DB_DLL
         public DB_Model.N25_Mental_Topic GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Mental_Topic-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

@@ -58,7 +58,7 @@ namespace DB_DLL
         public DB_Model.N25_Teachar_Agent GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Teachar_Agent_DLL-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

@@ -66,7 +66,7 @@ namespace DB_DLL
         public DB_Model.N25_Teachar_Copy GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Teachar_Copy-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

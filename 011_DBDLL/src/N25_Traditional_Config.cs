@@ -60,7 +60,7 @@ namespace DB_DLL
         public DB_Model.N25_Traditional_Config GetModelByCache(int Product_ID)
         {
 
-            string CacheKey = "ProductModel-" + Product_ID;
+            string CacheKey = "N25_Traditional_Config-" + Product_ID;
             object objModel = LTP.Common.DataCache.GetCache(CacheKey);
             if (objModel == null)
             {

@@ -570,7 +570,7 @@ CREATE TABLE tbl_test (
   Tst_pass float NULL,
   Tst_timebegin datetime NULL,
   Tst_timeend datetime NULL,
-  Tst_look datetime NULL,
+  Tst_look nvarchar(200) NULL,
   Tst_papermoder nvarchar(200) NULL,
   Tst_papid int NULL,
   Tst_bk nvarchar(200) NULL,
@@ -686,7 +686,7 @@ CREATE TABLE N25_Mental_Table (
   TabSort int NULL,
   TabIntroduction nvarchar(max) NULL,
   Tabzhidaoyu nvarchar(max) NULL,
-  Tabcktime int NULL,
+  Tabcktime int NULL default 0,
   Tabstatic nvarchar(200) NULL
 );
 
