@@ -2,6 +2,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>在线练习</title>
+<script type="text/javascript" src="js/User_Exam_answer.js"></script>
 <style type="text/css">.hide { display: none; }</style>
 <script type="text/javascript">
 // 人工评卷的单选：得分填入 n_<题号>，评语（正确/错误/半对）填入 v_<题号>

@@ -5,6 +5,7 @@
      ClientIDMode="AutoID"：Mono 下嵌套列表里默认的客户端 id 让 CheckBoxList 读回发数据时越界（ArgumentOutOfRangeException），答题回发失败。 --%>
 <html>
 <head><title>在线考试</title>
+<script type="text/javascript" src="js/User_Exam_answer.js"></script>
 </head>
 <body>
 <form id="form1" runat="server">

@@ -177,7 +177,7 @@ namespace Tests
             page = me.PostBack(answer, page, F(After(page, "计算机的核心部件是", "singchoose"), "A", After(page, "简述计算机的组成", "fill1"), "硬件和软件", "Button2", "交卷"));
             Assert.Contains("题未作答", page);
             Assert.Equal("A|2", One("select Exa_answer,Exa_static from tbl_User_Practice where Exa_User_id=2 and Exa_PlanId=" + plan + " and Exa_Topid=1"));
-            // The page's script submitExam_Practice (not in the first commit) hands in through quanxian.Practice_save.
+            // The page's script submitExam_Practice (js/User_Exam_answer.js) hands in through quanxian.Practice_save.
             new OnLineTest_quanxian.quanxian().Practice_save("2", plan, "1");
             Assert.Equal("4|12", One("select count(*),sum(Pra_static) from N25_user_Practice where Pra_cishu='" + key + "'"));
 

@@ -17,6 +17,31 @@ namespace OnLineTest_quanxian
             return value == null ? value : value.Replace("'", "''");
         }
 
+        //新 SQL 的参数: 名、值依次成对
+        private static System.Collections.Generic.List<SqlParameter2> Para(params string[] nameValue)
+        {
+            System.Collections.Generic.List<SqlParameter2> para = new System.Collections.Generic.List<SqlParameter2>();
+            for (int i = 0; i < nameValue.Length; i += 2)
+            {
+                para.Add(new SqlParameter2(nameValue[i], nameValue[i + 1], SqlDbType.NVarChar, "0"));
+            }
+            return para;
+        }
+
+        //选择题的正确答案: 正确选项号以 "," 相连, 如 sing_choose 所求
+        private string Right_choice(string topid)
+        {
+            DataTable dt_panduan = database.DataTable(new SqlServerPara2("select SubCho_spareAnswers_no from Sub_Choice where SubCho_Topic_id=@topid and SubCho_IsTrueAnswer='1'", Para("@topid", topid)));
+            return string.Join(",", dt_panduan.Rows.Cast<DataRow>().Select(dr => dr[0].ToString()));
+        }
+
+        //答案和得分存到 table (tbl_User_Exam 或 tbl_User_Practice) 中这一题的行: "0" 成功, "1" 失败
+        private string Answer_save(string table, string pageid, string userid, string exa_cishu, string answer, string topid, string planid, string fen)
+        {
+            string con = "update " + table + " set Exa_answer=@answer,Exa_static=@fen where Exa_User_id=@userid and Exa_Topid=@topid and Exa_PlanId=@planid and Exa_Cishu=@cishu and Exa_PaperId=@pageid";
+            return database.ExecuteSql(new SqlServerPara2[] { new SqlServerPara2(con, Para("@answer", answer, "@fen", fen, "@userid", userid, "@topid", topid, "@planid", planid, "@cishu", exa_cishu, "@pageid", pageid)) }) ? "0" : "1";
+        }
+
         //生成试卷页面
         public string Exam_pager(string plan_pageid, string userid, string Exa_Cishu, string planid, string time, string score,string pass_score,string planname)
         { 
@@ -364,6 +389,13 @@ namespace OnLineTest_quanxian
             return sql;
         }
 
+        // 练习 选择一个答案(单选、判断): 如 sing_choose, 保存答案到 tbl_User_Practice 表
+        public string Practice_sing_choose(string pageid, string userid, string exa_cishu, string answer, string topid, string planid, string score)
+        {
+            float real_fen = answer == Right_choice(topid) ? float.Parse(score) : 0;//得多少分
+            return Answer_save("tbl_User_Practice", pageid, userid, exa_cishu, answer, topid, planid, real_fen.ToString("F0"));
+        }
+
         //多项选择
         public string mulit_choose1(string pageid, string userid, string exa_cishu, string answer, string topid, string planid, string score)
         {
@@ -413,6 +445,17 @@ namespace OnLineTest_quanxian
             }
 
             return sql;
+        }
+
+        // 练习 多项选择: 如 mulit_choose1 (answer 每项后跟 ","), 保存答案到 tbl_User_Practice 表
+        public string Practice_mulit_choose1(string pageid, string userid, string exa_cishu, string answer, string topid, string planid, string score)
+        {
+            if (answer != "")
+            {
+                answer = answer.Substring(0, answer.Length - 1);
+            }
+            float real_fen = answer != "" && answer == Right_choice(topid) ? float.Parse(score) : 0;//得多少分
+            return Answer_save("tbl_User_Practice", pageid, userid, exa_cishu, answer, topid, planid, real_fen.ToString("F0"));
         }
 
         //填空题保存答案

@@ -199,6 +199,41 @@ namespace OnLineTest_quanxian
         }
         #endregion
 
+        #region 考试 简答题
+        /// <summary>
+        /// The exam's short answer, scored as Practice_jianda_answer1 scores it (the whole answer, else each ",,"
+        /// keyword found in it), saved to the candidate's tbl_User_Exam row.
+        /// </summary>
+        public string jianda_answer1(string pageid, string userid, string exa_cishu, string answer, string topid, string planid, string score)
+        {
+            string codes = "";
+            string KeyWord = "";
+            float scoress = 0;
+            DataTable checkeds = database.DataTable(new SqlServerPara2("select top 1 Top_answer,Top_KeyWord from tbl_Topic where Top_id=@topid", Para("@topid", topid)));
+            if (checkeds.Rows.Count > 0)
+            {
+                codes = checkeds.Rows[0]["Top_answer"].ToString();
+                KeyWord = checkeds.Rows[0]["Top_KeyWord"].ToString();
+            }
+            string[] keys = System.Text.RegularExpressions.Regex.Split(KeyWord, ",,");
+            if (answer.Trim() == codes.Trim())
+            {
+                scoress = float.Parse(score);
+            }
+            else if (KeyWord != "")
+            {
+                foreach (string key in keys)
+                {
+                    if (answer.IndexOf(key) != -1)
+                    {
+                        scoress = scoress + float.Parse(score) / keys.Length;
+                    }
+                }
+            }
+            return Answer_save("tbl_User_Exam", pageid, userid, exa_cishu, answer, topid, planid, scoress.ToString("F1"));
+        }
+        #endregion
+
 
         #region 在线考试提交考卷
         /// <summary>
@@ -293,6 +328,33 @@ namespace OnLineTest_quanxian
 
             return errcode;
 
+        }
+        #endregion
+
+        #region 在线考试检测答卷
+        /// <summary>
+        /// The exam's 检测答卷: numbers the candidate's tbl_User_Exam rows as Practice_check_answer numbers the practice
+        /// rows (a fill-in counts as unanswered when one of its first C_C - 1 blanks is empty) and answers the same message.
+        /// </summary>
+        public string check_answer(string plan_pageid, string userid, string Exa_Cishu, string planid)
+        {
+            StringBuilder TitleInfo = new StringBuilder();
+            int sumbz = 0;
+            DataTable Topic = database.DataTable(new SqlServerPara2("select * from tbl_paper_make inner join tbl_Topic_type on TypId=TidType inner join tbl_MoBan on Typ_val=tbl_Mbid where TidPaperid=@pageid order by Tid_xuhao ASC", Para("@pageid", plan_pageid)));
+            foreach (DataRow t in Topic.Rows)
+            {
+                foreach (DataRow r in database.DataTable(new SqlServerPara2("select * from tbl_User_Exam inner join tbl_Topic on Top_id=exa_topid where Exa_User_id=@userid and Exa_tid=@tid and Exa_Cishu=@cishu", Para("@userid", userid, "@tid", t["Tid"].ToString(), "@cishu", Exa_Cishu))).Rows)
+                {
+                    sumbz = sumbz + 1;
+                    string[] pieces = r["Exa_answer"].ToString().Split('^');
+                    int C_C = Math.Min(r["Top_Theme"].ToString().Split(')').Length - 1, pieces.Length + 1);
+                    if (r["Exa_answer"].ToString() == "" || t["tbl_Mbname"].ToString() == "填空题" && C_C > 1 && Array.IndexOf(pieces, "", 0, C_C - 1) != -1)
+                    {
+                        TitleInfo.Append(sumbz + ",");
+                    }
+                }
+            }
+            return TitleInfo.Length == 0 ? "所有题目作答完毕!!" : "第" + TitleInfo.ToString(0, TitleInfo.Length - 1) + "题未作答?";
         }
         #endregion
 
