@@ -1090,12 +1090,7 @@ namespace OnLineTest_quanxian
                 + " where Topic_type=@type and Top_Cha_id=@chaid and top_diffculty=@diffculty and Top_state='可用'";
             if (chuti == "固定随机")
                 sql += " and Top_id not in (select GStopid from tbl_paper_GSChooseTopic where GStid=@tid)";
-            System.Collections.Generic.List<SqlParameter2> para = new System.Collections.Generic.List<SqlParameter2>();
-            para.Add(new SqlParameter2("@type", type, SqlDbType.NVarChar, "0"));
-            para.Add(new SqlParameter2("@chaid", kemu_chaid, SqlDbType.NVarChar, "0"));
-            para.Add(new SqlParameter2("@diffculty", diffculty, SqlDbType.NVarChar, "0"));
-            para.Add(new SqlParameter2("@tid", tid, SqlDbType.NVarChar, "0"));
-            DataTable dt = database.DataTable(new SqlServerPara2(sql, para));
+            DataTable dt = database.DataTable(new SqlServerPara2(sql, Para("@type", type, "@chaid", kemu_chaid, "@diffculty", diffculty, "@tid", tid)));
             return int.Parse(dt.Rows[0][0].ToString());
         }
         #endregion
