@@ -6,6 +6,7 @@
 <html>
 <head><title>在线考试</title>
 <script type="text/javascript" src="js/User_Exam_answer.js"></script>
+<script type="text/javascript" src="js/QType.js"></script>
 </head>
 <body>
 <form id="form1" runat="server">
@@ -15,7 +16,7 @@
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
 <asp:Panel ID="Panel1" runat="server">
 <asp:DataList ID="paper_list" runat="server" DataKeyField="Tid" OnItemDataBound="paper_list_ItemDataBound">
-<ItemTemplate>
+<ItemTemplate><div id="QType<%# Eval("TidType") %>" class="QType">
 <h4><%# Eval("Tid_xuhao") %>、<%# Eval("TidTitle") %>（共 <%# Eval("tishu") %> 题，每题 <%# Eval("Tid_Score") %> 分）</h4>
 <asp:HiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
 <asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' />
@@ -49,7 +50,7 @@
 <asp:Panel ID="AnswerMark" runat="server" />
 </ItemTemplate>
 </asp:DataList>
-</ItemTemplate>
+</div></ItemTemplate>
 </asp:DataList>
 <webdiyer:AspNetPager ID="PagerButtom" runat="server" OnPageChanged="Pager_PageChanged" />
 </asp:Panel>

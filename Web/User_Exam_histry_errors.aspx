@@ -2,12 +2,11 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>我的错题</title>
+<script type="text/javascript" src="js/QType.js"></script>
 <style type="text/css">.hide { display: none; }</style>
 <script type="text/javascript">
 // 人工评卷的单选：得分填入 n_<题号>，评语（正确/错误/半对）填入 v_<题号>
 function ffx(s, id, p) { document.getElementById("t_" + id).value = s; document.getElementsByName("v_" + id)[0].value = p; }
-function btnClick(type, name) { }
-function btnClick1(type, name) { }
 </script>
 </head>
 <body>
@@ -18,7 +17,7 @@ function btnClick1(type, name) { }
 <asp:HiddenField ID="ctrl" runat="server" />
 <asp:Panel ID="Panel1" runat="server">
 <asp:DataList ID="paper_list" runat="server" ClientIDMode="AutoID" OnItemDataBound="paper_list_ItemDataBound">
-<ItemTemplate>
+<ItemTemplate><div id="QType<%# Eval("TidType") %>" class="QType">
 <h4><%# Eval("Tid_xuhao") %>、<%# Eval("TidTitle") %>（每题 <%# Eval("Tid_Score") %> 分）</h4>
 <asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' /><asp:HiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
 <asp:DataList ID="DataList1" runat="server" DataKeyField="Ans_Topid" OnItemDataBound="DataList1_ItemDataBound">
@@ -45,7 +44,7 @@ function btnClick1(type, name) { }
 <asp:Panel ID="AnswerMark" runat="server"><asp:Literal ID="Literal4" runat="server" /></asp:Panel>
 </ItemTemplate>
 </asp:DataList>
-</ItemTemplate>
+</div></ItemTemplate>
 </asp:DataList>
 <webdiyer:AspNetPager ID="PagerButtom" runat="server" OnPageChanged="Pager_PageChanged" />
 </asp:Panel>

@@ -13,7 +13,7 @@
     }
 </script>
 <html>
-<head><title>在线考试</title><script type="text/javascript" src="js/User_Exam_answer.js"></script></head>
+<head><title>在线考试</title><script type="text/javascript" src="js/User_Exam_answer.js"></script><script type="text/javascript" src="js/QType.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:Label ID="Label1" runat="server" />

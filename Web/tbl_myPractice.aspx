@@ -2,6 +2,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>我的练习</title>
+<script type="text/javascript" src="js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 试卷领域树的“选择”：对话框开着时填表单，否则按领域（h_2）查询
@@ -14,7 +15,8 @@ function choose(name, id) {
 function choosepaper(name, id) {
   document.getElementById("Pra_papid").innerText = name; document.getElementById("Tst_papid_bk").value = name; document.getElementById("h_papid").value = id;
 }
-function opendiv() { }
+// “开始练习”：quanxian.Get_Practice_paper 出好题后发 opendiv()，显示开始按钮所在的 div_start
+function opendiv() { document.getElementById("div_start").style.display = "block"; }
 </script>
 </head>
 <body>
@@ -50,10 +52,12 @@ function opendiv() { }
 </asp:Panel>
 共 <asp:Label ID="recordcount" runat="server" /> 条，第 <asp:Label ID="page_indexpage" runat="server" Text="1" />/<asp:Label ID="page_count" runat="server" /> 页<asp:Label ID="lb_pageid" runat="server" Visible="false" />
 </ContentTemplate></asp:UpdatePanel>
+<div id="div_start" style="display:none">
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate>
 计划 <asp:Label ID="uplanname" runat="server" /> 总分 <asp:Label ID="upoint" runat="server" /> 通过分 <asp:Label ID="upasspoint" runat="server" /> 时间 <asp:Label ID="utime" runat="server" /> 分钟 模式 <asp:Label ID="umodule" runat="server" />
 <asp:Literal ID="Literal1" runat="server" />
 </ContentTemplate></asp:UpdatePanel>
+</div>
 <div id="div1">
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate>
 分类 <asp:Label ID="anpai_type" runat="server" /> 名称 <asp:Label ID="anpai_name" runat="server" /> 时间 <asp:Label ID="anpai_time" runat="server" /> 总分 <asp:Label ID="anpai_score" runat="server" /> 通过分 <asp:Label ID="anpai_pass" runat="server" />

@@ -2,6 +2,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>我的错题</title>
+<script type="text/javascript" src="js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 试卷领域树的“选择”：按领域（h_2）查询

@@ -2,6 +2,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>试卷管理</title>
+<script type="text/javascript" src="js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 试卷领域树的“选择”：对话框开着时填表单，否则按领域查询

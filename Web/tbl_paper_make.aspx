@@ -2,6 +2,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>组卷</title>
+<script type="text/javascript" src="js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 抽题领域（知识点树 TreeView1）与选题查询（知识点树 TreeView2）的“选择”

@@ -3,6 +3,7 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>考试成绩</title>
+<script type="text/javascript" src="js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 部门树、岗位树的“选择”：按部门（h_2）或岗位（G_value_2）查询

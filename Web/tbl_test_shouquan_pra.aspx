@@ -2,10 +2,9 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>练习授权</title>
-<script type="text/javascript">
-function OnTreeNodeChecked() { }
-function delChkTitle() { }
-</script>
+<script type="text/javascript" src="js/list.js"></script>
+<script type="text/javascript" src="js/TreeView.js"></script>
+<script type="text/javascript">function jAlert(m) { alert(m.replace(/<br\s*\/?>/g, "\n")); }</script>
 </head>
 <body>
 <form id="form1" runat="server">

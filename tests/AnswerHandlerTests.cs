@@ -112,13 +112,13 @@ namespace Tests
         public void The_older_exam_and_practice_pages_hand_in_through_the_scripts_they_load()
         {
             HttpSite me = Me();
-            string js = me.Get("js/User_Exam_answer.js"), exam = Exam("h21旧卷", "Exm_1_h21bk"), pra = Practice("h21旧练", "Exm_1_h21bp");
+            string js = me.Get("js/User_Exam_answer.js") + me.Get("js/QType.js"), exam = Exam("h21旧卷", "Exm_1_h21bk"), pra = Practice("h21旧练", "Exm_1_h21bp");
             foreach (string f in new[] { "clear_choose()", "jConfirm(message, title, callback)", "submitExam()", "submitExam_Practice()" })
                 Assert.Contains("function " + f, js);
             string url = "User_Exam_bk.aspx?user=2&planid=" + exam + "&pid=1&time=60&point=100&passpoint=10&examkey=Exm_1_h21bk&return=tbl_mytest.aspx&page=1";
-            Assert.Matches("(?s)src=\"js/User_Exam_answer.js\".*submitExam\\(\\);", me.PostBack(url, me.Get(url), HttpSite.F("Button2", "交卷")));
+            Assert.Matches("(?s)src=\"js/User_Exam_answer.js\".*src=\"js/QType.js\".*clear_choose\\(\\);jConfirm.*submitExam\\(\\);", me.PostBack(url, me.Get(url), HttpSite.F("Button2", "交卷")));
             url = "User_Exam_Practice.aspx?user=2&planid=" + pra + "&pid=1&examkey=Exm_1_h21bp&isanswer=显示&return=tbl_myPractice.aspx&page=1";
-            Assert.Matches("(?s)src=\"js/User_Exam_answer.js\".*submitExam_Practice\\(\\);", me.PostBack(url, me.Get(url), HttpSite.F("Button2", "交卷")));
+            Assert.Matches("(?s)src=\"js/User_Exam_answer.js\".*src=\"js/QType.js\".*clear_choose\\(\\);jConfirm.*submitExam_Practice\\(\\);", me.PostBack(url, me.Get(url), HttpSite.F("Button2", "交卷")));
             // what submitExam / submitExam_Practice post: the page's pid and planid
             Assert.Equal("0|0", Post(me, "fn", "Exam_save", "pageid", "1", "planid", exam) + "|" + Post(me, "fn", "Practice_save", "pageid", "1", "planid", pra));
             Assert.Equal("4|4", One("select count(*),(select count(*) from N25_user_Practice where Pra_PlanId=" + pra + ") from N25_user_Answer where Ans_PlanId=" + exam));

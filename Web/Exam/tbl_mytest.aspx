@@ -3,6 +3,7 @@
 <%-- Exam/tbl_answer_result.aspx (and Exam/User_Exam.aspx) return to tbl_mytest.aspx beside them: the same page as ../tbl_mytest.aspx. --%>
 <html>
 <head><title>我的考试</title>
+<script type="text/javascript" src="../js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 试卷领域树的“选择”：对话框开着时填表单，否则按领域查询
@@ -15,6 +16,8 @@ function choose(name, id) {
 function choosepaper(name, id) {
   document.getElementById("Tst_papid").value = name; document.getElementById("Tst_papid_bk").value = name; document.getElementById("h_papid").value = id;
 }
+// “开始考试”：quanxian.Get_Exam_paper 出好题后发 opendiv()，显示开始按钮所在的 div_start
+function opendiv() { document.getElementById("div_start").style.display = "block"; }
 </script>
 </head>
 <body>
@@ -106,7 +109,7 @@ function choosepaper(name, id) {
 备注 <asp:Label ID="anpai_bk" runat="server" />
 </ContentTemplate></asp:UpdatePanel>
 </div>
-<div id="div_start">
+<div id="div_start" style="display:none">
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate>
 <asp:Label ID="uplanname" runat="server" /> 总分 <asp:Label ID="upoint" runat="server" /> 通过 <asp:Label ID="upasspoint" runat="server" /> 时间 <asp:Label ID="utime" runat="server" /> 分钟 <asp:Label ID="umodule" runat="server" /><br />
 <asp:Literal ID="Literal1" runat="server" />

@@ -5,6 +5,7 @@
      tbl_test_shouquan.aspx 的“返回”回到这里。 --%>
 <html>
 <head><title>考试计划</title>
+<script type="text/javascript" src="../js/list.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m.replace(/<br>/g, "\n")); }
 // 试卷领域树的“选择”：对话框开着时填表单，否则按领域查询

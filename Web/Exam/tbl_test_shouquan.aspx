@@ -2,10 +2,10 @@
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>考试授权</title>
+<script type="text/javascript" src="../js/list.js"></script>
+<script type="text/javascript" src="../js/TreeView.js"></script>
 <script type="text/javascript">
 function jAlert(m) { alert(m); }
-function delChkTitle() { }
-function OnTreeNodeChecked() { }
 </script>
 </head>
 <body>

@@ -1,7 +1,8 @@
 // 答题卡: the browser side of the sheets that quanxian.Exam_maketest (User_Exam_ajax, User_Exam_sing_ajax) and
 // quanxian.Practice_Exam_maketest_sing (User_Exam_Practice_ajax, User_Exam_Practice_sing_ajax) build. Each call posts to
 // User_Exam_answer.ashx, which runs the quanxian method it names. User_Exam_bk and User_Exam_Practice load it too for the
-// scripts their 交卷 ends in (clear_choose, jConfirm, submitExam, submitExam_Practice).
+// scripts their 交卷 ends in (jConfirm, submitExam, submitExam_Practice;
+// clear_choose is in js/QType.js).
 var ea_ashx = document.scripts[document.scripts.length - 1].src.replace(/js\/User_Exam_answer\.js.*$/, "User_Exam_answer.ashx");
 function ea_post(fn, a, done) {
     var x = new XMLHttpRequest(), b = "fn=" + fn;
@@ -47,8 +48,7 @@ function page(to) {
     document.getElementById("next").disabled = document.getElementById("last").disabled = j == n;
 }
 // User_Exam_bk / User_Exam_Practice: 交卷 (Button2) ends in clear_choose();jConfirm('第…题未作答,是否要交卷?', '确认对话框', function(r){ if (r==true){submitExam(); };});
-// the pages show every part (btnClick marks none), so clear_choose has no part choice to clear; the page's query gives pid and planid
-function clear_choose() { }
+// the page's query gives pid and planid
 function jConfirm(message, title, callback) { callback(confirm(message)); }
 function submitExam() { var q = new URLSearchParams(location.search); ea_save("Exam_save", q.get("pid"), q.get("planid"), "tbl_answer_result.aspx"); }
 function submitExam_Practice() { var q = new URLSearchParams(location.search); ea_save("Practice_save", q.get("pid"), q.get("planid"), "tbl_Practice_result.aspx"); }
