@@ -12,5 +12,5 @@ function l_in4(tr, k, normal, alter, hover, select) { l_in(tr, k, normal, alter,
 function l_out2(tr, k) { l_out(tr, k); }
 function l_out3(tr, k) { l_out(tr, k); }
 function l_out4(tr, k) { l_out(tr, k); }
-// 删除、审核、设置的结果: message('共有N条记录被删除!', 0) shows the text as jAlert does
-function message(m, n) { alert(m.replace(/<br\s*\/?>/g, "\n")); }
+// 删除、审核、设置的结果: message('共有N条记录被删除!', 0) shows the text through the page's own jAlert
+function message(m, n) { jAlert(m); }
