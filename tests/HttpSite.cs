@@ -13,6 +13,8 @@ namespace Tests
     {
         public static readonly string Root = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8090/";
         public readonly CookieContainer Cookies = new CookieContainer();
+        /// <summary>The Content-Type of the last response.</summary>
+        public string ContentType;
 
         /// <summary>Holds the cookies that quanxian.Init1 sets for a signed-in user (Usertype 1 administrator, 2 user).</summary>
         public static HttpSite SignedIn(int teaId, string usertype, string name)
@@ -98,6 +100,7 @@ namespace Tests
             using (res)
             {
                 string loc = res.Headers["Location"];
+                ContentType = res.ContentType;
                 using (StreamReader r = new StreamReader(res.GetResponseStream(), Encoding.UTF8))
                     return ((int)res.StatusCode >= 300 && (int)res.StatusCode < 400 ? "Location: " + loc + "\n" : "") + r.ReadToEnd();
             }

@@ -63,6 +63,7 @@ namespace Tests
         {
             HttpSite site = new HttpSite();
             Assert.Contains("name=\"user_password\"", site.Get(""));
+            Assert.Contains("charset=utf-8", site.ContentType);
             HttpSite admin = HttpSite.SignedIn(1, "1", "管理员");
             Assert.Contains("抱歉,本软件您的试用期已到期", admin.Get("index.aspx"));
             string menu = admin.Get("_leftframe1.aspx");
