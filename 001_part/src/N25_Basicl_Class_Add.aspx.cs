@@ -41,8 +41,8 @@ public partial class N25_Basicl_Class_Add : System.Web.UI.Page
 
     public static DataView dv
     {
-        get { return dvValue; }
-        set { dvValue = value; }
+        get { return (HttpContext.Current.Session["N25_Basicl_Class_Add_dv"] as DataView) ?? new DataView(); }
+        set { HttpContext.Current.Session["N25_Basicl_Class_Add_dv"] = value; }
     }
     private static DataView dvValue = new DataView();
     public DataTable dt = new DataTable("dt_dry");
