@@ -19,8 +19,8 @@ public partial class _N25_Basicl_CourseChi_add : System.Web.UI.Page
     private static DataView dvValue = new DataView();
     public static DataView dv
     {
-        get { return _N25_Basicl_CourseChi_add.dvValue; }
-        set { _N25_Basicl_CourseChi_add.dvValue = value; }
+        get { return (HttpContext.Current.Session["_N25_Basicl_CourseChi_add.dv"] as DataView) ?? new DataView(); }
+        set { HttpContext.Current.Session["_N25_Basicl_CourseChi_add.dv"] = value; }
     }
 
     protected void Page_Load(object sender, EventArgs e)
