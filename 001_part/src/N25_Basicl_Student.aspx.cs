@@ -528,6 +528,7 @@ public partial class _N25_Basicl_Student : System.Web.UI.Page
                 }
                 string name = TermYear + "-" + gread.SelectedItem.Text + "" + "示范学校(" + System.DateTime.Now.Year + System.DateTime.Now.Month + System.DateTime.Now.Day + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second + System.DateTime.Now.Millisecond + ")";
 
+                Response.Clear();
                 Response.AppendHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(name + "", System.Text.Encoding.UTF8) + ".xls");
 
                 Response.Charset = "GB2312";
@@ -536,6 +537,7 @@ public partial class _N25_Basicl_Student : System.Web.UI.Page
                 Response.BinaryWrite(ms.ToArray());
                 ms.Close();
                 ms.Dispose();
+                Response.End();
             }
             catch (Exception ex)
             {
