@@ -40,17 +40,19 @@ public partial class N25_Basicl_Student_Modify_BK : System.Web.UI.Page
                 {
                     ddlClaId.Items.Add(new ListItem(dt1.Rows[i].ItemArray[1].ToString(), dt1.Rows[i].ItemArray[0].ToString()));
                 }
-                dt1 = db.DataTable("select * from N25_Student_Basic left join N25_Student_Change on ChaStuId=StuId left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId where StuId='" + SqlText(Request["id"].ToString()) + "'");
+                dt1 = db.DataTable("select * from N25_Student_Basic left join N25_Student_Change on ChaStuId=StuId and ChaTerId in (select TerId from N25_Basic_Term where TerNow=1) left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId where StuId='" + SqlText(Request["id"].ToString()) + "'");
                 if (dt1.Rows.Count > 0)   //如果有数据
                 {
                     txtStuItemNo.Text = dt1.Rows[0]["StuItemNo"].ToString();
-                    ddlClaId.SelectedValue = dt1.Rows[0]["ChaClaId"].ToString();
+                    if (ddlClaId.Items.FindByValue(dt1.Rows[0]["ChaClaId"].ToString()) != null)
+                        ddlClaId.SelectedValue = dt1.Rows[0]["ChaClaId"].ToString();
                     txtStuNo.Text = dt1.Rows[0]["StuNo"].ToString();
                     txtStuPwd.Text = dt1.Rows[0]["StuPwd"].ToString();
                     txtStuName.Text = dt1.Rows[0]["StuName"].ToString();
                     txtStuSex.SelectedValue = dt1.Rows[0]["StuSex"].ToString();
                     txtStuNative.SelectedValue = dt1.Rows[0]["StuNative"].ToString();
                     txtStuFirstName.Text = dt1.Rows[0]["StuFirstName"].ToString();
+                    txtStuBirthDate.Text = dt1.Rows[0]["StuBirthDate"].ToString();
                     txtStuRegion.Text = dt1.Rows[0]["StuRegion"].ToString();
                     txtStuPolitical.SelectedValue = dt1.Rows[0]["StuPolitical"].ToString();
                     txtStuFamilyAddress.Text = dt1.Rows[0]["StuFamilyAddress"].ToString();
