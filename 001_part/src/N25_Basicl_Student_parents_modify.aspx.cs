@@ -52,7 +52,7 @@ public partial class _N25_Basicl_Student_parents_modify : System.Web.UI.Page
                 {
                     banji.Items.Add(new ListItem(dt1.Rows[i].ItemArray[1].ToString(), dt1.Rows[i].ItemArray[0].ToString()));
                 }
-                dt1 = db.DataTable("select * from N25_Student_Parents left join  N25_Student_Basic on StuId=ParStuId  left join N25_Student_Change on ChaStuId=ParStuId left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId   where  ParId='" + SqlText(Request["id"].ToString()) + "' ");
+                dt1 = db.DataTable("select * from N25_Student_Parents left join  N25_Student_Basic on StuId=ParStuId  left join N25_Student_Change on ChaStuId=ParStuId and ChaTerId='" + SqlText(ViewState["ter"].ToString()) + "' left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId   where  ParId='" + SqlText(Request["id"].ToString()) + "' ");
                 if (dt1.Rows.Count > 0)   //如果有数据
                 {
                     stu.Items.Clear();
@@ -65,8 +65,10 @@ public partial class _N25_Basicl_Student_parents_modify : System.Web.UI.Page
                     {
                         stu.Items.Add(new ListItem(datatable.Rows[i].ItemArray[1].ToString(), datatable.Rows[i].ItemArray[0].ToString()));
                     }
-                    banji.SelectedValue = dt1.Rows[0]["ChaClaId"].ToString();
-                    stu.SelectedValue = dt1.Rows[0]["StuId"].ToString();
+                    if (banji.Items.FindByValue(dt1.Rows[0]["ChaClaId"].ToString()) != null)
+                        banji.SelectedValue = dt1.Rows[0]["ChaClaId"].ToString();
+                    if (stu.Items.FindByValue(dt1.Rows[0]["StuId"].ToString()) != null)
+                        stu.SelectedValue = dt1.Rows[0]["StuId"].ToString();
                     par_acount.Text = dt1.Rows[0]["ParItemNo"].ToString();
                     par_password.Text = dt1.Rows[0]["ParPwd"].ToString();
                     par_name.Text = dt1.Rows[0]["ParName"].ToString();
