@@ -127,7 +127,7 @@ public partial class _N25_Basicl_Student_parents_moreadd : System.Web.UI.Page
 
                 #region SQL语句
                 StringBuilder sqlstr = new StringBuilder();
-                sqlstr.Append("update N25_Student_Parents set ParItemNo=@ParItemNo,ParPwd=@ParPwd,ParName=@ParName where ParStuId=@ParStuId ");
+                sqlstr.Append("update N25_Student_Parents set ParName=@ParName where ParStuId=@ParStuId and ParItemNo=@ParItemNo ");
                 SqlServerPara sqlp = new SqlServerPara();
                 SqlParameter[] spr = { 
                                    
