@@ -17,7 +17,7 @@ namespace Tests
     /// <summary>
     /// School basics, students, parents and teachers (001, 004). Pages behind start_index_subpage1 or no guard
     /// run in the site after sign-in; the list pages behind start_index1 run in-process behind the check.
-    /// Rows of these tests: classes 81xx, students 801-811 and their parents, teachers 850-851.
+    /// Rows of these tests: classes 81xx, students 801-812 and their parents, teachers 850-851.
     /// </summary>
     public class SchoolPagesTests
     {
@@ -139,6 +139,22 @@ namespace Tests
             Assert.Contains("value=\"旧名\"", page);
             Assert.Contains("修改成功", s.PostBack(modify, page, F("par_name", "新名", "par_tel", "123", "Button1", "保存")));
             Assert.Equal("新名|123", One("select ParName,ParTel from N25_Student_Parents where ParId=" + id));
+        }
+
+        [Fact]
+        public void The_student_and_parent_forms_keep_the_class_of_the_current_term()
+        {
+            Class(8101, 1);
+            Class(8102, 1);
+            Student(812, 8101);
+            Sql("delete from N25_Student_Change where ChaStuId=812; insert into N25_Student_Change(ChaStuId,ChaTerId,ChaClaId) values(812,2,8102); insert into N25_Student_Change(ChaStuId,ChaTerId,ChaClaId) values(812,1,8101)"
+                + "; insert into N25_Student_Parents(ParStuId,ParItemNo,ParPwd,ParName,ParSex) values(812,'H10P812','1','家长812','男')");
+            HttpSite s = Admin();
+            string modify = "Student/N25_Basicl_Student_Modify.aspx?id=812";
+            Assert.Contains("修改成功", s.PostBack(modify, s.Get(modify), F("Button2", "保存")));
+            Assert.Equal("8101", One("select ChaClaId from N25_Student_Change where ChaTerId=1 and ChaStuId=812"));
+            string parent = "N25_Basicl_Student_parents_modify.aspx?id=" + One("select ParId from N25_Student_Parents where ParStuId=812");
+            Assert.Contains("修改成功", s.PostBack(parent, s.Get(parent), F("Button1", "保存")));
         }
 
         // ---------------- teachers (start_index_subpage1, in the site)

@@ -38,11 +38,15 @@ public partial class _Student_N25_Basicl_Student_Modify : System.Web.UI.Page
                 {
                     ddlClaId.Items.Add(new System.Web.UI.WebControls.ListItem(dt_bj.Rows[i].ItemArray[1].ToString(), dt_bj.Rows[i].ItemArray[0].ToString()));
                 }
-                DataTable dt = db.DataTable("select * from N25_Student_Basic left join N25_Student_Change on ChaStuId=StuId left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId where StuId='" + Request["id"].ToString().Replace("'", "''") + "'");
+                DataTable dt = db.DataTable("select * from N25_Student_Basic left join N25_Student_Change on ChaStuId=StuId and ChaTerId=(select top 1 TerId from N25_Basic_Term where TerNow=1) left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId where StuId='" + Request["id"].ToString().Replace("'", "''") + "'");
                 if (dt.Rows.Count > 0)
                 {
                     txtStuItemNo.Text = dt.Rows[0]["StuItemNo"].ToString();
-                    ddlClaId.SelectedValue = dt.Rows[0]["ChaClaId"].ToString();
+                    string claId = dt.Rows[0]["ChaClaId"].ToString();
+                    if (ddlClaId.Items.FindByValue(claId) != null)
+                    {
+                        ddlClaId.SelectedValue = claId;
+                    }
                     txtStuNo.Text = dt.Rows[0]["StuNo"].ToString();
                     txtStuPwd.Text = dt.Rows[0]["StuPwd"].ToString();
                     txtStuName.Text = dt.Rows[0]["StuName"].ToString();
