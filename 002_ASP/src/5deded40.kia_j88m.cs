@@ -14,15 +14,15 @@ using System.Web.UI.HtmlControls;
 
 public class _User_Exam_Ping : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
-    private static int pagesize;
+    private int pagesize;
     private DataBase.SqlServer db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
     private OnLineTest_quanxian.quanxian ff = new OnLineTest_quanxian.quanxian();
-    private static int pagecount;
+    private int pagecount;
     private int pageIndex;
     private int k;
     private int recordnum;
     private int topid;
-    public static string minute = "0";
+    public string minute = "0";
     
     #region Web 窗体设计器生成的代码
 
@@ -401,7 +401,23 @@ protected global::System.Web.UI.WebControls.Label l2;
     protected void Pager_PageChanged(object sender, System.EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-        bind();
+        BindByType();
+    }
+    private void BindByType()
+    {
+        string chuti = Convert.ToString(this.ViewState["Pap_chuti"]);
+        if (chuti == "随机试卷")
+        {
+            bind1();
+        }
+        else if (chuti == "固定随机")
+        {
+            bind2();
+        }
+        else
+        {
+            bind();
+        }
     }
     protected string ssto(int k)
     {
@@ -627,7 +643,7 @@ protected global::System.Web.UI.WebControls.Label l2;
         this.lb_pageid.Text = "0";
         this.page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;
-        bind();
+        BindByType();
     }
     protected void paper_list_ItemDataBound(Object sender, DataListItemEventArgs e)
     {
@@ -663,7 +679,7 @@ protected global::System.Web.UI.WebControls.Label l2;
             if (this.db.ExecuteSql(sql) == false)
             {
                 DataBase.FastPaging.ExeScript(this.Page, UpdatePanel1, "alert('评分成功!!')");
-                bind();
+                BindByType();
             }
         }
     }
