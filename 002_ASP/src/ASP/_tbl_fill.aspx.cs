@@ -248,11 +248,14 @@ namespace ASP
             if (IsEdit.Value != "1")
             {
                 err = "";
+                int topicId;
+                if (!System.Int32.TryParse(TbFil_topic_id.Text, out topicId))
+                    err = "题目编号必须为数字";
                 if (err == "")
                 {
                     model.TbFil_Blank_order = TbFil_Blank_order.Text;
                     model.TbFil_TrueAnswer = TbFil_TrueAnswer.Text;
-                    model.TbFil_topic_id = System.Int32.Parse(TbFil_topic_id.Text);
+                    model.TbFil_topic_id = topicId;
                     state = 0;
                     try
                     {
@@ -280,12 +283,15 @@ namespace ASP
             else
             {
                 string err1 = "";
+                int topicId;
+                if (!System.Int32.TryParse(TbFil_topic_id.Text, out topicId))
+                    err1 = "题目编号必须为数字";
                 if (err1 == "")
                     {
                         model.TbFil_id = System.Int32.Parse(this.modify.Value);
                         model.TbFil_Blank_order = TbFil_Blank_order.Text;
                         model.TbFil_TrueAnswer = TbFil_TrueAnswer.Text;
-                        model.TbFil_topic_id = System.Int32.Parse(TbFil_topic_id.Text);
+                        model.TbFil_topic_id = topicId;
                         int state1 = 0;
                         try
                         {
@@ -330,7 +336,7 @@ namespace ASP
                 {
                     if (((System.Web.UI.WebControls.GridView)sender).Columns[i].GetType() == typeof(System.Web.UI.WebControls.BoundField))
                     {
-                        ((System.Web.UI.WebControls.BoundField)((System.Web.UI.WebControls.GridView)sender).Columns[i]).HtmlEncode = false;
+                        ((System.Web.UI.WebControls.BoundField)((System.Web.UI.WebControls.GridView)sender).Columns[i]).HtmlEncode = true;
                     }
                     ((System.Web.UI.WebControls.GridView)sender).Columns[i].HeaderText = ((System.Web.UI.WebControls.GridView)sender).Columns[i].HeaderText.Replace(sortimgUp, "");
                     ((System.Web.UI.WebControls.GridView)sender).Columns[i].HeaderText = ((System.Web.UI.WebControls.GridView)sender).Columns[i].HeaderText.Replace(sortimgDown, "");
