@@ -15,9 +15,9 @@ public partial class _User_Exam_bk : System.Web.UI.Page
 {
     DataBase.SqlServer db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
     OnLineTest_quanxian.quanxian ff = new OnLineTest_quanxian.quanxian();
-    public static string minute = "0";
-    private static int pagesize = 0;
-    private static int pagecount = 0;
+    public string minute = "0";
+    private int pagesize = 0;
+    private int pagecount = 0;
     private int pageIndex;
     private int k = 0;
     private int recordnum = 0;
@@ -109,7 +109,17 @@ public partial class _User_Exam_bk : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+        string back = Request["return"].ToString();
+        if (IsLocalUrl(back))
+        {
+            Response.Redirect(back + "?page=" + Request["page"].ToString());
+        }
+    }
+
+    //仅允许站内相对地址
+    private static bool IsLocalUrl(string url)
+    {
+        return url != "" && url.IndexOf(':') < 0 && url.IndexOf('\\') < 0 && !url.StartsWith("//") && !url.Any(c => c <= ' ');
     }
 
     protected void bind()
@@ -327,8 +337,13 @@ public partial class _User_Exam_bk : System.Web.UI.Page
     protected void Pager_PageChanged(object sender, EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-       
-        bind();
+        string chuti = Convert.ToString(this.ViewState["Pap_chuti"]);
+        if (chuti == "随机试卷")
+            bind1();
+        else if (chuti == "固定随机")
+            bind2();
+        else
+            bind();
     }
 
     protected string ssto(int k)
@@ -588,7 +603,7 @@ public partial class _User_Exam_bk : System.Web.UI.Page
         lb_pageid.Text = "0";
         page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;
-        bind();
+        Pager_PageChanged(sender, e);
     }
 
 
