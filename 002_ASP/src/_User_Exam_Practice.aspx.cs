@@ -18,15 +18,15 @@ using System.Text.RegularExpressions;
     {
         SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
         OnLineTest_quanxian.quanxian ff = new OnLineTest_quanxian.quanxian();
-        static int pagesize;
-        static int pagecount;//总页数
+        int pagesize;
+        int pagecount;//总页数
         int pageIndex;
         int k;
         int recordnum;
 
         private int topid;
 
-        public static string minute = "0";
+        public string minute = "0";
 
         private static string SqlText(string value)
         {
@@ -114,7 +114,9 @@ using System.Text.RegularExpressions;
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+            string ret = Request["return"];
+            if (ret != null && Uri.IsWellFormedUriString(ret, UriKind.Relative) && !ret.StartsWith("//") && !ret.StartsWith("/\\") && !ret.StartsWith("\\"))
+                Response.Redirect(ret + "?page=" + Request["page"]);
         }
 
         protected void bind()
@@ -293,7 +295,12 @@ using System.Text.RegularExpressions;
         protected void Pager_PageChanged(object sender, EventArgs e)
         {
             page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-            bind();
+            if ((string)ViewState["Pap_chuti"] == "随机试卷")
+                bind1();
+            else if ((string)ViewState["Pap_chuti"] == "固定随机")
+                bind2();
+            else
+                bind();
 
         }
         protected string ssto(int k)
@@ -558,7 +565,7 @@ using System.Text.RegularExpressions;
             lb_pageid.Text = "0";
             page_indexpage.Text = "1";
             PagerButtom.CurrentPageIndex = 1;
-            bind();
+            Pager_PageChanged(sender, e);
         }
 
         protected void paper_list_ItemDataBound(object sender, DataListItemEventArgs e)
