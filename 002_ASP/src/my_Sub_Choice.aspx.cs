@@ -263,6 +263,9 @@ public partial class _Sub_Choice : System.Web.UI.Page, System.Web.SessionState.I
         if (IsEdit.Value != "1")
         {
             string msg = "";
+            int topicId;
+            if (!int.TryParse(SubCho_Topic_id.Text, out topicId))
+                msg = "题目编号必须为数字";
 
 
             if (msg == "")
@@ -270,7 +273,7 @@ public partial class _Sub_Choice : System.Web.UI.Page, System.Web.SessionState.I
                 model.SubCho_spareAnswers_no =SubCho_spareAnswers_no.Text ;
                             model.SubCho_Answer_Content =SubCho_Answer_Content.Text ;
                             model.SubCho_IsTrueAnswer =SubCho_IsTrueAnswer.Text ;
-                            model.SubCho_Topic_id =int.Parse(SubCho_Topic_id.Text) ;
+                            model.SubCho_Topic_id =topicId ;
                 int n = 0;
                 try
                 {
@@ -298,13 +301,16 @@ public partial class _Sub_Choice : System.Web.UI.Page, System.Web.SessionState.I
         else
         {
             string msg = "";
+            int topicId;
+            if (!int.TryParse(SubCho_Topic_id.Text, out topicId))
+                msg = "题目编号必须为数字";
             if (msg == "")
             {
                 model.SubCho_id =int.Parse(modify.Value);
                 model.SubCho_spareAnswers_no =SubCho_spareAnswers_no.Text ;
                             model.SubCho_Answer_Content =SubCho_Answer_Content.Text ;
                             model.SubCho_IsTrueAnswer =SubCho_IsTrueAnswer.Text ;
-                            model.SubCho_Topic_id =int.Parse(SubCho_Topic_id.Text) ;
+                            model.SubCho_Topic_id =topicId ;
 
                 int n = 0;
                 try
