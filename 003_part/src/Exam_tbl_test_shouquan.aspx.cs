@@ -71,6 +71,7 @@ public partial class Exam_tbl_test_shouquan : System.Web.UI.Page
         DataBase.FastPaging WY = new DataBase.FastPaging();
         string selectstr = "";
         selectstr = " where D_TstId='" + SqlStr(Request["id"].ToString()) + "' and D_type=" + 1 + " ";
+        page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
         string recordsql = "select count(D_Id) as TopicID  from N25_Test_Dep_SQ left join N25_User_Dep on Dep_id=D_DepId " + selectstr;
         recordnum = int.Parse(WY.GetrecordCount(recordsql));
         this.recordcount.Text = recordnum.ToString();
@@ -151,6 +152,7 @@ public partial class Exam_tbl_test_shouquan : System.Web.UI.Page
         DataBase.FastPaging WY = new DataBase.FastPaging();
         string selectstr = "";
         selectstr = " where G_TstId='" + SqlStr(Request["id"].ToString()) + "' and G_type=" + 1 + " ";
+        page_indexpage.Text = PagerButtom1.CurrentPageIndex.ToString();
         string recordsql = "select count(G_Id) as TopicID  from N25_Test_Gw_SQ left join N25_User_GangWei on GwID=G_GwId " + selectstr;
         recordnum = int.Parse(WY.GetrecordCount(recordsql));
         this.recordcount.Text = recordnum.ToString();
@@ -230,6 +232,7 @@ public partial class Exam_tbl_test_shouquan : System.Web.UI.Page
         DataBase.FastPaging WY = new DataBase.FastPaging();
         string selectstr = "";
         selectstr = " where P_TstId='" + SqlStr(Request["id"].ToString()) + "' and P_type=" + 1 + " ";
+        page_indexpage.Text = PagerButtom2.CurrentPageIndex.ToString();
         string recordsql = "select count(P_id) as TopicID  from N25_Test_Person_SQ left join N25_Teachar_Basic on TeaId=P_TeaId " + selectstr;
         recordnum = int.Parse(WY.GetrecordCount(recordsql));
         this.recordcount.Text = recordnum.ToString();
@@ -309,6 +312,7 @@ public partial class Exam_tbl_test_shouquan : System.Web.UI.Page
         DataBase.FastPaging WY = new DataBase.FastPaging();
         string selectstr = "";
         selectstr = " where Pj_TstId='" + SqlStr(Request["id"].ToString()) + "' ";
+        page_indexpage.Text = PagerButtom3.CurrentPageIndex.ToString();
         string recordsql = "select count(Pj_Id) as TopicID  from N25_Test_PJ_SQ left join N25_Teachar_Basic on TeaId=Pj_TeaId " + selectstr;
         recordnum = int.Parse(WY.GetrecordCount(recordsql));
         this.recordcount.Text = recordnum.ToString();
