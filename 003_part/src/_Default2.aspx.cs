@@ -14,6 +14,8 @@ public partial class _Default2 : System.Web.UI.Page
         TreeView2.Attributes.Add("onclick", "OnTreeNodeChecked1();");
 
         //TreeView树样式选择
+        if (!IsPostBack)
+        {
         DropDownList1.Items.Add("Custom");
         DropDownList1.Items.Add("XPFileExplorer");
         DropDownList1.Items.Add("Msdn");
@@ -30,6 +32,7 @@ public partial class _Default2 : System.Web.UI.Page
         DropDownList1.Items.Add("Inbox");
         DropDownList1.Items.Add("Events");
         DropDownList1.Items.Add("Faq");
+        }
 
     }
     DataBase.SqlServer db = new DataBase.SqlServer("connStr[SOLLAZO_School]");
