@@ -66,6 +66,7 @@ public partial class _tbl_test_shouquan_pra : System.Web.UI.Page
 
 
         s = " where D_TstId='" + SqlText(Request["id"].ToString()) + "' and D_type=0 ";
+        page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
         string sqlcommand = "select count(D_Id) as TopicID  from N25_Test_Dep_SQ left join N25_User_Dep on Dep_id=D_DepId " + s + "";
         recordnum = int.Parse(db1.GetrecordCount(sqlcommand));
         recordcount.Text = recordnum.ToString();
@@ -154,15 +155,16 @@ public partial class _tbl_test_shouquan_pra : System.Web.UI.Page
             pagecount = recordnum / pagesize + 1;
         }
         page_count.Text = Convert.ToString(pagecount);
-        if (int.Parse(page_indexpage.Text) > pagecount)
+        int page1 = PagerButtom1.CurrentPageIndex;
+        if (page1 > pagecount)
         {
-            page_indexpage.Text = pagecount.ToString();
+            page1 = pagecount;
         }
-        if ((int.Parse(page_indexpage.Text) < 1))
+        if (page1 < 1)
         {
-            page_indexpage.Text = "1";
+            page1 = 1;
         }
-        pageIndex = int.Parse(page_indexpage.Text) - 1;
+        pageIndex = page1 - 1;
         lb_pageid.Text = pageIndex.ToString();
         if (ViewState["sort"].ToString() == "")
         {
@@ -186,7 +188,7 @@ public partial class _tbl_test_shouquan_pra : System.Web.UI.Page
             GridView2.DataBind();
             PagerButtom1.RecordCount = recordnum;
             PagerButtom1.PageSize = pagesize;
-            PagerButtom1.CurrentPageIndex = int.Parse(page_indexpage.Text);
+            PagerButtom1.CurrentPageIndex = page1;
         }
     }
     protected void bind2()
@@ -198,6 +200,7 @@ public partial class _tbl_test_shouquan_pra : System.Web.UI.Page
 
 
         s = " where P_TstId='" + SqlText(Request["id"].ToString()) + "' and P_type=0 ";
+        page_indexpage.Text = PagerButtom2.CurrentPageIndex.ToString();
         string sqlcommand = "select count(P_id) as TopicID  from N25_Test_Person_SQ left join N25_Teachar_Basic on TeaId=P_TeaId " + s + "";
         recordnum = int.Parse(db1.GetrecordCount(sqlcommand));
         recordcount.Text = recordnum.ToString();
