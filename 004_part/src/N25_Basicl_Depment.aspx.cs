@@ -183,7 +183,7 @@ using System.Collections.Generic;
             }
             if (flag == 1)
             {
-                bool count1 = true;
+                bool count1 = false;
 
                 try
                 {
