@@ -212,6 +212,7 @@ public partial class _N25_Basicl_Grade : System.Web.UI.Page
             catch (Exception)
             {
                 SqlDBOperate.FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                return;
             }
             if (bll)
             {
