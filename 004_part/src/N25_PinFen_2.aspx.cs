@@ -112,6 +112,7 @@ public partial class N25_PinFen_2 : System.Web.UI.Page
     {
         lb_pageid.Text = "0";
         page_indexpage.Text="1";
+        PagerButtom.CurrentPageIndex = 1;
         bind();
     }
 
