@@ -103,7 +103,7 @@ public partial class _admin_N25_Student_Rec_Modify : System.Web.UI.Page
                                 name1 = "MB";
                             }
 
-                            dd1.InnerHtml = dd1.InnerHtml + "<table id='" + mm2 + "'  border='0'><tr><td><img src='../images/atchm.gif'></td><td>" + table.Rows[0]["Recfile"].ToString().Split(':')[mm2].ToString().Substring(17, table.Rows[0]["Recfile"].ToString().Split(':')[mm2].Length - 17) + "  <span style='color: Green; font-size: 11;'>" + df1.ToString() + name1 + " </span></td><td> <a      onclick=xmlsend('" + mm2 + "','" + HttpUtility.UrlEncode(table.Rows[0]["Recfile"].ToString().Split(':')[mm2].ToString()) + "','" + Request["id"].ToString() + "','N25_Student_Rec','1') class='btn'  >删除</a></td></tr></table>";
+                            dd1.InnerHtml = dd1.InnerHtml + "<table id='" + mm2 + "'  border='0'><tr><td><img src='../images/atchm.gif'></td><td>" + HttpUtility.HtmlEncode(table.Rows[0]["Recfile"].ToString().Split(':')[mm2].ToString().Substring(17, table.Rows[0]["Recfile"].ToString().Split(':')[mm2].Length - 17)) + "  <span style='color: Green; font-size: 11;'>" + df1.ToString() + name1 + " </span></td><td> <a      onclick=\"xmlsend('" + mm2 + "','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(table.Rows[0]["Recfile"].ToString().Split(':')[mm2].ToString()))) + "','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Request["id"].ToString())) + "','N25_Student_Rec','1')\" class='btn'  >删除</a></td></tr></table>";
                             hf.Value = hf.Value + table.Rows[0]["Recfile"].ToString().Split(':')[mm2].ToString() + ":";
                         }
                     }
