@@ -213,6 +213,7 @@ public partial class _N25_Basicl_Year : System.Web.UI.Page
             catch (Exception ff)
             {
                 FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('系统错误','提示')");
+                return;
             }
 
             if ((i == true))
