@@ -63,7 +63,7 @@ public partial class _admin_N25_Student_Rec_Add : System.Web.UI.Page
             int abtn = Int32.Parse(dtItem.Rows[0][0].ToString());
             if (abtn != 0)
             {
-                FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('标题为" + TextBox1.Text + "的数据已存在!!');");
+                FastPaging.ExeScript(this.Page, UpdatePanel1, "jAlert('标题为" + HttpUtility.JavaScriptStringEncode(Server.HtmlEncode(TextBox1.Text)) + "的数据已存在!!');");
                 return;
             }
             else
