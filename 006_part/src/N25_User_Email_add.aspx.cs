@@ -54,7 +54,7 @@ public partial class Email_N25_User_Email_add : System.Web.UI.Page
                 DataTable DT_order1 = db.DataTable("select top 1 TeaName from  N25_Teachar_Basic where TeaId='" + TreeView1.CheckedNodes[i].Value.Replace("'", "''") + "'");
                 if (DT_order1.Rows.Count>0)
                 {
-                    if (Name.ToString().IndexOf(DT_order1.Rows[0]["TeaName"].ToString())==-1)
+                    if (("," + id.ToString()).IndexOf("," + TreeView1.CheckedNodes[i].Value + ",") == -1)
                     {
                         Name.Append(DT_order1.Rows[0]["TeaName"].ToString() + ",");
                         id.Append(TreeView1.CheckedNodes[i].Value + ",");
@@ -124,9 +124,10 @@ public partial class Email_N25_User_Email_add : System.Web.UI.Page
 
     protected void Button3_Click(object sender, EventArgs e)
     {
-        if (Request["return"] != null)
+        string ret = Request["return"];
+        if (ret != null && Uri.IsWellFormedUriString(ret, UriKind.Relative) && !ret.StartsWith("//") && ret.IndexOf('\\') == -1)
         {
-            Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+            Response.Redirect(ret + "?page=" + Server.UrlEncode(Request["page"] ?? ""));
         }
         else
         {
