@@ -25,7 +25,8 @@ public partial class _N25_User_Email_detail : System.Web.UI.Page
                 Response.End();
                 return;
             }
-            DataTable dt = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId  where Eid='" + Request["id"].ToString().Replace("'", "''") + "'");
+            string uid = Convert.ToString(new OnLineTest_quanxian.GetUser()._UserId).Replace("'", "''");
+            DataTable dt = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId  where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
             if (dt.Rows.Count > 0)
             {
 
@@ -75,7 +76,7 @@ public partial class _N25_User_Email_detail : System.Web.UI.Page
                             DataRow dr = dt1.NewRow();
                             dr["id"] = i;
                             dr["name"] = HttpUtility.UrlEncode(dt.Rows[0]["E_fujian"].ToString().Split(':')[i]);
-                            dr["fullname"] = dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Substring(17, dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17) + " <span style='color: Green; font-size: 11;'>" + fsize + type + "</span>";
+                            dr["fullname"] = HttpUtility.HtmlEncode(dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Substring(17, dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17)) + " <span style='color: Green; font-size: 11;'>" + fsize + type + "</span>";
                             dt1.Rows.Add(dr);
                         }
                         else
@@ -83,7 +84,7 @@ public partial class _N25_User_Email_detail : System.Web.UI.Page
                             Panel1.Visible = false;
                             Label4.Visible = false;
                         }
-                        Label4.Text = Label4.Text + " <img src='../images/atchm.gif' />(" + dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Substring(17, dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17) + ")";
+                        Label4.Text = Label4.Text + " <img src='../images/atchm.gif' />(" + HttpUtility.HtmlEncode(dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Substring(17, dt.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17)) + ")";
 
 
                     }
@@ -116,7 +117,12 @@ public partial class _N25_User_Email_detail : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+        string ret = Request["return"];
+        if (ret == null || !Uri.IsWellFormedUriString(ret, UriKind.Relative) || ret.StartsWith("//") || ret.StartsWith("/\\"))
+        {
+            return;
+        }
+        Response.Redirect(ret + "?page=" + HttpUtility.UrlEncode(Request["page"] ?? ""));
     }
 
    
