@@ -33,9 +33,10 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
             this.ViewState["userid"] = gu._UserId;
             string s1 = "";
             s1 = Request["type"].ToString();
+            string uid = Convert.ToString(this.ViewState["userid"]).Replace("'", "''");
             if (s1 == "0")
             {
-                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "'");
+                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
                 if (dr.Rows.Count > 0)
                 {
                     h1.Value = dr.Rows[0]["E_SenderId"].ToString() + ",";
@@ -59,7 +60,7 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
                                     danwei = "MB";
                                 }
                                 dd1.InnerHtml = dd1.InnerHtml + "<table id='" + i + "'  border='0'><tr><td><img src='../images/atchm.gif'></td><td>" +
-                                dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString().Substring(17, dr.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17) + "  <span style='color: Green; font-size: 11;'>" + i2.ToString() + danwei + " </span></td><td> <a      onclick=xmlsend('" + i + "','" +
+                                HttpUtility.HtmlEncode(dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString().Substring(17, dr.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17)) + "  <span style='color: Green; font-size: 11;'>" + i2.ToString() + danwei + " </span></td><td> <a      onclick=xmlsend('" + i + "','" +
                                  HttpUtility.UrlEncode(dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString()) + "','" +
                                 HttpUtility.UrlEncode(Request["id"].ToString()) +
                                   "','N25_Office2_Email','1') class='btn'  >删除</a></td></tr></table>";
@@ -73,7 +74,7 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
             }
             else if (s1 == "1")
             {
-                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "'");
+                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
                 if (dr.Rows.Count > 0)
                 {
                     h1.Value = dr.Rows[0]["E_SenderId"].ToString() + ",";
@@ -97,7 +98,7 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
                                     danwei = "MB";
                                 }
                                 dd1.InnerHtml = dd1.InnerHtml + "<table id='" + i + "'  border='0'><tr><td><img src='../images/atchm.gif'></td><td>" +
-                                dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString().Substring(17, dr.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17) + "  <span style='color: Green; font-size: 11;'>" + i2.ToString() + danwei + " </span></td><td> <a      onclick=xmlsend('" + i + "','" +
+                                HttpUtility.HtmlEncode(dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString().Substring(17, dr.Rows[0]["E_fujian"].ToString().Split(':')[i].Length - 17)) + "  <span style='color: Green; font-size: 11;'>" + i2.ToString() + danwei + " </span></td><td> <a      onclick=xmlsend('" + i + "','" +
                                  HttpUtility.UrlEncode(dr.Rows[0]["E_fujian"].ToString().Split(':')[i].ToString()) + "','" +
                                 HttpUtility.UrlEncode(Request["id"].ToString()) +
                                   "','N25_Office2_Email','1') class='btn'  >删除</a></td></tr></table>";
@@ -138,7 +139,7 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
             if (TreeView1.CheckedNodes[i].Checked)
             {
                 DataTable dt = db.DataTable("select top 1 TeaName from  N25_Teachar_Basic where TeaId='" + TreeView1.CheckedNodes[i].Value.Replace("'", "''") + "'");
-                if (dt.Rows.Count > 0 && sss.ToString().IndexOf(dt.Rows[0]["TeaName"].ToString()) == -1)
+                if (dt.Rows.Count > 0 && ("," + ss.ToString()).IndexOf("," + TreeView1.CheckedNodes[i].Value + ",") == -1)
                 {
                     sss.Append(dt.Rows[0]["TeaName"].ToString() + ",");
                     ss.Append(TreeView1.CheckedNodes[i].Value + ",");
@@ -206,7 +207,12 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
     }
     protected void Button3_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+        string ret = Request["return"];
+        if (string.IsNullOrEmpty(ret) || ret.Contains(":") || ret.StartsWith("//") || ret.StartsWith("\\") || ret.StartsWith("/\\"))
+        {
+            ret = "N25_User_Email.aspx";
+        }
+        Response.Redirect(ret + "?page=" + (Request["page"] ?? ""));
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
