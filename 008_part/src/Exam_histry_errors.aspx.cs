@@ -15,9 +15,9 @@ public partial class _User_Exam_histry_errors : System.Web.UI.Page
 {
     SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
     quanxian ff = new quanxian();
-    static int pagesize;
-    static int pagecount;
-    public static string minute = "0";
+    int pagesize;
+    int pagecount;
+    public string minute = "0";
     int pageIndex;
     int k; int recordnum;
     int topid;
@@ -86,7 +86,9 @@ public partial class _User_Exam_histry_errors : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString()+"?page=" + Request["page"].ToString());
+        string ret = Request["return"];
+        if (ret != null && Uri.IsWellFormedUriString(ret, UriKind.Relative) && !ret.StartsWith("//") && !ret.StartsWith("/\\") && !ret.StartsWith("\\"))
+            Response.Redirect(ret + "?page=" + Request["page"]);
     }
 
 
@@ -268,7 +270,13 @@ public partial class _User_Exam_histry_errors : System.Web.UI.Page
     protected void Pager_PageChanged(object sender, EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-        bind();
+        string chuti = Convert.ToString(this.ViewState["Pap_chuti"]);
+        if (chuti == "随机试卷")
+            bind1();
+        else if (chuti == "固定随机")
+            bind2();
+        else
+            bind();
     }
     protected string ssto(int k)
     {
@@ -554,7 +562,7 @@ public partial class _User_Exam_histry_errors : System.Web.UI.Page
         lb_pageid.Text = "0";
         page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;
-        bind();
+        Pager_PageChanged(sender, e);
     }
     protected void paper_list_ItemDataBound(object sender, DataListItemEventArgs e)
     {
