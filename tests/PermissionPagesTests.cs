@@ -82,6 +82,18 @@ namespace Tests
         }
 
         [Fact]
+        public void A_node_keeps_its_parent_when_moved_under_its_grandchild_or_itself()
+        {
+            foreach (string[] t in Trees)
+            {
+                Nodes(t, 1301, new[] { "k_order", "1", "h_value", "1303", "Button1", "保存" }, 1301, 0, 1302, 1301, 1303, 1302);
+                Assert.Equal("0", One("select " + t[3] + " from " + t[1] + " where " + t[2] + "=1301"));
+                Nodes(t, 1303, new[] { "k_order", "1", "h_value", "1303", "Button1", "保存" }, 1301, 0, 1302, 1301, 1303, 1302);
+                Assert.Equal("1302", One("select " + t[3] + " from " + t[1] + " where " + t[2] + "=1303"));
+            }
+        }
+
+        [Fact]
         public void Departments_are_added_under_each_other_renamed_and_deleted_with_their_children()
         {
             Tree("N25_User_Dep", "N25_User_Dep", "Dep_id", "DepParentId", "Dep_Name");
