@@ -16,11 +16,11 @@ public partial class _User_Practice_histry : System.Web.UI.Page
 {
     private SqlServer db = new SqlServer("connStr[SOLLAZO_School]");
     private quanxian ff = new quanxian();
-    static int pagesize = 0;
-    static int pagecount = 0;
+    int pagesize = 0;
+    int pagecount = 0;
     int pageIndex;
     int k;
-    static public string minute = "0";
+    public string minute = "0";
     int recordnum;
     int topid;
 
@@ -32,6 +32,11 @@ public partial class _User_Practice_histry : System.Web.UI.Page
 
     protected void Page_Load(object sender, System.EventArgs e)
     {
+        if (Request["time"] != null)
+        {
+            minute = Request["time"].ToString();
+
+        }
         if (!IsPostBack)
         {
             l2.Text = outstr.tt.ToString();
@@ -45,11 +50,6 @@ public partial class _User_Practice_histry : System.Web.UI.Page
             //排序模式初始值均为空
             this.ViewState["sort"] = "";
 
-            if (Request["time"] != null)
-            {
-                minute = Request["time"].ToString();
-
-            }
             //试卷id
             if (Request["pid"] != null)
             {
@@ -108,7 +108,12 @@ public partial class _User_Practice_histry : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+        string ret = Request["return"].ToString();
+        if (!Uri.IsWellFormedUriString(ret, UriKind.Relative) || ret.StartsWith("//") || ret.Contains("\\"))
+        {
+            return;
+        }
+        Response.Redirect(ret + "?page=" + Request["page"].ToString());
     }
 
 
@@ -264,7 +269,19 @@ public partial class _User_Practice_histry : System.Web.UI.Page
     protected void Pager_PageChanged(object sender, EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-        bind();
+        string chuti = Convert.ToString(this.ViewState["Pap_chuti"]);
+        if (chuti == "随机试卷")
+        {
+            bind1();
+        }
+        else if (chuti == "固定随机")
+        {
+            bind2();
+        }
+        else
+        {
+            bind();
+        }
     }
 
     protected string ssto(int k)
@@ -592,7 +609,7 @@ public partial class _User_Practice_histry : System.Web.UI.Page
         lb_pageid.Text = "0";
         page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;
-        this.bind();
+        Pager_PageChanged(sender, e);
     }
 
 
