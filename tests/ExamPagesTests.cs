@@ -219,7 +219,7 @@ namespace Tests
             Assert.Contains(open, offered);
             Assert.DoesNotContain(over, offered);
             Assert.DoesNotContain(used, offered);
-            Assert.Equal("未通过", Regex.Match(Teacher().Get("tbl_answer_result.aspx?planid=" + used + "&passpoint=2&examkey=Exm_1_h15"), "ISUNPASS\">([^<]*)").Groups[1].Value);
+            Assert.Equal("通过", Regex.Match(Teacher().Get("tbl_answer_result.aspx?planid=" + used + "&passpoint=2&examkey=Exm_1_h15"), "ISUNPASS\">([^<]*)").Groups[1].Value);
         }
 
         [Fact]

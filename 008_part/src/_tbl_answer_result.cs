@@ -75,7 +75,7 @@ public partial class _tbl_answer_result:System.Web.UI.Page, System.Web.SessionSt
                     point = float.Parse (table.Rows [0]["score"].ToString ());
                 }
                 Q_POINT.Text = point.ToString ("F2");
-                if ((point > float.Parse (Request ["passpoint"].ToString ())))
+                if ((point >= float.Parse (Request ["passpoint"].ToString ())))
                 {
                     ISUNPASS.Text = "通过";
                 }
