@@ -349,17 +349,24 @@ public partial class _tbl_exam:System.Web.UI.Page, System.Web.SessionState.IRequ
     {
         string test;
         int result;
+        System.DateTime start = System.DateTime.MinValue;
+        int time = 0;
+        int paperId = 0;
         if ((this.IsEdit.Value != "1"))
         {
             test = "";
+            if (!System.DateTime.TryParse(Exam_start.Text, out start) || !int.TryParse(Exam_time.Text, out time) || !int.TryParse(Exam_paper_id.Text, out paperId))
+            {
+                test = "请输入正确的考试时间、时长和试卷编号";
+            }
             if ((test == ""))
             {
                 model.Exam_no = Exam_no.Text;
                 model.Exam_name = Exam_name.Text;
-                model.Exam_start = System.DateTime.Parse(Exam_start.Text);
-                model.Exam_time = int.Parse(Exam_time.Text);
+                model.Exam_start = start;
+                model.Exam_time = time;
                 model.Exam_place = Exam_place.Text;
-                model.Exam_paper_id = int.Parse(Exam_paper_id.Text);
+                model.Exam_paper_id = paperId;
                 model.Exam_Manager = Exam_Manager.Text;
                 model.Exam_State = Exam_State.Text;
                 model.Exam_Other = Exam_Other.Text;
@@ -391,16 +398,20 @@ public partial class _tbl_exam:System.Web.UI.Page, System.Web.SessionState.IRequ
         }
         string s2;
         s2 = "";
+        if (!System.DateTime.TryParse(Exam_start.Text, out start) || !int.TryParse(Exam_time.Text, out time) || !int.TryParse(Exam_paper_id.Text, out paperId))
+        {
+            s2 = "请输入正确的考试时间、时长和试卷编号";
+        }
         if ((s2 == ""))
         {
             string exam_id = modify.Value;
             model.Exam_id = int.Parse(exam_id);
             model.Exam_no = Exam_no.Text;
             model.Exam_name = Exam_name.Text;
-            model.Exam_start = System.DateTime.Parse(Exam_start.Text);
-            model.Exam_time = int.Parse(Exam_time.Text);
+            model.Exam_start = start;
+            model.Exam_time = time;
             model.Exam_place = Exam_place.Text;
-            model.Exam_paper_id = int.Parse(Exam_paper_id.Text);
+            model.Exam_paper_id = paperId;
             model.Exam_Manager = Exam_Manager.Text;
             model.Exam_State = Exam_State.Text;
             model.Exam_Other = Exam_Other.Text;
