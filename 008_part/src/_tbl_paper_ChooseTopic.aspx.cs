@@ -248,11 +248,14 @@ public partial class _tbl_paper_ChooseTopic : System.Web.UI.Page, System.Web.Ses
         if (IsEdit.Value != "1")
         {
             string str_msg = "";
+            int gno = 0, gtopid = 0;
+            if (!int.TryParse(Gno.Text, out gno) || !int.TryParse(Gtopid.Text, out gtopid))
+                str_msg = "请输入有效的数字!";
             if (str_msg == "")
             {
 
-                model.Gno = int.Parse(Gno.Text);
-                model.Gtopid = int.Parse(Gtopid.Text);
+                model.Gno = gno;
+                model.Gtopid = gtopid;
                 model.Gorder = Gorder.Text;
                 model.Gstate = Gstate.Text;
 
@@ -279,11 +282,14 @@ public partial class _tbl_paper_ChooseTopic : System.Web.UI.Page, System.Web.Ses
         else
         {
             string str_msg = "";
+            int gno = 0, gtopid = 0;
+            if (!int.TryParse(Gno.Text, out gno) || !int.TryParse(Gtopid.Text, out gtopid))
+                str_msg = "请输入有效的数字!";
             if (str_msg == "")
             {
                 model.Gid = int.Parse(modify.Value);
-                model.Gno = int.Parse(Gno.Text);
-                model.Gtopid = int.Parse(Gtopid.Text);
+                model.Gno = gno;
+                model.Gtopid = gtopid;
                 model.Gorder = Gorder.Text;
                 model.Gstate = Gstate.Text;
 
