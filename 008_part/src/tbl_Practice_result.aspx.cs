@@ -50,7 +50,7 @@ public partial class _tbl_Practice_result : System.Web.UI.Page
             score = float.Parse(dt2.Rows[0]["score"].ToString());
         }
         Q_POINT.Text = score.ToString("F2");
-        if (score > float.Parse(Request["passpoint"].ToString()))
+        if (score >= float.Parse(Request["passpoint"].ToString()))
         {
             ISUNPASS.Text = "通过";
         }
@@ -76,6 +76,8 @@ public partial class _tbl_Practice_result : System.Web.UI.Page
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page="+Request["page"].ToString());
+        string ret = Request["return"].ToString();
+        if (!Uri.IsWellFormedUriString(ret, UriKind.Relative) || ret.StartsWith("//") || ret.Contains("\\")) return;
+        Response.Redirect(ret + "?page="+Request["page"].ToString());
     }
 }
