@@ -392,7 +392,8 @@ public partial class _tbl_chapter : System.Web.UI.Page
             {
                 hint += "请选择科目!!<br>";
             }
-            if (Cha_CreateTime.Text == "")
+            DateTime createTime;
+            if (Cha_CreateTime.Text == "" || !DateTime.TryParse(Cha_CreateTime.Text, out createTime))
             {
                 hint += "请输入创建时间!!<br>";
             }
@@ -467,7 +468,8 @@ public partial class _tbl_chapter : System.Web.UI.Page
             {
                 hint += "请选择科目!!<br>";
             }
-            if (Cha_CreateTime.Text == "")
+            DateTime createTime;
+            if (Cha_CreateTime.Text == "" || !DateTime.TryParse(Cha_CreateTime.Text, out createTime))
             {
                 hint += "请输入创建时间!!<br>";
             }
