@@ -1501,7 +1501,7 @@ public partial class _tbl_paper_make : System.Web.UI.Page
 
     protected void Button3_Click(object sender, EventArgs e)
     {
-        Response.Redirect("tbl_paper.aspx?page=" + Request["page"].ToString());
+        Response.Redirect("tbl_paper.aspx?page=" + Convert.ToString(Request["page"]));
     }
     protected void kemu_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -1560,7 +1560,7 @@ public partial class _tbl_paper_make : System.Web.UI.Page
             }
             if (count1 == 1)
             {
-                bool count2 = true;
+                bool count2 = false;
                 try
                 {
                     count2 = db.ExecuteSql(Commands);
@@ -1625,7 +1625,7 @@ public partial class _tbl_paper_make : System.Web.UI.Page
             }
             if (count1 == 1)
             {
-                bool count2 = true;
+                bool count2 = false;
                 try
                 {
                     count2 = db.ExecuteSql(Commands);
