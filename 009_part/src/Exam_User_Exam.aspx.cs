@@ -10,8 +10,8 @@ using System.Web.UI.HtmlControls;
 
 public partial class Exam_User_Exam : System.Web.UI.Page
 {
-    private static int pagesize;
-    private static int pagecount;
+    private int pagesize;
+    private int pagecount;
     private int pageIndex;
     private int k = 0;
     private int recordnum;
@@ -23,6 +23,22 @@ public partial class Exam_User_Exam : System.Web.UI.Page
     private static string SafeSql(string value)
     {
         return value == null ? null : value.Replace("'", "''");
+    }
+
+    private static string UrlArg(string value)
+    {
+        return HttpUtility.UrlEncode(value).Replace("'", "%27");
+    }
+
+    private void bindByType()
+    {
+        string chuti = ViewState["Pap_chuti"] == null ? "" : ViewState["Pap_chuti"].ToString();
+        if (chuti == "随机试卷")
+            bind1();
+        else if (chuti == "固定随机")
+            bind2();
+        else
+            bind();
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -95,7 +111,9 @@ public partial class Exam_User_Exam : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        Response.Redirect(Request["return"].ToString() + "?page=" + Request["page"].ToString());
+        string ret = Request["return"];
+        if (ret != null && Uri.IsWellFormedUriString(ret, UriKind.Relative) && !ret.StartsWith("//") && !ret.StartsWith("/\\") && !ret.StartsWith("\\"))
+            Response.Redirect(ret + "?page=" + Request["page"]);
     }
     
     protected void bind()
@@ -300,7 +318,7 @@ public partial class Exam_User_Exam : System.Web.UI.Page
     protected void Pager_PageChanged(object sender, System.EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-        this.bind();
+        this.bindByType();
     }
 
     protected string ssto(int k)
@@ -495,7 +513,7 @@ public partial class Exam_User_Exam : System.Web.UI.Page
         lb_pageid.Text = "0";
         page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;//把Pager控件中的大页码移动到第一位。
-        bind();
+        bindByType();
 
     }
     protected void paper_list_ItemDataBound(object sender, DataListItemEventArgs e)
@@ -602,8 +620,8 @@ public partial class Exam_User_Exam : System.Web.UI.Page
             if (!db.ExecuteSql(sql))
             {
                 DataBase.FastPaging.ExeScript(this.Page, this.UpdatePanel1, "alert('添加成功!!');location.href='tbl_answer_result.aspx?time="+
-                    Request["time"].ToString()+"&planid="+Request["planid"].ToString()+"&point="+Request["point"].ToString()+"&passpoint="+
-                    Request["passpoint"].ToString()+"&examkey="+Request["examkey"].ToString()+"&return=tbl_mytest.aspx&page=" + Request["page"].ToString() + "'");
+                    UrlArg(Request["time"].ToString())+"&planid="+UrlArg(Request["planid"].ToString())+"&point="+UrlArg(Request["point"].ToString())+"&passpoint="+
+                    UrlArg(Request["passpoint"].ToString())+"&examkey="+UrlArg(Request["examkey"].ToString())+"&return=tbl_mytest.aspx&page=" + UrlArg(Request["page"].ToString()) + "'");
             }
         }
         else
