@@ -280,6 +280,8 @@ public partial class _tbl_subject : System.Web.UI.Page
             if (Subject_no.Text == "") { strSql = strSql + "请输入科目编号!!<br>"; }
             if (Subject_name.Text == "") { strSql = strSql + "请输入科目名称!!<br>"; }
             if (Sub_CreatTime.Text == "") { strSql = strSql + "请输入创建时间!!<br>"; }
+            DateTime addTime;
+            if (Sub_CreatTime.Text != "" && !DateTime.TryParse(Sub_CreatTime.Text, out addTime)) { strSql = strSql + "请输入正确的创建时间!!<br>"; }
             if (Sub_State.Text == "") { strSql = strSql + "请选择状态!!<br>"; }
             // Every empty field adds its own message separated by <br>, so all of them appear
             // together in one alert.
@@ -287,7 +289,7 @@ public partial class _tbl_subject : System.Web.UI.Page
             {
                 model.Subject_no = Subject_no.Text;
                 model.Subject_name = Subject_name.Text;
-                // DateTime.Parse throws on text that is not a date; only emptiness is checked
+                // DateTime.Parse throws on text that is not a date; the text is checked as a date
                 // before this.
                 model.Sub_CreatTime = DateTime.Parse(Sub_CreatTime.Text);
                 model.Sub_State = Sub_State.SelectedValue;
@@ -321,6 +323,8 @@ public partial class _tbl_subject : System.Web.UI.Page
         if (Subject_no.Text == "") { ss = ss + "请输入科目编号!!<br>"; }
         if (Subject_name.Text == "") { ss = ss + "请输入科目名称!!<br>"; }
         if (Sub_CreatTime.Text == "") { ss = ss + "请输入创建时间!!<br>"; }
+        DateTime editTime;
+        if (Sub_CreatTime.Text != "" && !DateTime.TryParse(Sub_CreatTime.Text, out editTime)) { ss = ss + "请输入正确的创建时间!!<br>"; }
         if (Sub_State.Text == "") { ss = ss + "请选择状态!!<br>"; }
         if (ss == "")
         {
