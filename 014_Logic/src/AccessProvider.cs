@@ -271,16 +271,22 @@ namespace Logic
         /// <returns>DataTable</returns>
         public DataTable DataTable(string strSQL)
         {
-            // The query methods have no try/catch. A failing query throws to the caller and leaves
-            // the connection open.
+            // The query methods have no try/catch. A failing query throws to the caller after the
+            // connection is closed.
             Open();
             DataTable dt = new DataTable();
             OleDbDataAdapter ada = new OleDbDataAdapter();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-            ada.SelectCommand = myCmd;
-            ada.Fill(dt);
-            Close();
+            try
+            {
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+                ada.SelectCommand = myCmd;
+                ada.Fill(dt);
+            }
+            finally
+            {
+                Close();
+            }
             return dt;
         }
 
@@ -295,11 +301,17 @@ namespace Logic
             Open();
             DataSet ds = new DataSet();
             OleDbDataAdapter ada = new OleDbDataAdapter();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-            ada.SelectCommand = myCmd;
-            ada.Fill(ds);
-            Close();
+            try
+            {
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+                ada.SelectCommand = myCmd;
+                ada.Fill(ds);
+            }
+            finally
+            {
+                Close();
+            }
             // index must be below the number of result tables filled into the DataSet, or
             // Tables[index] throws.
             return ds.Tables[index];
@@ -318,18 +330,24 @@ namespace Logic
 
             DataTable dt = new DataTable();
             OleDbDataAdapter ada = new OleDbDataAdapter();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-
-            OleDbParameter myPara = new OleDbParameter();
-            // A null parameter array runs the query unparameterised.
-            if (includeColumns != null)
+            try
             {
-                CreateParameter(ref myCmd, myPara, includeColumns);
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+
+                OleDbParameter myPara = new OleDbParameter();
+                // A null parameter array runs the query unparameterised.
+                if (includeColumns != null)
+                {
+                    CreateParameter(ref myCmd, myPara, includeColumns);
+                }
+                ada.SelectCommand = myCmd;
+                ada.Fill(dt);
             }
-            ada.SelectCommand = myCmd;
-            ada.Fill(dt);
-            Close();
+            finally
+            {
+                Close();
+            }
             return dt;
         }
         #endregion
@@ -346,17 +364,23 @@ namespace Logic
 
             DataTable dt = new DataTable();
             OleDbDataAdapter ada = new OleDbDataAdapter();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-
-            OleDbParameter myPara = new OleDbParameter();
-            if (includeColumns != null)
+            try
             {
-                CreateParameter(ref myCmd, myPara, includeColumns);
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+
+                OleDbParameter myPara = new OleDbParameter();
+                if (includeColumns != null)
+                {
+                    CreateParameter(ref myCmd, myPara, includeColumns);
+                }
+                ada.SelectCommand = myCmd;
+                ada.Fill(dt);
             }
-            ada.SelectCommand = myCmd;
-            ada.Fill(dt);
-            Close();
+            finally
+            {
+                Close();
+            }
             return dt;
         }
         #endregion
@@ -373,18 +397,24 @@ namespace Logic
             Open();
 
             int returnValue = 0;
-            // Replaces the command made by Open with one bound to the SQL text.
-            myCmd = new OleDbCommand(strSQL, myConn);
-            object obj = myCmd.ExecuteScalar();
-            // No row or a NULL value yields 0.
-            if ((obj != null) && (obj != DBNull.Value))
+            try
             {
-                // The cast accepts only a boxed Int32, such as an Access COUNT result. A Long
-                // Integer column works too, but other numeric types throw. This overload has no
-                // catch.
-                returnValue = (int)obj;
+                // Replaces the command made by Open with one bound to the SQL text.
+                myCmd = new OleDbCommand(strSQL, myConn);
+                object obj = myCmd.ExecuteScalar();
+                // No row or a NULL value yields 0.
+                if ((obj != null) && (obj != DBNull.Value))
+                {
+                    // The cast accepts only a boxed Int32, such as an Access COUNT result. A Long
+                    // Integer column works too, but other numeric types throw. This overload has no
+                    // catch.
+                    returnValue = (int)obj;
+                }
             }
-            Close();
+            finally
+            {
+                Close();
+            }
             return returnValue;
         }
 
@@ -461,34 +491,39 @@ namespace Logic
         public DataRow DataRow(string strSQL)
         {
             Open();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-            OleDbDataReader objReader = myCmd.ExecuteReader();
-            // Only the first row is copied. Each column is added as a string-typed DataColumn, and
-            // values are converted into it.
-            if (objReader.Read())
+            try
             {
-                DataTable dt = new DataTable();
-                // The row is created before any columns exist. Each column is added and then
-                // filled in the same loop step, and this works because Add extends rows already
-                // created from the table.
-                DataRow myrow = dt.NewRow(); ;
-                for (int i = 0; i < objReader.FieldCount; i++)
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+                OleDbDataReader objReader = myCmd.ExecuteReader();
+                // Only the first row is copied. Each column is added as a string-typed DataColumn, and
+                // values are converted into it.
+                if (objReader.Read())
                 {
-                    dt.Columns.Add(objReader.GetName(i));
-                    myrow[i] = objReader[i];
+                    DataTable dt = new DataTable();
+                    // The row is created before any columns exist. Each column is added and then
+                    // filled in the same loop step, and this works because Add extends rows already
+                    // created from the table.
+                    DataRow myrow = dt.NewRow(); ;
+                    for (int i = 0; i < objReader.FieldCount; i++)
+                    {
+                        dt.Columns.Add(objReader.GetName(i));
+                        myrow[i] = objReader[i];
+                    }
+                    dt.Rows.Add(myrow);
+                    objReader.Close();
+                    return (dt.Rows[0]);
                 }
-                dt.Rows.Add(myrow);
-                objReader.Close();
-                Close();
-                return (dt.Rows[0]);
+                else
+                {
+                    objReader.Close();
+                    // No row returns null rather than an empty row.
+                    return null;
+                }
             }
-            else
+            finally
             {
-                objReader.Close();
                 Close();
-                // No row returns null rather than an empty row.
-                return null;
             }
         }
         #endregion
@@ -504,34 +539,39 @@ namespace Logic
         public DataRow DataRow(string strSQL, string[,] includeColumns)
         {
             Open();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-
-            OleDbParameter myPara = new OleDbParameter();
-            // Unlike the DataTable overloads, a null array is not checked here and throws.
-            CreateParameter(ref myCmd, myPara, includeColumns);
-
-            OleDbDataReader objReader = myCmd.ExecuteReader();
-
-            if (objReader.Read())
+            try
             {
-                DataTable dt = new DataTable();
-                DataRow myrow = dt.NewRow(); ;
-                for (int i = 0; i < objReader.FieldCount; i++)
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+
+                OleDbParameter myPara = new OleDbParameter();
+                // Unlike the DataTable overloads, a null array is not checked here and throws.
+                CreateParameter(ref myCmd, myPara, includeColumns);
+
+                OleDbDataReader objReader = myCmd.ExecuteReader();
+
+                if (objReader.Read())
                 {
-                    dt.Columns.Add(objReader.GetName(i));
-                    myrow[i] = objReader[i];
+                    DataTable dt = new DataTable();
+                    DataRow myrow = dt.NewRow(); ;
+                    for (int i = 0; i < objReader.FieldCount; i++)
+                    {
+                        dt.Columns.Add(objReader.GetName(i));
+                        myrow[i] = objReader[i];
+                    }
+                    dt.Rows.Add(myrow);
+                    objReader.Close();
+                    return (dt.Rows[0]);
                 }
-                dt.Rows.Add(myrow);
-                objReader.Close();
-                Close();
-                return (dt.Rows[0]);
+                else
+                {
+                    objReader.Close();
+                    return null;
+                }
             }
-            else
+            finally
             {
-                objReader.Close();
                 Close();
-                return null;
             }
         }
 
@@ -547,33 +587,38 @@ namespace Logic
         public DataRow DataRow(string strSQL, SubFields includeColumns)
         {
             Open();
-            myCmd.Connection = myConn;
-            myCmd.CommandText = strSQL;
-
-            OleDbParameter myPara = new OleDbParameter();
-            CreateParameter(ref myCmd, myPara, includeColumns);
-
-            OleDbDataReader objReader = myCmd.ExecuteReader();
-
-            if (objReader.Read())
+            try
             {
-                DataTable dt = new DataTable();
-                DataRow myrow = dt.NewRow(); ;
-                for (int i = 0; i < objReader.FieldCount; i++)
+                myCmd.Connection = myConn;
+                myCmd.CommandText = strSQL;
+
+                OleDbParameter myPara = new OleDbParameter();
+                CreateParameter(ref myCmd, myPara, includeColumns);
+
+                OleDbDataReader objReader = myCmd.ExecuteReader();
+
+                if (objReader.Read())
                 {
-                    dt.Columns.Add(objReader.GetName(i));
-                    myrow[i] = objReader[i];
+                    DataTable dt = new DataTable();
+                    DataRow myrow = dt.NewRow(); ;
+                    for (int i = 0; i < objReader.FieldCount; i++)
+                    {
+                        dt.Columns.Add(objReader.GetName(i));
+                        myrow[i] = objReader[i];
+                    }
+                    dt.Rows.Add(myrow);
+                    objReader.Close();
+                    return (dt.Rows[0]);
                 }
-                dt.Rows.Add(myrow);
-                objReader.Close();
-                Close();
-                return (dt.Rows[0]);
+                else
+                {
+                    objReader.Close();
+                    return null;
+                }
             }
-            else
+            finally
             {
-                objReader.Close();
                 Close();
-                return null;
             }
         }
         #endregion
