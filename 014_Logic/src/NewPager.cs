@@ -256,7 +256,7 @@ namespace Logic
                 SqlParameter param4 = cmd.Parameters.Add("@recordCount", SqlDbType.BigInt);
                 param4.Direction = ParameterDirection.Output;
                 //绑定参数值,注意参数名切不可写错 
-                cmd.Parameters.AddWithValue("sql", "Select * from " + _TableName + "  " + _Sort);
+                cmd.Parameters.AddWithValue("sql", "Select " + (_fields == "" ? "*" : _fields) + " from " + _TableName + (_TableWhere != "" ? " where " + _TableWhere : "") + "  " + _Sort);
                 cmd.Parameters.AddWithValue("currentpage", _CurrPage);
                 cmd.Parameters.AddWithValue("pagesize", _PageSize);
                 SqlDataAdapter sda = new SqlDataAdapter(cmd);
