@@ -414,6 +414,7 @@ internal class SqlServerProvider : IDb
                 }
                 dt.Rows.Add(dr);
                 myReader.Close();
+                Close();
                 return dt.Rows[0];
             }
             else
