@@ -37,6 +37,7 @@ namespace OnLineTest_quanxian
                 // tishu counts every chosen row for the section. The item query below keeps only
                 // topics marked 可用, so the heading count and the listed questions can differ.
                 DataTable dt_fix = db.DataTable("select *,(select count(*) from tbl_paper_ChooseTopic where Gtid=a.tid) as tishu from tbl_paper_make a inner join tbl_Topic_type on TypId=TidType where TidPaperid='" + pid + "' order by Tid_xuhao asc  ");
+                Microsoft.Office.Interop.Word.Application winWord = null;
                 try
                 {
                     object nothing = System.Reflection.Missing.Value;
@@ -59,7 +60,7 @@ namespace OnLineTest_quanxian
                             doc = docpath + docname;
                         }
 
-                        Microsoft.Office.Interop.Word.Application winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
+                        winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
 
                         Document document = winWord.Documents.Add(ref nothing, ref nothing,
                                                                     ref nothing, ref nothing);  //新建文件
@@ -180,6 +181,7 @@ namespace OnLineTest_quanxian
                     // Only the fixed-paper branch returns the raw exception message. The other two
                     // branches replace it with a fixed text.
                     result = nos.Message.ToString();
+                    QuitWord(winWord);
                 }
             }
             else if (dt_C.Rows[0]["Pap_chuti"].ToString() == "随机试卷")
@@ -187,6 +189,7 @@ namespace OnLineTest_quanxian
                 // Here the heading count is the configured Tid_Count, not the number of rows the
                 // draws return.
                 DataTable dt_fix = db.DataTable("select *,Tid_Count as tishu from tbl_paper_make a inner join tbl_Topic_type on TypId=TidType where TidPaperid='" + pid + "' order by Tid_xuhao asc ");
+                Microsoft.Office.Interop.Word.Application winWord = null;
                 try
                 {
                     object nothing = System.Reflection.Missing.Value;
@@ -205,7 +208,7 @@ namespace OnLineTest_quanxian
                             docpath = page.Server.MapPath("~/upload/");
                             doc = docpath + docname;
                         }
-                        Microsoft.Office.Interop.Word.Application winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
+                        winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
 
                         Document document = winWord.Documents.Add(ref nothing, ref nothing,
                                                                     ref nothing, ref nothing);  //新建文件
@@ -333,12 +336,14 @@ namespace OnLineTest_quanxian
                 {
                     // The exception detail is discarded. Callers see only this fixed message.
                     result = "文件导出异常！";
+                    QuitWord(winWord);
                 }
             }
             else if (dt_C.Rows[0]["Pap_chuti"].ToString() == "固定随机")
             {
                 //把固定试卷和随机试卷拿到手
                 DataTable dt_fix = db.DataTable("select *,(Tid_Count+(select count(*) from tbl_paper_make inner join tbl_paper_GSChooseTopic on GStid=Tid where GStid=a.tid))  as tishu  from tbl_paper_make a inner join tbl_Topic_type on TypId=TidType where TidPaperid='" + pid + "' order by Tid_xuhao asc ");
+                Microsoft.Office.Interop.Word.Application winWord = null;
                 try
                 {
                     object nothing = System.Reflection.Missing.Value;
@@ -359,7 +364,7 @@ namespace OnLineTest_quanxian
                             docpath = page.Server.MapPath("~/upload/");
                             doc = docpath + docname;
                         }
-                        Microsoft.Office.Interop.Word.Application winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
+                        winWord = new Microsoft.Office.Interop.Word.ApplicationClass();   //打开Word
 
                         Document document = winWord.Documents.Add(ref nothing, ref nothing,
                                                                     ref nothing, ref nothing);  //新建文件
@@ -497,6 +502,7 @@ namespace OnLineTest_quanxian
                 catch
                 {
                     result = "文件导出异常！";
+                    QuitWord(winWord);
                 }
             }
             return result;
@@ -519,6 +525,26 @@ namespace OnLineTest_quanxian
         private static string SqlNumber(object value)
         {
             return Convert.ToInt64(value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Quits a started Word instance without saving, which also closes its open documents.
+        /// </summary>
+        private static void QuitWord(Microsoft.Office.Interop.Word.Application winWord)
+        {
+            if (winWord == null)
+            {
+                return;
+            }
+            object save = WdSaveOptions.wdDoNotSaveChanges;
+            object missing = System.Reflection.Missing.Value;
+            try
+            {
+                winWord.Quit(ref save, ref missing, ref missing);
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>

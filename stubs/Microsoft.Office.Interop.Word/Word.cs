@@ -20,6 +20,8 @@ namespace Microsoft.Office.Interop.Word
 
     public enum WdUnits { wdLine = 5 }
 
+    public enum WdSaveOptions { wdDoNotSaveChanges = 0 }
+
     public class Application
     {
         private readonly Window window = new Window();
