@@ -928,9 +928,9 @@ namespace OnLineTest_quanxian
             }
         }
 
-        private static string child_Id = "";
-        private static string Zoor_Id = "";
-        private static string z_xm_id = "";
+        private string child_Id = "";
+        private string Zoor_Id = "";
+        private string z_xm_id = "";
     }
 
     /// <summary>
