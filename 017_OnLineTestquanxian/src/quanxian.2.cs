@@ -96,9 +96,17 @@ namespace OnLineTest_quanxian
                 { System.IO.Directory.CreateDirectory(localPath); }
 
 
-                file.SaveAs(localPath + suiji + file.FileName.Replace(" ", "_"));
+                string saveName = suiji + System.IO.Path.GetFileName(file.FileName).Replace(" ", "_");
+                string ext = System.IO.Path.GetExtension(saveName.TrimEnd('.', ' ')).ToLower();
+                string[] blocked = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".config", ".cshtml", ".vbhtml", ".master", ".soap", ".rem", ".cer", ".asa", ".shtml", ".shtm", ".stm", ".php", ".jsp" };
+                if (Array.IndexOf(blocked, ext) >= 0 || saveName.Contains(":") || !IsInsideFolder(localPath, localPath + saveName))
+                {
+                    context.Response.Write("0"); // failure
+                    return;
+                }
+                file.SaveAs(localPath + saveName);
 
-                context.Response.Write(suiji + file.FileName.Replace(" ", "_"));
+                context.Response.Write(saveName);
             }
             else
             {
