@@ -49,6 +49,7 @@ namespace Tests
             Assert.Contains("src=\"js/User_Exam_answer.js\"", sheet);
             Assert.Contains("sing_choose(1,1,2,escape('Exm_1_h20')," + plan + ",2)", sheet);
             Assert.Contains("fill_answer(8,1,2,escape('Exm_1_h20')," + plan + ",4,2)", sheet);
+            Assert.Contains("id=\"fill_8_2\"  name=\"\"  value=\"\" type=\"text\" />组成", sheet); // the text after the last blank
 
             string[] choice = { "fn", "sing_choose", "topid", "1", "pageid", "1", "cishu", "Exm_1_h20", "planid", plan, "score", "2", "answer", "A" };
             Assert.Equal("", Post(new HttpSite(), choice)); // no UserId cookie: nothing

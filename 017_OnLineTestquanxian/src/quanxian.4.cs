@@ -304,6 +304,7 @@ namespace OnLineTest_quanxian
 
                                     sb.Append("<input  Style=\"border: none; border-bottom: 1px solid DarkGray;\"   onchange=\"fill_answer(" + dt_4.Rows[n1]["Top_id"].ToString() + "," + plan_pageid + "," + userid + ",escape('" + Exa_Cishu + "')," + planid + "," + dt11.Rows[n]["Tid_Score"].ToString() + "," + s.ToString() + ")\"      id=\"fill_" + dt_4.Rows[n1]["Top_id"].ToString() + "_" + stop.ToString() + "\"  name=\"\"  value=\"\" type=\"text\" />");
                                 }
+                                sb.Append(con1.Split(')')[s]);
                                
                                 sb.Append("</div>");
                                 sb.Append("</div>");
