@@ -158,7 +158,7 @@ namespace OnLineTest_quanxian
             }
 
 
-            if (answer.Trim() == codes.Trim())
+            if (codes.Trim() != "" && answer.Trim() == codes.Trim())
             {
                 scoress = float.Parse(score);                              
             }
@@ -216,7 +216,7 @@ namespace OnLineTest_quanxian
                 KeyWord = checkeds.Rows[0]["Top_KeyWord"].ToString();
             }
             string[] keys = System.Text.RegularExpressions.Regex.Split(KeyWord, ",,");
-            if (answer.Trim() == codes.Trim())
+            if (codes.Trim() != "" && answer.Trim() == codes.Trim())
             {
                 scoress = float.Parse(score);
             }
