@@ -43,7 +43,7 @@ namespace OnLineTest_quanxian
             string js_cishu = JsText(Exa_Cishu);
             string js_planid = JsArg(planid);
             DataTable dtExa = null;
-            if (paper_type != "") { dtExa = database.DataTable("select *,(select count(*) from tbl_User_Practice where  exa_tid=a.exa_tid ) as tishu from tbl_User_Practice a inner join tbl_paper_make on  tid=exa_tid inner join tbl_Topic_type on TypId=TidType  inner join tbl_Topic on Top_id=Exa_Topid   inner join tb_Knowledge on KId=Top_Cha_id inner join tbl_MoBan on tbl_Mbid=Typ_val where TidPaperid='" + SqlValue(plan_pageid) + "' and Exa_User_id='" + SqlValue(userid) + "' and Exa_PlanId='" + SqlValue(planid) + "' order by Tid_xuhao asc "); }
+            if (paper_type != "") { dtExa = database.DataTable("select *,(select count(*) from tbl_User_Practice where  exa_tid=a.exa_tid and Exa_User_id=a.Exa_User_id and Exa_PlanId=a.Exa_PlanId ) as tishu from tbl_User_Practice a inner join tbl_paper_make on  tid=exa_tid inner join tbl_Topic_type on TypId=TidType  inner join tbl_Topic on Top_id=Exa_Topid   inner join tb_Knowledge on KId=Top_Cha_id inner join tbl_MoBan on tbl_Mbid=Typ_val where TidPaperid='" + SqlValue(plan_pageid) + "' and Exa_User_id='" + SqlValue(userid) + "' and Exa_PlanId='" + SqlValue(planid) + "' order by Tid_xuhao asc "); }
             if (dtExa != null && dtExa.Rows.Count > 0)
             {
                 int n_num_big = 0;
@@ -205,6 +205,7 @@ namespace OnLineTest_quanxian
                             maketest_paper_html.Append(str_fill_toString.Split(')')[j].ToString().Substring(0, str_fill_toString.Split(')')[j].ToString().Length - 1));
                             maketest_paper_html.Append("<input  Style=\"border: none; border-bottom: 1px solid DarkGray;\"   onchange=\"Practice_fill_answer(" + dtExa.Rows[i]["Top_id"].ToString() + "," + js_pageid + "," + js_userid + ",escape('" + js_cishu + "')," + js_planid + "," + dtExa.Rows[i]["Tid_Score"].ToString() + "," + str_fill_num + ")\"      id=\"fill_" + dtExa.Rows[i]["Top_id"].ToString() + "_" + str_fill_i.ToString() + "\"  name=\"\"  value=\"\" type=\"text\" />");
                         }
+                        maketest_paper_html.Append(str_fill_toString.Split(')')[str_fill_num]);
                         maketest_paper_html.Append("</div>");
                         maketest_paper_html.Append("</div>");
                         //参考答案部分
