@@ -8,7 +8,7 @@ namespace Tests
     // Issue 11: sign-in, the frame set and menu, sign-out, changing one's password.
     public class StartPagesTests
     {
-        static index_login Login(string type, string code, string name, string password)
+        static index_login Login(string type, string code, string name, string password, bool remember = true)
         {
             index_login p = PageHarness.Page<index_login>("index_login.aspx");
             PageHarness.Session()["Identify"] = "WPDD";
@@ -18,7 +18,7 @@ namespace Tests
             PageHarness.Get<TextBox>(p, "TextBox1").Text = code;
             PageHarness.Get<TextBox>(p, "user_name").Text = name;
             PageHarness.Get<TextBox>(p, "user_password").Text = password;
-            PageHarness.Get<CheckBox>(p, "CheckBox1").Checked = true;
+            PageHarness.Get<CheckBox>(p, "CheckBox1").Checked = remember;
             PageHarness.Call(p, "enter_Click", new ImageClickEventArgs(0, 0));
             return p;
         }
@@ -34,6 +34,8 @@ namespace Tests
             index_login ok = Login("1", "wpdd", "admin", "123456");
             Assert.Contains("window.location.href='index.aspx'", PageHarness.Scripts(ok));
             Assert.Equal("1", ok.Response.Cookies["UserId"].Value);
+            // Without 记住我 the sign-in cookies last for the browser session.
+            Assert.Equal(System.DateTime.MinValue, Login("1", "wpdd", "admin", "123456", false).Response.Cookies["UserId"].Expires);
         }
 
         [Fact]

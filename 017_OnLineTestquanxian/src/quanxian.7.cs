@@ -37,7 +37,7 @@ namespace OnLineTest_quanxian
       }
       else
       {
-          cooktime =1;
+          cooktime = 0;
       }
 
 
@@ -51,14 +51,14 @@ namespace OnLineTest_quanxian
               {
                   HttpCookie UserId = new HttpCookie("UserId");
                   UserId.Value = dt.Rows[0]["TeaId"].ToString();
-                  UserId.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  UserId.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
                   HttpCookie Usertype = new HttpCookie("Usertype");
                   Usertype.Value = "1";
-                  Usertype.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  Usertype.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
 
                   HttpCookie UserName = new HttpCookie("UserName");
                   UserName.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                  UserName.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  UserName.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
 
 
                   Pg.Response.Cookies.Add(UserId);
@@ -83,14 +83,14 @@ namespace OnLineTest_quanxian
               {
                   HttpCookie UserId = new HttpCookie("UserId");
                   UserId.Value = dt.Rows[0]["TeaId"].ToString();
-                  UserId.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  UserId.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
                   HttpCookie Usertype = new HttpCookie("Usertype");
                   Usertype.Value = "2";
-                  Usertype.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  Usertype.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
 
                   HttpCookie UserName = new HttpCookie("UserName");
                   UserName.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                  UserName.Expires = System.DateTime.Now.AddSeconds(cooktime);
+                  UserName.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
 
 
                   Pg.Response.Cookies.Add(UserId);
@@ -454,11 +454,17 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlInputText)
                   {
-                      ((HtmlInputText)ctl).Disabled = isEnabled;
+                      if (((HtmlInputText)ctl).ID == control_name)
+                      {
+                          ((HtmlInputText)ctl).Disabled = !isEnabled;
+                      }
                   }
                   else if (ctl is HtmlTextArea)
                   {
-                      ((HtmlTextArea)ctl).Disabled = isEnabled;
+                      if (((HtmlTextArea)ctl).ID == control_name)
+                      {
+                          ((HtmlTextArea)ctl).Disabled = !isEnabled;
+                      }
                   }
 
               }
@@ -473,7 +479,10 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlInputButton)
                   {
-                      ((HtmlInputButton)ctl).Disabled = isEnabled;
+                      if (((HtmlInputButton)ctl).ID == control_name)
+                      {
+                          ((HtmlInputButton)ctl).Disabled = !isEnabled;
+                      }
                   }
                   else if (ctl is ImageButton)
                   {
@@ -509,7 +518,10 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlInputCheckBox)
                   {
-                      ((HtmlInputCheckBox)ctl).Disabled = !isEnabled;
+                      if (((HtmlInputCheckBox)ctl).ID == control_name)
+                      {
+                          ((HtmlInputCheckBox)ctl).Disabled = !isEnabled;
+                      }
                   }
               }
               if (controlName == ControlNameEnum.ListControl || controlName == ControlNameEnum.All)
@@ -545,7 +557,10 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlSelect)
                   {
-                      ((HtmlSelect)ctl).Disabled = !isEnabled;
+                      if (((HtmlSelect)ctl).ID == control_name)
+                      {
+                          ((HtmlSelect)ctl).Disabled = !isEnabled;
+                      }
                   }
               }
               if (controlName == ControlNameEnum.GridView || controlName == ControlNameEnum.All)
@@ -583,11 +598,11 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlInputText)
                   {
-                      ((HtmlInputText)ctl).Disabled = isEnabled;
+                      ((HtmlInputText)ctl).Disabled = !isEnabled;
                   }
                   else if (ctl is HtmlTextArea)
                   {
-                      ((HtmlTextArea)ctl).Disabled = isEnabled;
+                      ((HtmlTextArea)ctl).Disabled = !isEnabled;
                   }
 
               }
@@ -599,7 +614,7 @@ namespace OnLineTest_quanxian
                   }
                   else if (ctl is HtmlInputButton)
                   {
-                      ((HtmlInputButton)ctl).Disabled = isEnabled;
+                      ((HtmlInputButton)ctl).Disabled = !isEnabled;
                   }
                   else if (ctl is ImageButton)
                   {
