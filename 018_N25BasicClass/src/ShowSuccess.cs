@@ -30,7 +30,7 @@ namespace N25Basic_Class
                     for (int i = 0; i < count; i += 2)
                     {
                         string str_ = info.InnerHtml;
-                        info.InnerHtml = str_ + "&gt;　<a href=\"" + str[i + 1] + "\">" + str[i] + "</a><br />\n";
+                        info.InnerHtml = str_ + "&gt;　<a href=\"" + SafeHref(str[i + 1]) + "\">" + HttpUtility.HtmlEncode(str[i]) + "</a><br />\n";
                     }
                 }
             }
@@ -39,6 +39,19 @@ namespace N25Basic_Class
             }
         }
         #endregion
+
+        private static string SafeHref(string url)
+        {
+            if (url == null) return "";
+            int colon = url.IndexOf(':');
+            int stop = url.IndexOfAny(new char[] { '/', '?', '#' });
+            if (colon >= 0 && (stop < 0 || colon < stop))
+            {
+                string scheme = url.Substring(0, colon).Trim().ToLowerInvariant();
+                if (scheme != "http" && scheme != "https") return "#";
+            }
+            return HttpUtility.HtmlAttributeEncode(url);
+        }
 
         #region"页面加载"
         protected void Page_Load(object sender, EventArgs e)
