@@ -170,9 +170,8 @@ set{_ParItemNo=value;}
                     else
                     {
                         sf.Add("ParItemNo", txtParItemNo.Text.Trim(), "nvarchar", "50");
-                        sf.Add("ParPwd", Sharing.utils.MD_CHR(ParPwd), "nvarchar", "50");
                         sf.Add("ParName", txtParName.Text.Trim(), "nvarchar", "50");
-                        nt.Add(HandleType.UPDATE, "N25_Student_Parents", sf, String.Format(" ParStuId={0}",HideStuId.Value));
+                        nt.Add(HandleType.UPDATE, "N25_Student_Parents", sf, String.Format(" ParStuId={0} And ParItemNo=@ParItemNo",HideStuId.Value));
                     }
                 }
             }
