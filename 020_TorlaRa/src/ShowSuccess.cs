@@ -29,11 +29,26 @@ namespace TorlaRa
                     for (int i = 0; i < count; i += 2)
                     {
                         string oldHtml = info.InnerHtml;
-                        info.InnerHtml = oldHtml + "&gt;　<a href=\"" + paramList[i + 1] + "\">" + paramList[i] + "</a><br />\n";
+                        info.InnerHtml = oldHtml + "&gt;　<a href=\"" + HttpUtility.HtmlAttributeEncode(SafeUrl(paramList[i + 1])) + "\">" + HttpUtility.HtmlEncode(paramList[i]) + "</a><br />\n";
                     }
                 }
             }
             catch { }
+        }
+        private static string SafeUrl(string url)
+        {
+            string u = (url ?? "").Trim();
+            int colon = u.IndexOf(':');
+            int stop = u.IndexOfAny(new char[] { '/', '?', '#' });
+            if (colon >= 0 && (stop < 0 || colon < stop))
+            {
+                string scheme = u.Substring(0, colon).ToLowerInvariant();
+                if (scheme != "http" && scheme != "https")
+                {
+                    return "#";
+                }
+            }
+            return u;
         }
         protected void Page_Load(object sender, EventArgs e)
         {
