@@ -341,6 +341,8 @@ namespace TorlaRa
 
         public static bool Insert(TORLETOR_Student_Basic src, DataList d1, DataList d2, DataList d3, DataList d4, DataList d5, DataList d6)
         {
+          lock (InsertLock)
+          {
             NewTable newtable = new NewTable();
             SubFields s = new SubFields();
 
@@ -456,6 +458,7 @@ namespace TorlaRa
             // Nothing is written until this point. The return value is whatever ExecuteSql reports
             // for the whole queued batch.
             return db.ExecuteSql(newtable);
+          }
         }
 
         /// <summary>
@@ -916,7 +919,7 @@ namespace TorlaRa
         {
             // One grid row is made per entry, and the entry text becomes ScoCouName. On save, that
             // text is read back from a HiddenField.
-            string[] Project = { "思想品德", "语文", "数学", "英语", "物理", "物理", "化学", "历史", "地理", "生物", "体育与健康", "音乐", "美术","sss" };
+            string[] Project = { "思想品德", "语文", "数学", "英语", "物理", "化学", "历史", "地理", "生物", "体育与健康", "音乐", "美术" };
             DataTable dt = new DataTable();
             dt.Columns.Add("ScoCouName", typeof(string));
             dt.Columns.Add("ScoCouBlank", typeof(string));
@@ -1614,6 +1617,11 @@ namespace TorlaRa
         /// A single db handle for the named connection, shared by all static methods of this class.
         /// </summary>
         private static IDb db = new DbFactory().DriverDb("SOLLAZO_School");
+
+        /// <summary>
+        /// Serialises Insert so the id read by GetMaxId is written before another insert reads it.
+        /// </summary>
+        private static readonly object InsertLock = new object();
 
     }
 }
