@@ -88,7 +88,7 @@ namespace Manage
                 //Exist, CreationTime, CreationTimeUtc, Directory, DirectoryName, Extension, FullName, IsReadOnly, LastAccessTime, LastAccessTimeUtc, LastWriteTime, LastWriteTimeUtc, Length, Name, Attributes, Item
                 foreach (FileInfo fileInfo in files)
                 {
-                    string extension = fileInfo.Extension;
+                    string extension = fileInfo.Extension.ToLowerInvariant();
                     if (extension == ".jpg" || extension == ".png" || extension == ".gif" || extension == ".bmp")
                     {
                         DataRow dr = dt.NewRow();
@@ -197,7 +197,7 @@ namespace Manage
             {
                 //赋值到父类窗体控件
                 string strJS = string.Empty;
-                string callBackJS = strJS + "window.parent.opener.document." + Request["formname"] + "." + Request["fieldname"] + ".value='" + iid + "';";
+                string callBackJS = strJS + "window.parent.opener.document['" + HttpUtility.JavaScriptStringEncode(Request["formname"]) + "']['" + HttpUtility.JavaScriptStringEncode(Request["fieldname"]) + "'].value='" + HttpUtility.JavaScriptStringEncode(iid) + "';";
                 callBackJS += " window.parent.close(); ";
                 Response.Write("<script>" + callBackJS + "</script>");
                 Response.End();
