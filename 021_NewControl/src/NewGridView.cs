@@ -44,7 +44,7 @@ namespace NewControl
             {
                 string ctlCss = @"<link href='" + this.Page.ClientScript.GetWebResourceUrl(this.GetType(), "NewControl.NewGridView.css") + "' rel='stylesheet' type='text/css' />\r";
                 string ctlCssKey = "NewGridViewCss";
-                if (this.Page.Header.FindControl(ctlCssKey) == null)
+                if (this.Page.Header != null && this.Page.Header.FindControl(ctlCssKey) == null)
                 {
                     Literal CssLit = new Literal();
                     CssLit.ID = ctlCssKey;
@@ -165,7 +165,6 @@ namespace NewControl
             {
                 if (Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)Columns[i]).HtmlEncode = false;
                     Columns[i].HeaderText = Columns[i].HeaderText.Replace(" <img src=\"" + upImg + "\" border=\"0\" />", "");
                     Columns[i].HeaderText = Columns[i].HeaderText.Replace(" <img src=\"" + downImg + "\" border=\"0\" />", "");
                     if (Columns[i].SortExpression == SortExpression)
