@@ -77,10 +77,10 @@ namespace NewControl
             HSSFRow headerRow = (HSSFRow)sheet.GetRow(HeaderRowIndex);
 
             int cellCount = headerRow.LastCellNum;
-            int j = headerRow.FirstCellNum;
+            int j = 0;
             while (j < cellCount)
             {
-                DataColumn column = new DataColumn(headerRow.GetCell(j).StringCellValue);
+                DataColumn column = new DataColumn(headerRow.GetCell(j) == null ? "" : headerRow.GetCell(j).StringCellValue);
                 table.Columns.Add(column);
                 j++;
             }
@@ -89,13 +89,16 @@ namespace NewControl
             int rowCount = sheet.LastRowNum;
             HSSFRow row;
             DataRow dataRow;
-            for (int i = (sheet.FirstRowNum + 1); i <= sheet.LastRowNum; i++)
+            for (int i = (HeaderRowIndex + 1); i <= sheet.LastRowNum; i++)
             {
                 row = (HSSFRow)sheet.GetRow(i);
+                if (row == null)
+                    continue;
                 dataRow = table.NewRow();
 
                 for (int j1 = row.FirstCellNum; j1 < cellCount; j1++)
-                    dataRow[j1] = row.GetCell(j1).ToString();
+                    if (row.GetCell(j1) != null)
+                        dataRow[j1] = row.GetCell(j1).ToString();
                 table.Rows.Add(dataRow);
             }
 
@@ -119,10 +122,10 @@ namespace NewControl
             // 处理表头名称
             HSSFRow headerRow = (HSSFRow)sheet.GetRow(HeaderRowIndex);
             int cellCount = headerRow.LastCellNum;
-            int j = headerRow.FirstCellNum;
+            int j = 0;
             while (j < cellCount)
             {
-                DataColumn column = new DataColumn(headerRow.GetCell(j).StringCellValue);
+                DataColumn column = new DataColumn(headerRow.GetCell(j) == null ? "" : headerRow.GetCell(j).StringCellValue);
                 table.Columns.Add(column);
                 j++;
             }
@@ -131,9 +134,11 @@ namespace NewControl
             int rowCount = sheet.LastRowNum;
             HSSFRow row;
             DataRow dataRow;
-            for (int i = (sheet.FirstRowNum + 1); i <= sheet.LastRowNum; i++)
+            for (int i = (HeaderRowIndex + 1); i <= sheet.LastRowNum; i++)
             {
                 row = (HSSFRow)sheet.GetRow(i);
+                if (row == null)
+                    continue;
                 dataRow = table.NewRow();
 
                 for (int j1 = row.FirstCellNum; j1 < cellCount; j1++)
