@@ -588,7 +588,7 @@ namespace NewControl
                 string css = "<link href='" + Page.ClientScript.GetWebResourceUrl(this.GetType(), "NewControl.NewPagerSub.css") + "' rel='stylesheet' type='text/css' />\r"
 + "";
                 string ID = "NewPagerSubCss";
-                if (this.Page.Header.FindControl(ID) == null)
+                if (this.Page.Header != null && this.Page.Header.FindControl(ID) == null)
                 {
                     var lit = new Literal()
                     {
