@@ -244,7 +244,7 @@ namespace NewControl
         [AjaxMethod()]
         public string GetTopCategoryID(int CategoryID)
         {
-            string sql = "Select max(" + this.CategoryID + ") from " + Table + " where " + Sort + "<(Select " + Sort + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + ") And " + FatherID + "=(Select " + FatherID + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + " )";
+            string sql = "Select Top 1 " + this.CategoryID + " from " + Table + " where " + Sort + "<(Select " + Sort + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + ") And " + FatherID + "=(Select " + FatherID + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + " ) Order By " + Sort + " desc";
             DataTable dr = db.DataTable(sql);
             if (dr.Rows.Count > 0)
             {
@@ -287,7 +287,7 @@ namespace NewControl
         [AjaxMethod()]
         public string GetBottomCategoryID(int CategoryID)
         {
-            string sql = "Select min(" + this.CategoryID + ") from " + Table + " where " + Sort + ">(Select " + Sort + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + ") And " + FatherID + "=(Select " + FatherID + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + " )";
+            string sql = "Select Top 1 " + this.CategoryID + " from " + Table + " where " + Sort + ">(Select " + Sort + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + ") And " + FatherID + "=(Select " + FatherID + " from " + Table + " where " + this.CategoryID + "=" + CategoryID.ToString() + " ) Order By " + Sort + " asc";
             DataTable dr = db.DataTable(sql);
             if (dr.Rows.Count > 0)
             {
@@ -399,7 +399,7 @@ namespace NewControl
             DataTable dt = db.DataTable("Select Top 1 * from " + Table + " where " + this.CategoryID + "=" + id.ToString() + "");
             if (dt.Rows.Count > 0)
             {
-                return dt.Rows[0]["PerName"].ToString();
+                return dt.Rows[0][CategoryName].ToString();
             }
             else
                 return "";
@@ -456,6 +456,7 @@ namespace NewControl
                     break;
                 default:
                     addtype = "未知";
+                    str = "";
                     break;
             }
             str1.Append("<table width=\"100%\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\">");
@@ -757,7 +758,7 @@ namespace NewControl
             {
                 string str1 = "<link href='" + this.Page.ClientScript.GetWebResourceUrl(this.GetType(), "NewControl.NewTree.css") + "' rel='stylesheet' type='text/css' />\r";
                 string key1 = "NewTreecss";
-                if (this.Page.Header.FindControl(key1) == null)
+                if (this.Page.Header != null && this.Page.Header.FindControl(key1) == null)
                 {
                     var css = new Literal();
                     css.ID = key1;
