@@ -77,7 +77,7 @@ namespace NewControl
                 }
                 //======缩略图功能
                 string thumbmode = Request.Form["ThumbMode"];
-                Bitmap thumb = null;
+                Bitmap thumb = image;
                 switch (thumbmode)
                 {
                     case "Max":
