@@ -50,11 +50,10 @@ namespace Sharing
                 }
                 //获取文件后缀
                 string fileExtension = Path.GetExtension(fileUpload.PostedFile.FileName);
-                string fileName = Path.GetFileName(fileUpload.PostedFile.FileName);
+                string fileName = Guid.NewGuid().ToString("N") + fileExtension;
 
-                // The client's file name is kept and the file is stored in an "xls" folder
-                // resolved against the current request path. An upload with the same name replaces
-                // the earlier file.
+                // Each upload gets a unique file name and the file is stored in an "xls" folder
+                // resolved against the current request path.
                 string xlsFile = HttpContext.Current.Server.MapPath("xls\\") + fileName;
                 // Only the extension is checked, case-insensitively, so ".XLS" is accepted.
                 if (fileExtension.ToLower() != ".xls")
@@ -92,7 +91,7 @@ namespace Sharing
                 }
                 //获取文件后缀
                 string fileExtension = Path.GetExtension(fileUpload.PostedFile.FileName);
-                string fileName = Path.GetFileName(fileUpload.PostedFile.FileName);
+                string fileName = Guid.NewGuid().ToString("N") + fileExtension;
 
                 string xlsFile = HttpContext.Current.Server.MapPath("xls\\") + fileName;
                 if (fileExtension.ToLower() != ".xls")
@@ -138,11 +137,14 @@ namespace Sharing
                 {
                     DataRow dr = xlsTable.NewRow();
                     string table = dtExcelSchema.Rows[i][2].ToString().Trim();
+                    if (table.Length > 1 && table.StartsWith("'") && table.EndsWith("'"))
+                        table = table.Substring(1, table.Length - 2).Replace("''", "'");
                     // Jet lists each worksheet name with a trailing '$', which is cut off here so
-                    // callers get the bare sheet name back. If a name has no '$', LastIndexOf
-                    // gives -1 and Substring throws; the catch then keeps only the rows added so
-                    // far.
-                    dr[0] = table.Substring(0, table.LastIndexOf('$'));
+                    // callers get the bare sheet name back. Names without a trailing '$' are
+                    // named ranges and are skipped.
+                    if (!table.EndsWith("$"))
+                        continue;
+                    dr[0] = table.Substring(0, table.Length - 1);
                     dr[1] = xlsFile;
                     xlsTable.Rows.Add(dr);
                 }
@@ -171,7 +173,7 @@ namespace Sharing
                 }
                 //获取文件后缀
                 string fileExtension = Path.GetExtension(fileUpload.PostedFile.FileName);
-                string fileName = Path.GetFileName(fileUpload.PostedFile.FileName);
+                string fileName = Guid.NewGuid().ToString("N") + fileExtension;
 
                 string xlsFile = HttpContext.Current.Server.MapPath("xls\\") + fileName;
                 if (fileExtension.ToLower() != ".xls")
