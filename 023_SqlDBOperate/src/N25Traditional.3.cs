@@ -73,7 +73,7 @@ namespace SqlDBOperate
                     // from the caller, so they are concatenated without escaping. The alias k is
                     // the grade name plus the class name; consecutive rows that share k are the
                     // same class on the two dates.
-                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId");
+                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId,ClaId,StaDate");
                     string str2 = "";
                     string str3 = "";
                     string str4 = "";
@@ -224,7 +224,7 @@ namespace SqlDBOperate
 
                     // This is the same query as in the first grade branch, restricted to this
                     // grade's id.
-                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId");
+                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId,ClaId,StaDate");
                     string str2 = "";
                     string str3 = "";
                     string str4 = "";
@@ -351,7 +351,7 @@ namespace SqlDBOperate
 
                     // This is the same query as in the first grade branch, restricted to this
                     // grade's id.
-                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId");
+                    DataTable dt = db.DataTable("select *,GraName+ClaName as k from  N25_Traditional_Stats  left join N25_Basic_Class on N25_Basic_Class.ClaId=StaClaId left join N25_Basic_Grade on N25_Basic_Grade.GraId=N25_Basic_Class.ClaGraId    where StaTerId='" + EscapeSqlValue(TerId) + "' and StaDate in('" + endDate + "','" + endDate1 + "') and GraId='" + EscapeSqlValue(GreId) + "' order by ClaSort,GraId,ClaId,StaDate");
                     string str2 = "";
                     string str3 = "";
                     string str4 = "";
