@@ -311,7 +311,13 @@ public partial class _tbl_paperview : System.Web.UI.Page
     protected void Pager_PageChanged(object sender, EventArgs e)
     {
         page_indexpage.Text = PagerButtom.CurrentPageIndex.ToString();
-        bind();
+        string chuti = Convert.ToString(this.ViewState["Pap_chuti"]);
+        if (chuti == "随机试卷")
+            bind1();
+        else if (chuti == "固定随机")
+            bind2();
+        else
+            bind();
 
     }
     protected string ssto(int k)
@@ -442,7 +448,7 @@ public partial class _tbl_paperview : System.Web.UI.Page
         page_indexpage.Text = "1";
         PagerButtom.CurrentPageIndex = 1;
 
-        bind();
+        Pager_PageChanged(sender, e);
     }
     protected void paper_list_ItemDataBound(object sender, DataListItemEventArgs e)
     {
