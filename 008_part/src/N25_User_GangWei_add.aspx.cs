@@ -109,15 +109,14 @@ public partial class _N25_User_GangWei_add : System.Web.UI.Page
             else
             {
                 //防止将节点父节点改为自身
-                DataTable dt = db.DataTable(" select GwID from  N25_User_GangWei where GwParentId='" + Sql_str(Request["kid"].ToString()) + "';");
-                string temp_zhuanhuo_string = "";
-                if (dt.Rows.Count > 0)
+                DataTable dt = db.DataTable(" select GwID,GwParentId from  N25_User_GangWei;");
+                string temp_zhuanhuo_string = Request["kid"].ToString();
+                for (int n = -1; n != temp_zhuanhuo_string.Length; )
                 {
-                    for (int i = 0; i < dt.Rows.Count; i++)
-                    {
-                        temp_zhuanhuo_string += dt.Rows[i]["GwID"].ToString() + ",";
-                    }
-                    temp_zhuanhuo_string += Request["kid"].ToString();
+                    n = temp_zhuanhuo_string.Length;
+                    foreach (DataRow r in dt.Rows)
+                        if (("," + temp_zhuanhuo_string + ",").IndexOf("," + r["GwParentId"] + ",") != -1 && ("," + temp_zhuanhuo_string + ",").IndexOf("," + r["GwID"] + ",") == -1)
+                            temp_zhuanhuo_string += "," + r["GwID"];
                 }
                 if (("," + temp_zhuanhuo_string + ",").IndexOf("," + h_value.Value + ",") != -1)
                 {
