@@ -134,15 +134,14 @@ namespace ASP
                 }
                 else
                 {
-                    System.Data.DataTable dtd = db.DataTable(" select Lid from  tbl_paper_leibei where LidParentId='" + SqlText(Request["kid"].ToString()) + "';");
-                    string tmp = "";
-                    if (dtd.Rows.Count > 0)
+                    System.Data.DataTable dtd = db.DataTable(" select Lid,LidParentId from  tbl_paper_leibei;");
+                    string tmp = Request["kid"].ToString();
+                    for (int n = -1; n != tmp.Length; )
                     {
-                        for (int i = 0; i < dtd.Rows.Count; i++)
-                        {
-                            tmp = tmp + dtd.Rows[i]["Lid"].ToString() + ",";
-                        }
-                        tmp = tmp + Request["kid"].ToString();
+                        n = tmp.Length;
+                        foreach (System.Data.DataRow r in dtd.Rows)
+                            if (("," + tmp + ",").IndexOf("," + r["LidParentId"] + ",") != -1 && ("," + tmp + ",").IndexOf("," + r["Lid"] + ",") == -1)
+                                tmp = tmp + "," + r["Lid"];
                     }
 
                     if (("," + tmp + ",").IndexOf("," + h_value.Value + ",") != -1)
