@@ -431,7 +431,7 @@ public partial class _N25_Role : System.Web.UI.Page
             {
                 if (((GridView)sender).Columns[i].GetType()==typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(upImg, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(dowImg, "");

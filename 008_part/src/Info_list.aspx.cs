@@ -856,7 +856,7 @@ public partial class _Exam_plan_Info_list : System.Web.UI.Page
 
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortImageUp, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortImageDown, "");

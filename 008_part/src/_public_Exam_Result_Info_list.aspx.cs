@@ -774,7 +774,7 @@ protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
             if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
             {
-               ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+               ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
             }
             ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgup, "");
             ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgdown, "");

@@ -460,7 +460,7 @@ public partial class _tbl_exam:System.Web.UI.Page, System.Web.SessionState.IRequ
             {
                 if ((((GridView)sender).Columns[i].GetType() == typeof(BoundField)))
                 {
-                    ((BoundField)(((GridView)sender).Columns[i])).HtmlEncode = false;
+                    ((BoundField)(((GridView)sender).Columns[i])).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortup, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortdown, "");

@@ -338,7 +338,7 @@ public partial class _tbl_paper_ChooseTopic : System.Web.UI.Page, System.Web.Ses
 
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortUP, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortDown, "");

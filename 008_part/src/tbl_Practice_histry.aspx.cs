@@ -710,7 +710,7 @@ public partial class _tbl_Practice_histry : System.Web.UI.Page
                 //把执行需要排序的列是否以href模式显示数据设为否,不能标记为模式
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                
                 //清除全部小箭头

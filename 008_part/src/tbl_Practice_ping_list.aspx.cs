@@ -944,7 +944,7 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
             for (int cidx = 0; cidx <= ((GridView)sender).Columns.Count - 1; cidx++)
             {
                 if (((GridView)sender).Columns[cidx].GetType() == typeof(BoundField))
-                    ((BoundField)((GridView)sender).Columns[cidx]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[cidx]).HtmlEncode = true;
 
                 //把标题栏的Html全部还原成初始状态。
                 ((GridView)sender).Columns[cidx].HeaderText = ((GridView)sender).Columns[cidx].HeaderText.Replace(upImg, "");

@@ -545,7 +545,7 @@ public partial class _tbl_chapter : System.Web.UI.Page
             {
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(ImgUp, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(ImgDown, "");

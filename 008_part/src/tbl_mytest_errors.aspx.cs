@@ -763,7 +763,7 @@ protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
                 //，就要修改了，为了增加通用性，我就不使用BoundField类型来定义字段了
                 if (((GridView)sender).Columns[colIndex].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[colIndex]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[colIndex]).HtmlEncode = true;
                 }
                 //刷新，先去除"上"或"下"图片，再重新赋于表头
                 ((GridView)sender).Columns[colIndex].HeaderText = ((GridView)sender).Columns[colIndex].HeaderText.Replace(imgUp, "");

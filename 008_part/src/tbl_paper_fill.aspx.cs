@@ -395,7 +395,7 @@ public partial class _tbl_paper_fill : System.Web.UI.Page
                 {
                     if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                     {
-                        ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                        ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                     }
                     ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgUp, "");
                     ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgDown, "");

@@ -1446,7 +1446,7 @@ public partial class _tbl_paper_make : System.Web.UI.Page
             for (int i = 0; i <= ((GridView)sender).Columns.Count - 1; i++)
             {
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(SortUp_Img, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(SortDown_Img, "");
             }

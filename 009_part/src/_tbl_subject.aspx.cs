@@ -384,7 +384,7 @@ public partial class _tbl_subject : System.Web.UI.Page
             {
                 if (((GridView)(sender)).Columns[j].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)(((GridView)(sender)).Columns[j])).HtmlEncode = false;
+                    ((BoundField)(((GridView)(sender)).Columns[j])).HtmlEncode = true;
                 }
                 ((GridView)(sender)).Columns[j].HeaderText = ((GridView)(sender)).Columns[j].HeaderText.Replace(ImgUp, "");
                 ((GridView)(sender)).Columns[j].HeaderText = ((GridView)(sender)).Columns[j].HeaderText.Replace(ImgDown, "");

@@ -559,7 +559,7 @@ public partial class _tbl_paper : System.Web.UI.Page
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
                     //设置表头为HTML格式返回
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(strUp, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(strDown, "");
