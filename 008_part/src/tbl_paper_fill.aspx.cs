@@ -280,15 +280,16 @@ public partial class _tbl_paper_fill : System.Web.UI.Page
         if (IsEdit.Value == "1")
         {//修改操作
             Info = "";
+            int blankOrder = 0, topicId = 0;
+            if (!int.TryParse(Tpf_Blank_order.Text, out blankOrder) || !int.TryParse(Tpf_topic_id.Text, out topicId))
+                Info = "请输入有效的数字!";
             string tempstr = Info;
             if (tempstr == "")
             {
-                // Blank order and topic id must be integer text. These parses run before the try,
-                // so bad input is not caught there.
                 model.Tpf_id = int.Parse(modify.Value);
-                model.Tpf_Blank_order = int.Parse(Tpf_Blank_order.Text);
+                model.Tpf_Blank_order = blankOrder;
                 model.Tpf_TrueAnswer = Tpf_TrueAnswer.Text;
-                model.Tpf_topic_id = int.Parse(Tpf_topic_id.Text);
+                model.Tpf_topic_id = topicId;
 
 
                 int flag = 0;
@@ -323,12 +324,15 @@ public partial class _tbl_paper_fill : System.Web.UI.Page
         else
         {//新增操作
             Info = "";
+            int blankOrder = 0, topicId = 0;
+            if (!int.TryParse(Tpf_Blank_order.Text, out blankOrder) || !int.TryParse(Tpf_topic_id.Text, out topicId))
+                Info = "请输入有效的数字!";
             string tempstr = Info;
             if (tempstr == "")
             {
-                model.Tpf_Blank_order = int.Parse(Tpf_Blank_order.Text);
+                model.Tpf_Blank_order = blankOrder;
                 model.Tpf_TrueAnswer = Tpf_TrueAnswer.Text;
-                model.Tpf_topic_id = int.Parse(Tpf_topic_id.Text);
+                model.Tpf_topic_id = topicId;
 
 
                 int flag = 0;
