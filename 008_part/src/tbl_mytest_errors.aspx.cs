@@ -692,14 +692,14 @@ protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
                {
 
 
-                   l.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Tst_name"].ToString() + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dt.Rows[0]["Tst_look"].ToString() + "&examkey=" + Nx_id + "   \")' />";
+                   l.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_name"].ToString()).Replace("'", "%27") + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_look"].ToString()).Replace("'", "%27") + "&examkey=" + Nx_id + "   \")' />";
 
                }
                else if (dt.Rows[0]["Tst_papermoder"].ToString() == "单卷")
                {
 
 
-                   l.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Tst_name"].ToString() + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dt.Rows[0]["Tst_look"].ToString() + "&examkey=" + Nx_id + "   \")' />";
+                   l.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_name"].ToString()).Replace("'", "%27") + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_look"].ToString()).Replace("'", "%27") + "&examkey=" + Nx_id + "   \")' />";
 
                }
 
@@ -729,7 +729,7 @@ protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
 
 
             openExam.ImageUrl = "~/images/btn.gif";
-            openExam.NavigateUrl = "User_Exam_histry_errors.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + dt.Rows[0]["Ans_PlanId"].ToString() + "&planname=" + dt.Rows[0]["Tst_name"].ToString() + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer='不显示'&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dt.Rows[0]["Tst_look"].ToString() + "&examkey=" + e.CommandArgument.ToString();
+            openExam.NavigateUrl = "User_Exam_histry_errors.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + dt.Rows[0]["Ans_PlanId"].ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_name"].ToString()).Replace("'", "%27") + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer='不显示'&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_look"].ToString()).Replace("'", "%27") + "&examkey=" + e.CommandArgument.ToString();
 
             FastPaging.ExeScript(this.Page, UpdatePanel1, "opendiv();");
         }
