@@ -198,7 +198,7 @@ public partial class _N25_Basicl_Student_parents : System.Web.UI.Page
             }
             if (pd == 1)
             {
-                bool fg = true;
+                bool fg = false;
                 try
                 {
                     fg = db.ExecuteSql(list);

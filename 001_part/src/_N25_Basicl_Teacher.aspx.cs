@@ -204,7 +204,7 @@ public partial class _N25_Basicl_Teacher : System.Web.UI.Page
         }
         else if (flag1 == 1)
         {
-            bool ret = true;
+            bool ret = false;
             try
             {
                 ret = db.ExecuteSql(more_sql);

@@ -193,7 +193,7 @@ public partial class _N25_Student_Pin : System.Web.UI.Page
         }
         else if (idx == 1)
         {
-            bool t = true;
+            bool t = false;
             try
             {
                 t = db.ExecuteSql(sqlRun);

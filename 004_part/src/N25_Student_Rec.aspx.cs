@@ -245,7 +245,7 @@ public partial class _admin_N25_Student_Rec : System.Web.UI.Page
         }
         else if (flag == 1)
         {
-            bool isok = true;
+            bool isok = false;
             try
             {
                 isok = db.ExecuteSql(al);
@@ -452,7 +452,7 @@ public partial class _admin_N25_Student_Rec : System.Web.UI.Page
         }
         else if (flag == 1)
         {
-            bool isok = true;
+            bool isok = false;
             try
             {
                 isok = db.ExecuteSql(al);
@@ -501,7 +501,7 @@ public partial class _admin_N25_Student_Rec : System.Web.UI.Page
         }
         else if (flag == 1)
         {
-            bool isok = true;
+            bool isok = false;
             try
             {
                 isok = db.ExecuteSql(al);
