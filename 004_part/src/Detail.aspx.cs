@@ -99,7 +99,7 @@ public partial class _torletor_pingfen_manage_Detail : System.Web.UI.Page
                                 DataRow dr = dtsf.NewRow();
                                 dr["id"] = i;
                                 dr["name"] = HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString());
-                                dr["fullname"] = dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17) + " <span style='color: Green; font-size: 11;'>" + d + u + "</span>";
+                                dr["fullname"] = HttpUtility.HtmlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17)) + " <span style='color: Green; font-size: 11;'>" + d + u + "</span>";
                                 dtsf.Rows.Add(dr);
                                 //                取得附件文件名
                                 string s0 = HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString());
@@ -124,23 +124,23 @@ public partial class _torletor_pingfen_manage_Detail : System.Web.UI.Page
                                         case "asf":
                                         case "mid":
                                         case "mp3":
-                                            music.Text += "<a  href='#' onclick=show_music('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17) + "</a><br/>";
+                                            music.Text += "<a  href='#' onclick=show_music('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "mpg":
                                         case "mpeg":
                                         case "wmv":
                                         case "avi":
-                                            video.Text += "<a   href='#' onclick=show_video_1('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17) + "</a><br/>";
+                                            video.Text += "<a   href='#' onclick=show_video_1('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "rm":
                                         case "ram":
                                         case "rmvb":
-                                            video.Text += "<a  href='#' onclick=show_video_2('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17) + "</a><br/>";
+                                            video.Text += "<a  href='#' onclick=show_video_2('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17)) + "</a><br/>";
                                            break;
                                         case "mov":
                                         case "amr":
                                         case "3gp":
-                                            video.Text += "<a  href='#' onclick=show_video_3('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17) + "</a><br/>";
+                                            video.Text += "<a  href='#' onclick=show_video_3('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Substring(17, dt.Rows[0]["Recfile"].ToString().Split(Convert.ToChar(":"))[i].Length - 17)) + "</a><br/>";
                                            break;
                                     }
                             }

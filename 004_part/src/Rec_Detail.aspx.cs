@@ -100,7 +100,7 @@ public partial class _admin_N25_Student_Rec_Detail : System.Web.UI.Page
                                 DataRow dr = dt_file.NewRow();
                                 dr["id"] = i;
                                 dr["name"] = HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString());
-                                dr["fullname"] = dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17) + " <span style='color: Green; font-size: 11;'>" + size.ToString() + dw + "</span>";
+                                dr["fullname"] = HttpUtility.HtmlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17)) + " <span style='color: Green; font-size: 11;'>" + size.ToString() + dw + "</span>";
                                 dt_file.Rows.Add(dr);
                                 //媒体附件解析方式
 
@@ -118,23 +118,23 @@ public partial class _admin_N25_Student_Rec_Detail : System.Web.UI.Page
                                         case "asf":
                                         case "mid":
                                         case "mp3":
-                                            music.Text = music.Text + "<a  href='#' onclick=show_music('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17) + "</a><br/>";
+                                            music.Text = music.Text + "<a  href='#' onclick=show_music('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "avi":
                                         case "mpg":
                                         case "mpeg":
                                         case "wmv":
-                                            video.Text = video.Text + "<a   href='#' onclick=show_video_1('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17) + "</a><br/>";
+                                            video.Text = video.Text + "<a   href='#' onclick=show_video_1('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "rm":
                                         case "ram":
                                         case "rmvb":
-                                            video.Text = video.Text + "<a  href='#' onclick=show_video_2('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17) + "</a><br/>";
+                                            video.Text = video.Text + "<a  href='#' onclick=show_video_2('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "mov":
                                         case "amr":
                                         case "3gp":
-                                            video.Text = video.Text + "<a  href='#' onclick=show_video_3('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17) + "</a><br/>";
+                                            video.Text = video.Text + "<a  href='#' onclick=show_video_3('" + Request.Url.Host + Request.ApplicationPath + "/upload/" + HttpUtility.UrlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].ToString()) + "')>" + HttpUtility.HtmlEncode(dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Substring(17, dt_recd.Rows[0]["Recfile"].ToString().Split(':')[i].Length - 17)) + "</a><br/>";
                                             break;
                                         case "JPEG":
                                         case "TIFF":
