@@ -771,12 +771,12 @@ public partial class _Exam_plan_Info_list : System.Web.UI.Page
                 Literal p = (Literal)this.Page.FindControl("Literal1");
               if (dt.Rows[0]["Tst_papermoder"].ToString()=="整卷")
               {
-                   p.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Tst_name"].ToString() + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dt.Rows[0]["Tst_look"].ToString() + "&examkey=" + keyid + "   \")' />";
+                   p.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_name"].ToString()) + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_look"].ToString()) + "&examkey=" + keyid + "   \")' />";
 
               }
               else if (dt.Rows[0]["Tst_papermoder"].ToString() == "单卷")
               {
-                  p.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Tst_name"].ToString() + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dt.Rows[0]["Tst_look"].ToString() + "&examkey=" + keyid + "   \")' />";
+                  p.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_name"].ToString()) + "&time=" + dt.Rows[0]["Tst_time"].ToString() + "&point=" + dt.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dt.Rows[0]["Tst_pass"].ToString() + "&module=" + dt.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dt.Rows[0]["Tst_look"].ToString()) + "&examkey=" + keyid + "   \")' />";
 
               }
               
@@ -856,7 +856,7 @@ public partial class _Exam_plan_Info_list : System.Web.UI.Page
 
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortImageUp, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(sortImageDown, "");

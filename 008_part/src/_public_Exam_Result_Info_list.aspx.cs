@@ -705,11 +705,11 @@ protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
                 Literal ltl = (Literal)this.Page.FindControl("Literal1");
                 if (dts.Rows[0]["Tst_papermoder"].ToString() == "整卷")
                  {
-                     ltl.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dts.Rows[0]["Tst_name"].ToString() + "&time=" + dts.Rows[0]["Tst_time"].ToString() + "&point=" + dts.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dts.Rows[0]["Tst_pass"].ToString() + "&module=" + dts.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dts.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dts.Rows[0]["Tst_look"].ToString() + "&examkey=" + str_viewKey_New + "   \")' />";
+                     ltl.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dts.Rows[0]["Tst_name"].ToString()).Replace("'", "%27") + "&time=" + dts.Rows[0]["Tst_time"].ToString() + "&point=" + dts.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dts.Rows[0]["Tst_pass"].ToString() + "&module=" + dts.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dts.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dts.Rows[0]["Tst_look"].ToString()).Replace("'", "%27") + "&examkey=" + str_viewKey_New + "   \")' />";
                  }
                 else if (dts.Rows[0]["Tst_papermoder"].ToString() == "单卷")
                 {
-                    ltl.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dts.Rows[0]["Tst_name"].ToString() + "&time=" + dts.Rows[0]["Tst_time"].ToString() + "&point=" + dts.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dts.Rows[0]["Tst_pass"].ToString() + "&module=" + dts.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dts.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dts.Rows[0]["Tst_look"].ToString() + "&examkey=" + str_viewKey_New + "   \")' />";
+                    ltl.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dts.Rows[0]["Tst_name"].ToString()).Replace("'", "%27") + "&time=" + dts.Rows[0]["Tst_time"].ToString() + "&point=" + dts.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dts.Rows[0]["Tst_pass"].ToString() + "&module=" + dts.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dts.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.UrlEncode(dts.Rows[0]["Tst_look"].ToString()).Replace("'", "%27") + "&examkey=" + str_viewKey_New + "   \")' />";
                 }
                 ff.Get_Exam_paper(this.ViewState["userid"].ToString(), e.CommandArgument.ToString(), dts.Rows[0]["Tst_papid"].ToString(), dts.Rows[0]["Pap_chuti"].ToString(), str_viewKey_New, this.Page, UpdatePanel5);
 
@@ -774,7 +774,7 @@ protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
             if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
             {
-               ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+               ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
             }
             ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgup, "");
             ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(imgdown, "");

@@ -861,11 +861,11 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
 
                 if (dbb.Rows[0]["Tst_papermoder"].ToString() == "整卷")
                 {
-                    myft.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dbb.Rows[0]["Tst_name"].ToString() + "&time=" + dbb.Rows[0]["Tst_time"].ToString() + "&point=" + dbb.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dbb.Rows[0]["Tst_pass"].ToString() + "&module=" + dbb.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dbb.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dbb.Rows[0]["Tst_look"].ToString() + "&examkey=" + examkey + "   \")' />";
+                    myft.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_bk.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.HtmlAttributeEncode(Server.UrlEncode(dbb.Rows[0]["Tst_name"].ToString())) + "&time=" + dbb.Rows[0]["Tst_time"].ToString() + "&point=" + dbb.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dbb.Rows[0]["Tst_pass"].ToString() + "&module=" + dbb.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dbb.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.HtmlAttributeEncode(Server.UrlEncode(dbb.Rows[0]["Tst_look"].ToString())) + "&examkey=" + examkey + "   \")' />";
                 }
                 else if (dbb.Rows[0]["Tst_papermoder"].ToString() == "单卷")
                 {
-                    myft.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dbb.Rows[0]["Tst_name"].ToString() + "&time=" + dbb.Rows[0]["Tst_time"].ToString() + "&point=" + dbb.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dbb.Rows[0]["Tst_pass"].ToString() + "&module=" + dbb.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dbb.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + dbb.Rows[0]["Tst_look"].ToString() + "&examkey=" + examkey + "   \")' />";
+                    myft.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_sing.aspx?user=" + ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.HtmlAttributeEncode(Server.UrlEncode(dbb.Rows[0]["Tst_name"].ToString())) + "&time=" + dbb.Rows[0]["Tst_time"].ToString() + "&point=" + dbb.Rows[0]["Tst_score"].ToString() + "&passpoint=" + dbb.Rows[0]["Tst_pass"].ToString() + "&module=" + dbb.Rows[0]["Tst_papermoder"].ToString() + "&pid=" + dbb.Rows[0]["Tst_papid"].ToString() + "&isanswer=不显示&return=tbl_mytest.aspx&page=" + page_indexpage.Text + "&look=" + HttpUtility.HtmlAttributeEncode(Server.UrlEncode(dbb.Rows[0]["Tst_look"].ToString())) + "&examkey=" + examkey + "   \")' />";
 
 
                 }
@@ -922,7 +922,7 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
             if (dt.Rows.Count > 0)
             {
 
-                DataBase.FastPaging.ExeScript(Page, UpdatePanel2, "window.location.href='User_Practice_Ping.aspx?user=" + dt.Rows[0]["Pra_User_id"].ToString() + "&planid=" + dt.Rows[0]["Pra_PlanId"].ToString() + "&planname=" + dt.Rows[0]["Pra_name"].ToString() + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_Practice_ping.aspx&page=" + page_indexpage.Text + "&examkey=" + e.CommandArgument.ToString() + "'");
+                DataBase.FastPaging.ExeScript(Page, UpdatePanel2, "window.location.href='User_Practice_Ping.aspx?user=" + dt.Rows[0]["Pra_User_id"].ToString() + "&planid=" + dt.Rows[0]["Pra_PlanId"].ToString() + "&planname=" + HttpUtility.JavaScriptStringEncode(Server.UrlEncode(dt.Rows[0]["Pra_name"].ToString())) + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_Practice_ping.aspx&page=" + page_indexpage.Text + "&examkey=" + e.CommandArgument.ToString() + "'");
             }
         }
 
@@ -944,7 +944,7 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
             for (int cidx = 0; cidx <= ((GridView)sender).Columns.Count - 1; cidx++)
             {
                 if (((GridView)sender).Columns[cidx].GetType() == typeof(BoundField))
-                    ((BoundField)((GridView)sender).Columns[cidx]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[cidx]).HtmlEncode = true;
 
                 //把标题栏的Html全部还原成初始状态。
                 ((GridView)sender).Columns[cidx].HeaderText = ((GridView)sender).Columns[cidx].HeaderText.Replace(upImg, "");

@@ -553,11 +553,11 @@ public partial class _tbl_myPractice : System.Web.UI.Page
                 if (dt.Rows[0]["Pra_papermoder"].ToString() == "整卷")
                 {
 
-                    lit1.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_Practice_ajax.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Pra_name"].ToString() + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_myPractice.aspx&page=" + page_indexpage.Text + "&examkey=" + key + "   \")' />";
+                    lit1.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_Practice_ajax.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Pra_name"].ToString()).Replace("'", "%27") + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_myPractice.aspx&page=" + page_indexpage.Text + "&examkey=" + key + "   \")' />";
                 }
                 else if (dt.Rows[0]["Pra_papermoder"].ToString() == "单卷")
                 {
-                    lit1.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_Practice_sing_ajax.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + dt.Rows[0]["Pra_name"].ToString() + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_myPractice.aspx&page=" + page_indexpage.Text + "&examkey=" + key + "   \")' />";
+                    lit1.Text = "<img  src=\"../images/btn.gif\"  alt='开始考试' onclick='window.location.replace(location.href=\"User_Exam_Practice_sing_ajax.aspx?user=" + this.ViewState["userid"].ToString() + "&planid=" + e.CommandArgument.ToString() + "&planname=" + HttpUtility.UrlEncode(dt.Rows[0]["Pra_name"].ToString()).Replace("'", "%27") + "&time=" + dt.Rows[0]["Pra_time"].ToString() + "&point=" + dt.Rows[0]["Pra_score"].ToString() + "&passpoint=" + dt.Rows[0]["Pra_pass"].ToString() + "&module=" + dt.Rows[0]["Pra_papermoder"].ToString() + "&pid=" + dt.Rows[0]["Pra_papid"].ToString() + "&isanswer=" + Server.UrlEncode(dt.Rows[0]["Pra_showanswer"].ToString()) + "&return=tbl_myPractice.aspx&page=" + page_indexpage.Text + "&examkey=" + key + "   \")' />";
                 }
                 ff.Get_Practice_paper(this.ViewState["userid"].ToString(), e.CommandArgument.ToString(), dt.Rows[0]["Pra_papid"].ToString(), dt.Rows[0]["Pap_chuti"].ToString(), key, Page, UpdatePanel5);
 
@@ -675,7 +675,7 @@ public partial class _tbl_myPractice : System.Web.UI.Page
             {
                 if (((GridView)sender).Columns[i].GetType() == typeof(BoundField))
                 {
-                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = false;
+                    ((BoundField)((GridView)sender).Columns[i]).HtmlEncode = true;
                 }
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(ImgUp, "");
                 ((GridView)sender).Columns[i].HeaderText = ((GridView)sender).Columns[i].HeaderText.Replace(ImgDown, "");
