@@ -3,7 +3,7 @@ using System.Web;
 using OnLineTest_quanxian;
 
 /// <summary>
-/// 邮件附件(Email/fujian.ashx): 上传 action=upload、删除 action=dell、下载 file=; 方法体在 quanxian.2.cs
+/// 邮件附件(Email/fujian.ashx): 上传 action=upload、删除 action=dell、下载 file=; 方法体在 quanxian.Attachments.cs
 /// </summary>
 public class Email_fujian : IHttpHandler
 {
