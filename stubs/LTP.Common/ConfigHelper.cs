@@ -1,5 +1,5 @@
 // Stands in for the outside LTP.Common library (the helper library of the Maticsoft code generator):
-// only ConfigHelper.GetConfigInt, as 011_DBDLL's GetModelByCache calls it.
+// only ConfigHelper.GetConfigInt, as DB_DLL's GetModelByCache calls it.
 using System.Configuration;
 
 namespace LTP.Common

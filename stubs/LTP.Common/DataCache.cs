@@ -1,5 +1,5 @@
 // Stands in for the outside LTP.Common library (the helper library of the Maticsoft code generator):
-// only DataCache.GetCache/SetCache, as 011_DBDLL's GetModelByCache calls them, over the ASP.NET cache.
+// only DataCache.GetCache/SetCache, as DB_DLL's GetModelByCache calls them, over the ASP.NET cache.
 using System;
 using System.Web;
 using System.Web.Caching;

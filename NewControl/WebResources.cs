@@ -1,6 +1,6 @@
 using System.Web.UI;
 
-// 控件通过 GetWebResourceUrl 按名字取用的内嵌资源(文件在 021_NewControl/res, 由 Web.csproj 以这些名字嵌入)
+// 控件通过 GetWebResourceUrl 按名字取用的内嵌资源(文件在 NewControl/res, 由 Web.csproj 以这些名字嵌入)
 [assembly: WebResource("NewControl.NewTree.js", "text/javascript")]
 [assembly: WebResource("NewControl.NewTreeNoMenu.js", "text/javascript")]
 [assembly: WebResource("NewControl.NewTree.css", "text/css")]
