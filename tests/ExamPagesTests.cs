@@ -48,7 +48,7 @@ namespace Tests
             return ids;
         }
 
-        // ---------------- J11: plan, grant, candidates
+        // ---------------- plan, grant, candidates
 
         [Fact]
         public void The_administrator_makes_a_plan_grants_it_to_a_department_and_a_position_and_lists_its_candidates()
@@ -97,7 +97,7 @@ namespace Tests
             Assert.Contains("h15计划", cards);
         }
 
-        // ---------------- J12: take an exam
+        // ---------------- take an exam
 
         static void Wire(Page p, object control, string evt, string handler)
         {
@@ -254,7 +254,7 @@ namespace Tests
             Assert.Null(One("select Exam_id from tbl_exam where Exam_no='H15'"));
         }
 
-        // ---------------- J16: practice plans (tbl_Practice_order.aspx and the learner's tbl_myPractice.aspx, one class)
+        // ---------------- practice plans (tbl_Practice_order.aspx and the learner's tbl_myPractice.aspx, one class)
 
         static _tbl_myPractice Practice(string page, string user)
         {

@@ -56,7 +56,7 @@ namespace Tests
             return id;
         }
 
-        // ---------------- J13: marking
+        // ---------------- marking
 
         [Fact]
         public void The_marker_opens_a_handed_in_exam_scores_the_short_answer_and_the_total_passes()
@@ -82,7 +82,7 @@ namespace Tests
             Assert.Contains("通过", s.Get(list).Replace("未通过", ""));
         }
 
-        // ---------------- J14: results and statistics
+        // ---------------- results and statistics
 
         [Fact]
         public void The_results_show_each_attempt_filtered_by_department_and_position_and_the_statistics_count_per_department()
@@ -112,7 +112,7 @@ namespace Tests
             Assert.Contains("75.00%", page);
         }
 
-        // ---------------- J15: my mistakes
+        // ---------------- my mistakes
 
         /// <summary>An in-process list page behind start_index1 for the ordinary user, as its first load leaves it.</summary>
         static T Mine<T>(string page) where T : Page, new()
@@ -144,7 +144,7 @@ namespace Tests
             Assert.DoesNotContain("硬件^软件", page);
         }
 
-        // ---------------- J16: practice
+        // ---------------- practice
 
         /// <summary>The name="" of the first input called ...<paramref name="id"/> after the question <paramref name="title"/>.</summary>
         static string After(string page, string title, string id)

@@ -9,7 +9,7 @@ using static Tests.HttpSite;
 namespace Tests
 {
     /// <summary>
-    /// Organisation tree and permissions (J7, J8). The tree forms, the role forms and N25_QuanXian.ashx run in the site
+    /// Organisation tree and permissions. The tree forms, the role forms and N25_QuanXian.ashx run in the site
     /// after sign-in; the pages behind start_index1 (N25_Role, Admin/N25_quanxian, N25_quanxian_dep) run in-process
     /// behind the check. Rows of these tests: names 'H13…', teachers 1301-1303, roles from 1301.
     /// </summary>
@@ -22,7 +22,7 @@ namespace Tests
                 + "; insert into N25_Teachar_Basic(TeaId,TeaItemNo,TeaPwd,TeaName,TeaDepId,Tea_type) values(" + teaId + ",'h13u" + teaId + "','1','用户" + teaId + "'," + depId + ",0)");
         }
 
-        // ---------------- J7: department and position trees (start_index_subpage1 forms, unguarded left trees)
+        // ---------------- department and position trees (start_index_subpage1 forms, unguarded left trees)
 
         /// <summary>Adds a node and a child under it, renames the child, then deletes the node with its child, as the tree form does.</summary>
         static void Tree(string name, string table, string id, string parent, string nameCol)
@@ -47,7 +47,7 @@ namespace Tests
             Assert.Null(One("select " + id + " from " + table + " where " + id + " in (" + top + "," + child + ")"));
         }
 
-        /// <summary>The four tree forms (J7, J9, J10): page, table, id, parent, name.</summary>
+        /// <summary>The four tree forms: page, table, id, parent, name.</summary>
         static readonly string[][] Trees = { new[] { "N25_User_Dep", "N25_User_Dep", "Dep_id", "DepParentId", "Dep_Name" }, new[] { "N25_User_GangWei", "N25_User_GangWei", "GwID", "GwParentId", "Gw_Name" },
             new[] { "tb_Knowledge", "tb_Knowledge", "KId", "KidParentID", "K_Name" }, new[] { "tb_paper_leibie", "tbl_paper_leibei", "Lid", "LidParentId", "Lid_name" } };
 
@@ -119,7 +119,7 @@ namespace Tests
                 Assert.Contains("请输入角色名称", s.PostBack(form, s.Get(form), F("RoleName", "", "Button1", "保存")));
         }
 
-        // ---------------- J8: roles (the forms in the site; the list in-process)
+        // ---------------- roles (the forms in the site; the list in-process)
 
         [Fact]
         public void A_role_is_added_with_rights_then_viewed_and_modified()
@@ -170,7 +170,7 @@ namespace Tests
             Assert.Null(One("select RoleId from N25_Role where RoleId=1301"));
         }
 
-        // ---------------- J8: rights of a user and of a department (start_index1 pages, in-process)
+        // ---------------- rights of a user and of a department (start_index1 pages, in-process)
 
         [Fact]
         public void Rights_given_to_a_user_let_the_user_into_those_pages_only()

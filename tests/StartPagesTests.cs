@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 11: sign-in, the frame set and menu, sign-out, changing one's password.
+    // Sign-in, the frame set and menu, sign-out, changing one's password.
     public class StartPagesTests
     {
         static index_login Login(string type, string code, string name, string password, bool remember = true)
