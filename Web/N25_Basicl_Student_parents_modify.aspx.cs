@@ -52,7 +52,7 @@ public partial class _N25_Basicl_Student_parents_modify : System.Web.UI.Page
                 {
                     banji.Items.Add(new ListItem(dt1.Rows[i].ItemArray[1].ToString(), dt1.Rows[i].ItemArray[0].ToString()));
                 }
-                dt1 = db.DataTable("select * from N25_Student_Parents left join  N25_Student_Basic on StuId=ParStuId  left join N25_Student_Change on ChaStuId=ParStuId and ChaTerId='" + SqlText(ViewState["ter"].ToString()) + "' left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId   where  ParId='" + SqlText(Request["id"].ToString()) + "' ");
+                dt1 = db.DataTable("select * from N25_Student_Parents left join  N25_Student_Basic on StuId=ParStuId  left join N25_Student_Change on ChaStuId=ParStuId and ChaTerId=(select top 1 TerId from N25_Basic_Term where TerNow=1) left join N25_Basic_Class on ClaId=ChaClaId left join  N25_Basic_Grade on GraId=ClaGraId   where  ParId='" + SqlText(Request["id"].ToString()) + "' ");
                 if (dt1.Rows.Count > 0)   //如果有数据
                 {
                     stu.Items.Clear();

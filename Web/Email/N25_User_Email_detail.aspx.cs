@@ -25,8 +25,8 @@ public partial class _N25_User_Email_detail : System.Web.UI.Page
                 Response.End();
                 return;
             }
-            string uid = Convert.ToString(new OnLineTest_quanxian.GetUser()._UserId).Replace("'", "''");
-            DataTable dt = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId  where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
+            SqlParameter2[] byUser = { new SqlParameter2("@uid", Convert.ToString(new OnLineTest_quanxian.GetUser()._UserId), SqlDbType.NVarChar) };
+            DataTable dt = db.DataTable(new SqlServerPara2("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId  where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId=@uid or E_ReceiveId=@uid)", byUser));
             if (dt.Rows.Count > 0)
             {
 

@@ -33,10 +33,10 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
             this.ViewState["userid"] = gu._UserId;
             string s1 = "";
             s1 = Request["type"].ToString();
-            string uid = Convert.ToString(this.ViewState["userid"]).Replace("'", "''");
+            DataBase.SqlParameter2[] byUser = { new DataBase.SqlParameter2("@uid", Convert.ToString(this.ViewState["userid"]), SqlDbType.NVarChar) };
             if (s1 == "0")
             {
-                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
+                DataTable dr = db.DataTable(new DataBase.SqlServerPara2("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId=@uid or E_ReceiveId=@uid)", byUser));
                 if (dr.Rows.Count > 0)
                 {
                     h1.Value = dr.Rows[0]["E_SenderId"].ToString() + ",";
@@ -74,7 +74,7 @@ public partial class _N25_User_Email_modify : System.Web.UI.Page
             }
             else if (s1 == "1")
             {
-                DataTable dr = db.DataTable("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId='" + uid + "' or E_ReceiveId='" + uid + "')");
+                DataTable dr = db.DataTable(new DataBase.SqlServerPara2("select top 1 * from N25_User_Email left join N25_Teachar_Basic on TeaId=E_SenderId where Eid='" + Request["id"].ToString().Replace("'", "''") + "' and (E_SenderId=@uid or E_ReceiveId=@uid)", byUser));
                 if (dr.Rows.Count > 0)
                 {
                     h1.Value = dr.Rows[0]["E_SenderId"].ToString() + ",";
