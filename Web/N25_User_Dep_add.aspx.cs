@@ -10,7 +10,6 @@ using OnLineTest_quanxian;
 using DataBase;
 using System.Text;
 using System.Web.SessionState;
-using System.Collections.Generic;
 public partial class _N25_User_Dep_add : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
 
@@ -22,29 +21,6 @@ public partial class _N25_User_Dep_add : System.Web.UI.Page, System.Web.SessionS
     private static string SqlText(string value)
     {
         return value == null ? "" : value.Replace("'", "''");
-    }
-
-    private static string DescendantIds(DataTable all, string rootId)
-    {
-        StringBuilder sb = new StringBuilder();
-        HashSet<string> seen = new HashSet<string>();
-        Queue<string> q = new Queue<string>();
-        q.Enqueue(rootId);
-        seen.Add(rootId);
-        while (q.Count > 0)
-        {
-            string cur = q.Dequeue();
-            foreach (DataRow r in all.Rows)
-            {
-                string id = r["Dep_id"].ToString();
-                if (r["DepParentId"].ToString() == cur && seen.Add(id))
-                {
-                    sb.Append(id).Append(",");
-                    q.Enqueue(id);
-                }
-            }
-        }
-        return sb.ToString();
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -140,7 +116,7 @@ public partial class _N25_User_Dep_add : System.Web.UI.Page, System.Web.SessionS
             else
             {
                 DataTable dtid = db.DataTable(" select Dep_id,DepParentId from  N25_User_Dep;");
-                string aa = DescendantIds(dtid, Request["kid"].ToString()) + Request["kid"].ToString();
+                string aa = ff.Dell_N25_User_Dep_Tree(int.Parse(Request["kid"].ToString()), dtid) + Request["kid"].ToString();
                 if (("," + aa + ",").IndexOf("," + h_value.Value + ",") != -1)
                 {
                     ss = "update   N25_User_Dep set " + "Dep_Name='" + SqlText(k_name.Text) + "',Dep_Order='" + SqlText(k_order.Text) + "',Dep_Detail='" + SqlText(k_detail.Text) + "' where Dep_id='" + SqlText(Request["kid"].ToString()) + "' ;";

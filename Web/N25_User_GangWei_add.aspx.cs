@@ -110,14 +110,7 @@ public partial class _N25_User_GangWei_add : System.Web.UI.Page
             {
                 //防止将节点父节点改为自身
                 DataTable dt = db.DataTable(" select GwID,GwParentId from  N25_User_GangWei;");
-                string temp_zhuanhuo_string = Request["kid"].ToString();
-                for (int n = -1; n != temp_zhuanhuo_string.Length; )
-                {
-                    n = temp_zhuanhuo_string.Length;
-                    foreach (DataRow r in dt.Rows)
-                        if (("," + temp_zhuanhuo_string + ",").IndexOf("," + r["GwParentId"] + ",") != -1 && ("," + temp_zhuanhuo_string + ",").IndexOf("," + r["GwID"] + ",") == -1)
-                            temp_zhuanhuo_string += "," + r["GwID"];
-                }
+                string temp_zhuanhuo_string = ff.Dell_N25_User_GangWei_Tree(int.Parse(Request["kid"].ToString()), dt) + Request["kid"].ToString();
                 if (("," + temp_zhuanhuo_string + ",").IndexOf("," + h_value.Value + ",") != -1)
                 {
                     //自身节点修改

@@ -164,16 +164,9 @@ public partial class _tb_Knowledge_add : System.Web.UI.Page
             else//修改
             {
                 //先读当前节点的子节点，判断要修改的节点的上级是否为本身或其子节点
-                dt1 = db.DataTable(" select kid,kidparentid from  tb_Knowledge;");
+                dt1 = db.DataTable(" select KId,KidParentID from  tb_Knowledge;");
                 substr.Clear();
-                substr.Append(Request["kid"].ToString()); //串起来,用这个判断，只允许本节点以及子节点
-                for (int n = -1; n != substr.Length; )
-                {
-                    n = substr.Length;
-                    foreach (DataRow r in dt1.Rows)
-                        if (("," + substr + ",").IndexOf("," + r["kidparentid"] + ",") != -1 && ("," + substr + ",").IndexOf("," + r["kid"] + ",") == -1)
-                            substr.Append("," + r["kid"]);
-                }
+                substr.Append(ff.Dell_Knowledge_Tree(int.Parse(Request["kid"].ToString()), dt1) + Request["kid"].ToString()); //串起来,用这个判断，只允许本节点以及子节点
 
 
                 if (("," + substr + ",").IndexOf("," + h_value.Value + ",") != -1)

@@ -135,14 +135,7 @@ namespace ASP
                 else
                 {
                     System.Data.DataTable dtd = db.DataTable(" select Lid,LidParentId from  tbl_paper_leibei;");
-                    string tmp = Request["kid"].ToString();
-                    for (int n = -1; n != tmp.Length; )
-                    {
-                        n = tmp.Length;
-                        foreach (System.Data.DataRow r in dtd.Rows)
-                            if (("," + tmp + ",").IndexOf("," + r["LidParentId"] + ",") != -1 && ("," + tmp + ",").IndexOf("," + r["Lid"] + ",") == -1)
-                                tmp = tmp + "," + r["Lid"];
-                    }
+                    string tmp = ff.Dell_paperleibie_Tree(int.Parse(Request["kid"].ToString()), dtd) + Request["kid"].ToString();
 
                     if (("," + tmp + ",").IndexOf("," + h_value.Value + ",") != -1)
                     {
