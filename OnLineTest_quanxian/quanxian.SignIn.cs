@@ -39,6 +39,8 @@ namespace OnLineTest_quanxian
       {
           cooktime = 0;
       }
+          // Without 记住我 the cookies last for the browser session.
+          System.DateTime cookieExpires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
 
 
 
@@ -51,14 +53,14 @@ namespace OnLineTest_quanxian
               {
                   HttpCookie UserId = new HttpCookie("UserId");
                   UserId.Value = dt.Rows[0]["TeaId"].ToString();
-                  UserId.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  UserId.Expires = cookieExpires;
                   HttpCookie Usertype = new HttpCookie("Usertype");
                   Usertype.Value = "1";
-                  Usertype.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  Usertype.Expires = cookieExpires;
 
                   HttpCookie UserName = new HttpCookie("UserName");
                   UserName.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                  UserName.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  UserName.Expires = cookieExpires;
 
 
                   Pg.Response.Cookies.Add(UserId);
@@ -83,14 +85,14 @@ namespace OnLineTest_quanxian
               {
                   HttpCookie UserId = new HttpCookie("UserId");
                   UserId.Value = dt.Rows[0]["TeaId"].ToString();
-                  UserId.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  UserId.Expires = cookieExpires;
                   HttpCookie Usertype = new HttpCookie("Usertype");
                   Usertype.Value = "2";
-                  Usertype.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  Usertype.Expires = cookieExpires;
 
                   HttpCookie UserName = new HttpCookie("UserName");
                   UserName.Value = HttpUtility.UrlEncode(dt.Rows[0]["TeaName"].ToString());
-                  UserName.Expires = cooktime > 0 ? System.DateTime.Now.AddSeconds(cooktime) : System.DateTime.MinValue;
+                  UserName.Expires = cookieExpires;
 
 
                   Pg.Response.Cookies.Add(UserId);
