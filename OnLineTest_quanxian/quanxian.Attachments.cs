@@ -158,8 +158,9 @@ namespace OnLineTest_quanxian
 
                     #region 数据库减法
 
-                    isSystem = "select E_fujian from N25_User_Email where Eid=" + ToSqlNumber(id) + "";
-                    DataTable qidtable = db.DataTable(isSystem);
+                    // 只删除本人收发的邮件中列出的附件
+                    isSystem = "select E_fujian from N25_User_Email where Eid=" + ToSqlNumber(id) + " and (E_SenderId=@uid or E_ReceiveId=@uid)";
+                    DataTable qidtable = db.DataTable(new DataBase.SqlServerPara2(isSystem, new DataBase.SqlParameter2[] { new DataBase.SqlParameter2("@uid", context.Request.Cookies["UserId"] == null ? "" : context.Request.Cookies["UserId"].Value, SqlDbType.NVarChar) }));
 
                     List<DataBase.SqlServerPara2> listf = new List<DataBase.SqlServerPara2>();
 
@@ -175,7 +176,7 @@ namespace OnLineTest_quanxian
                     listfp.Add(new DataBase.SqlParameter2("@Eid", id, SqlDbType.Int, "0"));
                     listf.Add(new DataBase.SqlServerPara2(strSql1.ToString(), listfp));
 
-                    if (db.ExecuteSql(listf))
+                    if (Array.IndexOf(qidtable.Rows[0]["E_fujian"].ToString().Split(':'), filename) >= 0 && db.ExecuteSql(listf))
                     {
                         if (IsInsideFolder(localPath, localPath + filename) && System.IO.File.Exists(localPath + filename))
                         {

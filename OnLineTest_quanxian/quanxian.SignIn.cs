@@ -66,6 +66,7 @@ namespace OnLineTest_quanxian
                   Pg.Response.Cookies.Add(UserId);
                   Pg.Response.Cookies.Add(Usertype);
                   Pg.Response.Cookies.Add(UserName);
+                  Pg.Response.Cookies.Add(SignedUser.Cookie(UserId.Value, Usertype.Value, cookieExpires));
 
 
                   FastPaging.ExeScript(Pg, ScriptPanel, "window.location.href='index.aspx';");
@@ -98,6 +99,7 @@ namespace OnLineTest_quanxian
                   Pg.Response.Cookies.Add(UserId);
                   Pg.Response.Cookies.Add(Usertype);
                   Pg.Response.Cookies.Add(UserName);
+                  Pg.Response.Cookies.Add(SignedUser.Cookie(UserId.Value, Usertype.Value, cookieExpires));
 
                   FastPaging.ExeScript(Pg, ScriptPanel, "window.location.href='index.aspx';");
               }

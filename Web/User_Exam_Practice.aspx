@@ -1,4 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_Practice" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_Practice" ViewStateEncryptionMode="Always" %>
+<%@ Register Assembly="Web" Namespace="NewControl" TagPrefix="nc" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <html>
 <head><title>在线练习</title>
@@ -20,11 +21,11 @@ function ffx(s, id, p) { document.getElementById("t_" + id).value = s; document.
 <asp:DataList ID="paper_list" runat="server" ClientIDMode="AutoID" OnItemDataBound="paper_list_ItemDataBound">
 <ItemTemplate><div id="QType<%# Eval("TidType") %>" class="QType">
 <h4><%# Eval("Tid_xuhao") %>、<%# Eval("TidTitle") %>（每题 <%# Eval("Tid_Score") %> 分）</h4>
-<asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' /><asp:HiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
+<asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' /><nc:ServerHiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
 <asp:DataList ID="DataList1" runat="server" DataKeyField="Exa_Topid" OnItemDataBound="DataList1_ItemDataBound">
 <ItemTemplate>
 <asp:Label ID="Label4" runat="server" /><asp:Literal ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" />
-<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" Value="0" />
+<nc:ServerHiddenField ID="answer" runat="server" /><nc:ServerHiddenField ID="guanjianci" runat="server" /><nc:ServerHiddenField ID="fill_count" runat="server" Value="0" />
 <asp:Panel ID="Panel2" runat="server"><asp:Literal ID="Literal1" runat="server" />
 <asp:RadioButtonList ID="singchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="singchoose_SelectedIndexChanged" />
 <asp:CheckBoxList ID="doubchoose" runat="server" RepeatDirection="Horizontal" OnSelectedIndexChanged="doubchoose_SelectedIndexChanged" /></asp:Panel>

@@ -4,6 +4,7 @@
 // (also the hand-in of User_Exam_bk and User_Exam_Practice): fn=<method>&pageid=&cishu=&planid=[&topid=&answer=&score=&fcount=]
 // answers what that OnLineTest_quanxian.quanxian method returns for the signed-in user (cookie UserId): an exam's choice,
 // fill-in, short answer, check and hand-in, a practice's choice, fill-in, short answer, check and hand-in.
+// A question's score and its number of blanks are read from the paper and the question, not taken from the request.
 using System.Web;
 public class User_Exam_answer_ashx : IHttpHandler
 {
@@ -14,18 +15,22 @@ public class User_Exam_answer_ashx : IHttpHandler
         HttpRequest r = context.Request;
         if (r.Cookies["UserId"] == null || r["planid"] == null) return;
         string u = r.Cookies["UserId"].Value;
+        DataBase.SqlParameter2[] row = { new DataBase.SqlParameter2("@u", u, System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@t", r["topid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@p", r["planid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@c", r["cishu"], System.Data.SqlDbType.NVarChar) };
+        System.Data.DataTable q = new DataBase.SqlServer("connStr[SOLLAZO_School]").DataTable(new DataBase.SqlServerPara2("select Tid_Score,Top_Theme from " + (("" + r["fn"]).StartsWith("Practice_") ? "tbl_User_Practice" : "tbl_User_Exam") + " inner join tbl_paper_make on Tid=Exa_tid inner join tbl_Topic on Top_id=Exa_Topid where Exa_User_id=@u and Exa_Topid=@t and Exa_PlanId=@p and Exa_Cishu=@c", row));
+        string score = q.Rows.Count > 0 ? q.Rows[0]["Tid_Score"].ToString() : "0";
+        string fcount = q.Rows.Count > 0 ? (OnLineTest_quanxian.quanxian.ParseTags(HttpUtility.HtmlDecode(q.Rows[0]["Top_Theme"].ToString())).Split(')').Length - 1).ToString() : "1";
         switch (r["fn"])
         {
-            case "sing_choose": context.Response.Write(qx.sing_choose(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
-            case "mulit_choose1": context.Response.Write(qx.mulit_choose1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
-            case "fill_answer1": context.Response.Write(qx.fill_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"], r["fcount"])); break;
-            case "jianda_answer1": context.Response.Write(qx.jianda_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
+            case "sing_choose": context.Response.Write(qx.sing_choose(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
+            case "mulit_choose1": context.Response.Write(qx.mulit_choose1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
+            case "fill_answer1": context.Response.Write(qx.fill_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score, fcount)); break;
+            case "jianda_answer1": context.Response.Write(qx.jianda_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
             case "check_answer": context.Response.Write(qx.check_answer(r["pageid"], u, r["cishu"], r["planid"])); break;
             case "Exam_save": context.Response.Write(qx.Exam_save(u, r["planid"], r["pageid"])); break;
-            case "Practice_sing_choose": context.Response.Write(qx.Practice_sing_choose(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
-            case "Practice_mulit_choose1": context.Response.Write(qx.Practice_mulit_choose1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
-            case "Practice_fill_answer1": context.Response.Write(qx.Practice_fill_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"], r["fcount"])); break;
-            case "Practice_jianda_answer1": context.Response.Write(qx.Practice_jianda_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], r["score"])); break;
+            case "Practice_sing_choose": context.Response.Write(qx.Practice_sing_choose(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
+            case "Practice_mulit_choose1": context.Response.Write(qx.Practice_mulit_choose1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
+            case "Practice_fill_answer1": context.Response.Write(qx.Practice_fill_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score, fcount)); break;
+            case "Practice_jianda_answer1": context.Response.Write(qx.Practice_jianda_answer1(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
             case "Practice_check_answer": context.Response.Write(qx.Practice_check_answer(r["pageid"], u, r["cishu"], r["planid"])); break;
             case "Practice_sub_answer": context.Response.Write(qx.Practice_sub_answer(r["pageid"], u, r["cishu"], r["planid"])); break;
             case "Practice_save": context.Response.Write(qx.Practice_save(u, r["planid"], r["pageid"])); break;

@@ -1,4 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_bk" ClientIDMode="AutoID" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_User_Exam_bk" ClientIDMode="AutoID" ViewStateEncryptionMode="Always" %>
+<%@ Register Assembly="Web" Namespace="NewControl" TagPrefix="nc" %>
 <%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
 <%-- 考试（较早的一份）：每答一题存入 tbl_User_Exam；“交卷”只查未答的题，再由脚本 submitExam() 提交。
      答题控件的层次照代码里的 Parent 链：选择在 Panel2，简答在 Panel3，填空在 Panel5 里的 Panel4。
@@ -18,12 +19,12 @@
 <asp:DataList ID="paper_list" runat="server" DataKeyField="Tid" OnItemDataBound="paper_list_ItemDataBound">
 <ItemTemplate><div id="QType<%# Eval("TidType") %>" class="QType">
 <h4><%# Eval("Tid_xuhao") %>、<%# Eval("TidTitle") %>（共 <%# Eval("tishu") %> 题，每题 <%# Eval("Tid_Score") %> 分）</h4>
-<asp:HiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
+<nc:ServerHiddenField ID="score" runat="server" Value='<%# Eval("Tid_Score") %>' />
 <asp:HiddenField ID="TidType" runat="server" Value='<%# Eval("TidType") %>' />
 <asp:DataList ID="DataList1" runat="server" DataKeyField="Exa_Topid" OnItemDataBound="DataList1_ItemDataBound">
 <ItemTemplate>
 <asp:Label ID="Label4" runat="server" /><asp:Literal ID="Label1" runat="server" />
-<asp:HiddenField ID="answer" runat="server" /><asp:HiddenField ID="guanjianci" runat="server" /><asp:HiddenField ID="fill_count" runat="server" Value="0" />
+<nc:ServerHiddenField ID="answer" runat="server" /><nc:ServerHiddenField ID="guanjianci" runat="server" /><nc:ServerHiddenField ID="fill_count" runat="server" Value="0" />
 <asp:Literal ID="Literal1" runat="server" />
 <asp:Label ID="Label3" runat="server" Visible="false" />
 <asp:Panel ID="Panel5" runat="server">

@@ -93,15 +93,16 @@ public partial class _tbl_Practice_histry : System.Web.UI.Page
         lb_pageid.Text = pageIndex.ToString();
 
         string sSQL;
+        string answers = "select  distinct  Pra_cishu,Pra_PlanId,Pra_User_id,Pra_name, Lid_name,Pra_score,Pra_time,Pra_papermoder,Pra_Id,Pra_pass,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_static>0) as Q_ANSWER_CORRECT,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_static=0) as Q_ANSWER_ERROR,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_answer!='') as Q_ANSWER_NUM, (select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_answer='') as Q_ANSWER_NULL,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu ) as Q_ANSWER_number,(select isnull(sum(Pra_static),0)  from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu   ) as Q_ANSWER_Score from N25_user_Practice a inner join tbl_Practice_order on Pra_Id=Pra_PlanId  inner join tbl_paper_leibei on Lid=Pra_type   " + sqlwhere + "";
 
 
         if (this.ViewState["sort"].ToString() == "")
         {
-    sSQL = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select  distinct  Pra_cishu,Pra_PlanId,Pra_User_id,Pra_name, Lid_name,Pra_score,Pra_time,Pra_papermoder,Pra_Id,Pra_pass,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_static>0) as Q_ANSWER_CORRECT,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_static=0) as Q_ANSWER_ERROR,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_answer!='') as Q_ANSWER_NUM, (select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu and Pra_answer='') as Q_ANSWER_NULL,(select count(pp_id)   from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu ) as Q_ANSWER_number,(select isnull(sum(Pra_static),0)  from N25_user_Practice where Pra_User_id=a.Pra_User_id and Pra_PlanId=a.Pra_PlanId and Pra_cishu=a.Pra_cishu   ) as Q_ANSWER_Score from N25_user_Practice a inner join tbl_Practice_order on Pra_Id=Pra_PlanId  inner join tbl_paper_leibei on Lid=Pra_type   " + sqlwhere + "", "Pra_cishu DESC");
+    sSQL = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, answers, "Pra_cishu DESC");
 
         }
         else {
-    sSQL = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, "select * from  tbl_test inner join tbl_paper on Pap_id=Tst_papid inner join tbl_paper_leibei on Lid=Tst_type  " + sqlwhere + "", this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
+    sSQL = DataBase.PagingHelper.CreatePagingSql(recordnum, pagesize, pageIndex + 1, answers, this.ViewState["sort"].ToString() + " " + this.ViewState["sort_type"].ToString());
     }
 
         DataSet set = new DataSet();

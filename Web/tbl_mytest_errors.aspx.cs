@@ -102,14 +102,15 @@ protected void bind()
     this.lb_pageid.Text = this.pageIndex.ToString();
 
     string sql2;
+    string answers = "select  distinct  ans_cishu,Ans_PlanId,Ans_User_id,Tst_name, Lid_name,Tst_score,Tst_time,Tst_papermoder,Tst_Id,Tst_pass,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.ans_cishu and ans_static>0) as Q_ANSWER_CORRECT,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and ans_static=0) as Q_ANSWER_ERROR,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and Ans_answer!='') as Q_ANSWER_NUM, (select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and Ans_answer='') as Q_ANSWER_NULL,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu ) as Q_ANSWER_number,(select isnull(sum(ans_static),0) from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu   ) as Q_ANSWER_Score from N25_user_Answer a inner join tbl_test on Tst_Id=Ans_PlanId  inner join tbl_paper_leibei on Lid=Tst_type   " + strwhere + "";
 
     if (ViewState["sort"].ToString() == "")
     {
-        sql2 = PagingHelper.CreatePagingSql(recordnum, pagesize, this.pageIndex + 1, "select  distinct  ans_cishu,Ans_PlanId,Ans_User_id,Tst_name, Lid_name,Tst_score,Tst_time,Tst_papermoder,Tst_Id,Tst_pass,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.ans_cishu and ans_static>0) as Q_ANSWER_CORRECT,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and ans_static=0) as Q_ANSWER_ERROR,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and Ans_answer!='') as Q_ANSWER_NUM, (select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu and Ans_answer='') as Q_ANSWER_NULL,(select count(Ans_id)   from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu ) as Q_ANSWER_number,(select isnull(sum(ans_static),0) from N25_user_Answer where Ans_User_id=a.Ans_User_id and Ans_PlanId=a.Ans_PlanId and Ans_cishu=a.Ans_cishu   ) as Q_ANSWER_Score from N25_user_Answer a inner join tbl_test on Tst_Id=Ans_PlanId  inner join tbl_paper_leibei on Lid=Tst_type   " + strwhere + "", "ans_cishu DESC");
+        sql2 = PagingHelper.CreatePagingSql(recordnum, pagesize, this.pageIndex + 1, answers, "ans_cishu DESC");
     }
     else
     {
-        sql2 = PagingHelper.CreatePagingSql(recordnum, pagesize, this.pageIndex + 1, "select * from  tbl_test inner join tbl_paper on Pap_id=Tst_papid inner join tbl_paper_leibei on Lid=Tst_type  " + strwhere + "",
+        sql2 = PagingHelper.CreatePagingSql(recordnum, pagesize, this.pageIndex + 1, answers,
             ViewState["sort"].ToString() + " " + ViewState["sort_type"].ToString());
     }
 

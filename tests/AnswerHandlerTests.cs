@@ -68,7 +68,9 @@ namespace Tests
             string plan = Exam("h20旧卷", "Exm_1_h20bk");
             HttpSite me = Me();
             string url = "User_Exam_bk.aspx?user=2&planid=" + plan + "&pid=1&time=60&point=100&passpoint=10&examkey=Exm_1_h20bk&return=tbl_mytest.aspx&page=1";
-            Assert.Contains("alert('第1,2,3,4,题未作答');", me.PostBack(url, me.Get(url), HttpSite.F("Button3", "测试交卷")));
+            string page = me.Get(url);
+            Assert.DoesNotContain("硬件^软件", page); // the fill-in's answer stays on the server
+            Assert.Contains("alert('第1,2,3,4,题未作答');", me.PostBack(url, page, HttpSite.F("Button3", "测试交卷")));
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace Tests
             s.Cookies.Add(u, new Cookie("UserId", teaId.ToString()));
             s.Cookies.Add(u, new Cookie("Usertype", usertype));
             s.Cookies.Add(u, new Cookie("UserName", HttpUtility.UrlEncode(name)));
+            s.Cookies.Add(u, new Cookie("UserSign", OnLineTest_quanxian.SignedUser.Cookie(teaId.ToString(), usertype, DateTime.MinValue).Value));
             return s;
         }
 

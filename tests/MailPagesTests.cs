@@ -123,6 +123,9 @@ namespace Tests
             Assert.Equal(title, Value(page, "TextBox2"));
             Assert.Contains("原文", page);
 
+            string other = new HttpSite().Upload("Email/fujian.ashx?action=upload", "Filedata", "other.txt", Encoding.UTF8.GetBytes("other"));
+            Assert.Equal("", user.Get("Email/fujian.ashx?action=dell&filename=" + other + "&id=" + id + "&tbname=N25_Office2_Email&type=1"));
+            Assert.Contains("other", user.Get("Email/fujian.ashx?file=" + other));
             Assert.Equal(att, user.Get("Email/fujian.ashx?action=dell&filename=" + att + "&id=" + id + "&tbname=N25_Office2_Email&type=1"));
             Assert.Equal("", PageHarness.Db.DataTable("select E_fujian from N25_User_Email where Eid=" + id).Rows[0][0].ToString());
             Assert.Contains("不存在", user.Get("Email/fujian.ashx?file=" + att));

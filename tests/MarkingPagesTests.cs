@@ -125,6 +125,15 @@ namespace Tests
             return p;
         }
 
+        /// <summary>The rows the list binds after a click on the column header <paramref name="column"/>.</summary>
+        static DataTable Sorted(Page p, string column)
+        {
+            PageHarness.State(p)["sort"] = column;
+            PageHarness.State(p)["sort_type"] = "DESC";
+            PageHarness.Call(p, "bind");
+            return ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0];
+        }
+
         [Fact]
         public void The_candidate_reviews_only_the_questions_answered_wrongly()
         {
@@ -133,6 +142,7 @@ namespace Tests
             _tbl_mytest_errors p = Mine<_tbl_mytest_errors>("tbl_mytest_errors.aspx");
             DataTable rows = ((DataSet)Get<GridView>(p, "GridView1").DataSource).Tables[0];
             Assert.Contains(rows.Select(), r => r["ans_cishu"].ToString() == "Exm_1_h16err");
+            Assert.Contains(Sorted(p, "Q_ANSWER_Score").Select(), r => r["ans_cishu"].ToString() == "Exm_1_h16err");
             Command(p, "look", "Exm_1_h16err");
             string url = Get<HyperLink>(p, "openExam").NavigateUrl;
             Assert.StartsWith("User_Exam_histry_errors.aspx?user=2&", url);
@@ -186,6 +196,7 @@ namespace Tests
             Assert.Contains("通过", page.Replace("未通过", ""));
 
             _tbl_Practice_histry h = Mine<_tbl_Practice_histry>("tbl_Practice_histry.aspx");
+            Assert.Contains(Sorted(h, "Pra_name").Select(), r => r["Pra_cishu"].ToString() == key);
             Command(h, "look", key);
             Assert.Contains("正确，得10分", me.Get(Get<HyperLink>(h, "openExam").NavigateUrl));
 

@@ -21,7 +21,7 @@ namespace Tests
     /// </summary>
     public static class PageHarness
     {
-        public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Web/"));
+        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PageHarness).Assembly.Location), "../../Web/"));
 
         /// <summary>What the page writes to its response.</summary>
         public static StringWriter Output;
