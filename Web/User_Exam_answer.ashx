@@ -15,10 +15,17 @@ public class User_Exam_answer_ashx : IHttpHandler
         HttpRequest r = context.Request;
         if (r.Cookies["UserId"] == null || r["planid"] == null) return;
         string u = r.Cookies["UserId"].Value;
-        DataBase.SqlParameter2[] row = { new DataBase.SqlParameter2("@u", u, System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@t", r["topid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@p", r["planid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@c", r["cishu"], System.Data.SqlDbType.NVarChar) };
-        System.Data.DataTable q = new DataBase.SqlServer("connStr[SOLLAZO_School]").DataTable(new DataBase.SqlServerPara2("select Tid_Score,Top_Theme from " + (("" + r["fn"]).StartsWith("Practice_") ? "tbl_User_Practice" : "tbl_User_Exam") + " inner join tbl_paper_make on Tid=Exa_tid inner join tbl_Topic on Top_id=Exa_Topid where Exa_User_id=@u and Exa_Topid=@t and Exa_PlanId=@p and Exa_Cishu=@c", row));
-        string score = q.Rows.Count > 0 ? q.Rows[0]["Tid_Score"].ToString() : "0";
-        string fcount = q.Rows.Count > 0 ? (OnLineTest_quanxian.quanxian.ParseTags(HttpUtility.HtmlDecode(q.Rows[0]["Top_Theme"].ToString())).Split(')').Length - 1).ToString() : "1";
+        string score = "0", fcount = "1";
+        if (r["topid"] != null) // an answer: only these posts name a question
+        {
+            DataBase.SqlParameter2[] row = { new DataBase.SqlParameter2("@u", u, System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@t", r["topid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@p", r["planid"], System.Data.SqlDbType.NVarChar), new DataBase.SqlParameter2("@c", r["cishu"], System.Data.SqlDbType.NVarChar) };
+            System.Data.DataTable q = new DataBase.SqlServer("connStr[SOLLAZO_School]").DataTable(new DataBase.SqlServerPara2("select Tid_Score,Top_Theme from " + (("" + r["fn"]).StartsWith("Practice_") ? "tbl_User_Practice" : "tbl_User_Exam") + " inner join tbl_paper_make on Tid=Exa_tid inner join tbl_Topic on Top_id=Exa_Topid where Exa_User_id=@u and Exa_Topid=@t and Exa_PlanId=@p and Exa_Cishu=@c", row));
+            if (q.Rows.Count > 0)
+            {
+                score = q.Rows[0]["Tid_Score"].ToString();
+                fcount = (OnLineTest_quanxian.quanxian.ParseTags(HttpUtility.HtmlDecode(q.Rows[0]["Top_Theme"].ToString())).Split(')').Length - 1).ToString();
+            }
+        }
         switch (r["fn"])
         {
             case "sing_choose": context.Response.Write(qx.sing_choose(r["pageid"], u, r["cishu"], r["answer"], r["topid"], r["planid"], score)); break;
