@@ -26,7 +26,7 @@ namespace OnLineTest_quanxian
             System.Text.StringBuilder sqlzf = new System.Text.StringBuilder();
             string nowtime="";
             // The same timestamp is written as the begin time of every row in this batch.
-            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // The old set for this user and plan is deleted in the same batch as the inserts that
             // follow, so starting again replaces the earlier questions instead of adding to them.
             // The delete and every insert run as one string in a single ExecuteSql call.
@@ -166,7 +166,7 @@ namespace OnLineTest_quanxian
             plan_cishu = EscapeSql(plan_cishu);
 
             string nowtime = "";
-            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string ksh = "";
             string sql = "";
             System.Text.StringBuilder sqlzf = new System.Text.StringBuilder();
@@ -331,7 +331,7 @@ namespace OnLineTest_quanxian
             planid = EscapeSql(planid);
             paperid = EscapeSql(paperid);
             string nowtime = "";
-            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // The method starts from success and changes to "1" only when ExecuteSql reports a
             // failure (it answers true then).
             string savetag = "0";
@@ -357,7 +357,7 @@ namespace OnLineTest_quanxian
             planid = EscapeSql(planid);
             paperid = EscapeSql(paperid);
             string nowtime = "";
-            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            nowtime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string savetag = "0";
             // Practice answers go to N25_user_Practice with the Pra_ column set, read from
             // tbl_User_Practice, which still uses Exa_ column names.

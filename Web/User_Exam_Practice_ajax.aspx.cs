@@ -40,7 +40,7 @@ using DataBase;
                         minute = Request["time"].ToString();
                     }
 
-                    Label1.Text =ff.Practice_Exam_pager_sing(Request["pid"].ToString(),this.ViewState["userid"].ToString(),Request["examkey"].ToString(),Request["planid"].ToString(),Request["time"].ToString(),Request["point"].ToString(),Request["passpoint"].ToString(),Request["planname"].ToString(),Request["isanswer"].ToString());
+                    Label1.Text =ff.Practice_Exam_pager_sing(Request["pid"].ToString(),this.ViewState["userid"].ToString(),Request["examkey"],Request["planid"],Request["time"],Request["point"],Request["passpoint"],Request["planname"],Request["isanswer"]);
 
                 }
             }

@@ -60,6 +60,8 @@ namespace Tests
             Assert.Equal("A|2", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=1 and Ans_cishu='Exm_1_h20'"));
             Assert.Equal("硬件^软件|4", One("select Ans_answer,Ans_static from N25_user_Answer where Ans_User_id=2 and Ans_PlanId=" + plan + " and Ans_Topid=8"));
             Assert.Equal("4|6", One("select count(*),sum(Ans_static) from N25_user_Answer where Ans_PlanId=" + plan));
+            foreach (string t in One("select Ans_begintime,Ans_endtime from N25_user_Answer where Ans_PlanId=" + plan + " and Ans_Topid=1").Split('|'))
+                Assert.InRange(System.DateTime.Now - System.DateTime.Parse(t), System.TimeSpan.FromMinutes(-1), System.TimeSpan.FromMinutes(10)); // on a 24-hour clock
         }
 
         [Fact]
@@ -81,6 +83,7 @@ namespace Tests
             string sheet = me.Get("User_Exam_Practice_sing_ajax.aspx?user=2&planid=" + plan + "&planname=h20&time=30&point=20&passpoint=10&pid=1&isanswer=%E6%98%BE%E7%A4%BA&return=tbl_myPractice.aspx&page=1&examkey=Exm_1_h20p");
             Assert.Contains("src=\"js/User_Exam_answer.js\"", sheet);
             Assert.Contains("Practice_jianda_answer(10,1,2,escape('Exm_1_h20p')," + plan + ",10)", sheet);
+            Assert.Contains("Practice_jianda_answer(10,1,2,escape('Exm_1_h20p')," + plan + ",10)", me.Get("User_Exam_Practice_ajax.aspx?pid=1&planid=" + plan + "&examkey=Exm_1_h20p")); // no time, scores or name
 
             Post(me, "fn", "Practice_fill_answer1", "topid", "8", "pageid", "1", "cishu", "Exm_1_h20p", "planid", plan, "score", "4", "fcount", "2", "answer", "硬件^软件^");
             Post(me, "fn", "Practice_jianda_answer1", "topid", "10", "pageid", "1", "cishu", "Exm_1_h20p", "planid", plan, "score", "10", "answer", "计算机由硬件和软件组成");

@@ -58,6 +58,7 @@ namespace Tests
             PageHarness.State(p)["userid"] = "1";
             PageHarness.State(p)["sort"] = "";
             Get<HiddenField>(p, "h_value").Value = "0";
+            Get<TextBox>(p, "Tst_time").Text = "60分钟"; // not a number
             PageHarness.Call(p, "LinkButton1_Click");
             foreach (string m in new[] { "请选安排分类", "请输入安排名称", "请输入考试时间", "请输入参加次数", "请输入试卷分数", "请输入通过分数", "请输入考试有效时间起", "请输入考试有效时间至", "请选择安排选项", "请选择试卷模式", "请选择试卷" })
                 Assert.Contains(m, PageHarness.Scripts(p));
