@@ -418,19 +418,19 @@ public partial class _tbl_Practice_histry : System.Web.UI.Page
             {
                 msg += "请输入安排名称!<br>";
             }
-            if (!int.TryParse(this.Tst_time.Text, out int number))
+            if (!int.TryParse(this.Tst_time.Text, out _))
             {
                 msg += "请输入考试时间!<br>";
             }
-            if (!int.TryParse(this.Tst_cishu.Text, out number))
+            if (!int.TryParse(this.Tst_cishu.Text, out _))
             {
                 msg += "请输入参加次数!<br>";
             }
-            if (!int.TryParse(this.Tst_score.Text, out number))
+            if (!int.TryParse(this.Tst_score.Text, out _))
             {
                 msg += "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(this.Tst_pass.Text, out number))
+            if (!int.TryParse(this.Tst_pass.Text, out _))
             {
                 msg += "请输入通过分数!<br>";
             }
@@ -519,19 +519,19 @@ public partial class _tbl_Practice_histry : System.Web.UI.Page
             {
                 msg += "请输入安排名称!<br>";
             }
-            if (!int.TryParse(this.Tst_time.Text, out int number))
+            if (!int.TryParse(this.Tst_time.Text, out _))
             {
                 msg += "请输入考试时间!<br>";
             }
-            if (!int.TryParse(this.Tst_cishu.Text, out number))
+            if (!int.TryParse(this.Tst_cishu.Text, out _))
             {
                 msg += "请输入参加次数!<br>";
             }
-            if (!int.TryParse(this.Tst_score.Text, out number))
+            if (!int.TryParse(this.Tst_score.Text, out _))
             {
                 msg += "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(this.Tst_pass.Text, out number))
+            if (!int.TryParse(this.Tst_pass.Text, out _))
             {
                 msg += "请输入通过分数!<br>";
             }

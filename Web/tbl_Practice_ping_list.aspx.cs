@@ -555,25 +555,25 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
                 sqlpd += "请输入安排名称!<br>";
 
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 sqlpd += "请输入考试时间!<br>";
 
             }
 
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 sqlpd += "请输入参加次数!<br>";
 
             }
 
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 sqlpd += "请输入试卷分数!<br>";
 
             }
 
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
                 sqlpd += "请输入通过分数!<br>";
 
@@ -692,25 +692,25 @@ public partial class _tbl_Practice_ping_list : System.Web.UI.Page
                 sqlpd += "请输入安排名称!<br>";
 
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 sqlpd += "请输入考试时间!<br>";
 
             }
 
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 sqlpd += "请输入参加次数!<br>";
 
             }
 
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 sqlpd += "请输入试卷分数!<br>";
 
             }
 
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
                 sqlpd += "请输入通过分数!<br>";
 

@@ -530,19 +530,19 @@ public class _tbl_mytest : System.Web.UI.Page
             {
                 jj = jj + "请输入安排名称!<br>";
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 jj = jj + "请输入考试时间!<br>";
             }
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 jj = jj + "请输入参加次数!<br>";
             }
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 jj = jj + "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
                 jj = jj + "请输入通过分数!<br>";
             }
@@ -645,19 +645,19 @@ public class _tbl_mytest : System.Web.UI.Page
             {
                 jj = jj + "请输入安排名称!<br>";
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 jj = jj + "请输入考试时间!<br>";
             }
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 jj = jj + "请输入参加次数!<br>";
             }
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 jj = jj + "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
                 jj = jj + "请输入通过分数!<br>";
             }

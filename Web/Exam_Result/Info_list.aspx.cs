@@ -444,19 +444,19 @@ protected void LinkButton1_Click(object sender, EventArgs e)//确实添加
         {
             ff += "请输入安排名称!<br>";
         }
-        if (!int.TryParse(Tst_time.Text, out int number))
+        if (!int.TryParse(Tst_time.Text, out _))
         {
             ff += "请输入考试时间!<br>";
         }
-        if (!int.TryParse(Tst_cishu.Text, out number))
+        if (!int.TryParse(Tst_cishu.Text, out _))
         {
             ff += "请输入参加次数!<br>";
         }
-        if (!int.TryParse(Tst_score.Text, out number))
+        if (!int.TryParse(Tst_score.Text, out _))
         {
             ff += "请输入试卷分数!<br>";
         }
-        if (!int.TryParse(Tst_pass.Text, out number))
+        if (!int.TryParse(Tst_pass.Text, out _))
         {
             ff += "请输入通过分数!<br>";
         }
@@ -555,19 +555,19 @@ protected void LinkButton1_Click(object sender, EventArgs e)//确实添加
         {
             ff += "请输入安排名称!<br>";
         }
-        if (!int.TryParse(Tst_time.Text, out int number))
+        if (!int.TryParse(Tst_time.Text, out _))
         {
             ff += "请输入考试时间!<br>";
         }
-        if (!int.TryParse(Tst_cishu.Text, out number))
+        if (!int.TryParse(Tst_cishu.Text, out _))
         {
             ff += "请输入参加次数!<br>";
         }
-        if (!int.TryParse(Tst_score.Text, out number))
+        if (!int.TryParse(Tst_score.Text, out _))
         {
             ff += "请输入试卷分数!<br>";
         }
-        if (!int.TryParse(Tst_pass.Text, out number))
+        if (!int.TryParse(Tst_pass.Text, out _))
         {
             ff += "请输入通过分数!<br>";
         }

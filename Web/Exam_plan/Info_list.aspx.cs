@@ -489,19 +489,19 @@ public partial class _Exam_plan_Info_list : System.Web.UI.Page
             {
                 str = str + "请输入安排名称!<br>";
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 str = str + "请输入考试时间!<br>";
             }
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 str = str + "请输入参加次数!<br>";
             }
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 str = str + "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
 
 
@@ -628,19 +628,19 @@ public partial class _Exam_plan_Info_list : System.Web.UI.Page
             {
                 str = str + "请输入安排名称!<br>";
             }
-            if (!int.TryParse(Tst_time.Text, out int number))
+            if (!int.TryParse(Tst_time.Text, out _))
             {
                 str = str + "请输入考试时间!<br>";
             }
-            if (!int.TryParse(Tst_cishu.Text, out number))
+            if (!int.TryParse(Tst_cishu.Text, out _))
             {
                 str = str + "请输入参加次数!<br>";
             }
-            if (!int.TryParse(Tst_score.Text, out number))
+            if (!int.TryParse(Tst_score.Text, out _))
             {
                 str = str + "请输入试卷分数!<br>";
             }
-            if (!int.TryParse(Tst_pass.Text, out number))
+            if (!int.TryParse(Tst_pass.Text, out _))
             {
                 str = str + "请输入通过分数!<br>";
             }
